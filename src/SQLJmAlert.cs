@@ -1,0 +1,9 @@
+namespace SQLjm
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    class SQLJmAlert
+    {
+    }
+}

@@ -3,7 +3,6 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Microsoft.SqlServer.Management.Common;
 using Utility;
-using SQLjmWorkers;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using Infragistics.Win.UltraWinGrid;
@@ -17,10 +16,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Runtime.Serialization;
-using avosEventArgs;
-using Microsoft.SqlServer.Management.Sdk.Sfc;
 using System.IO.Compression;
-using License4Net.Entity;
 
 namespace SQLjm
 {

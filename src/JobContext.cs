@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Infragistics.Win.UltraWinSchedule;
-using TracerX;
 
 namespace SQLjm
 {

@@ -4,7 +4,6 @@ using System.Data;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Microsoft.SqlServer.Management.Smo;
 using Infragistics.Win.UltraWinSchedule;
-using License4Net;
 using System.Diagnostics;
 using Utility.SQLjmLog;
 using System.Threading;

@@ -3,7 +3,6 @@ using System.Data;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Microsoft.SqlServer.Management.Smo;
 using Infragistics.Win.UltraWinSchedule;
-using License4Net;
 using System.Data.SqlClient;
 
 namespace SQLjm

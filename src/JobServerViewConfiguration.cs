@@ -10,7 +10,6 @@ namespace SQLjm
 	using Microsoft.SqlServer.Management.Common;
 	using Microsoft.SqlServer.Management.Smo;
 	using Microsoft.SqlServer.Management.Smo.Agent;
-	using BBS.TracerX;
 	using Infragistics.Win.UltraWinSchedule;
 	using System.Windows.Forms;
 	using Utility;

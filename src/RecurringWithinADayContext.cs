@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Microsoft.SqlServer.Management.Smo;
 using Infragistics.Win.UltraWinSchedule;
-using License4Net;
 
 using Utility.SQLjmLog;
 using log4net;

@@ -15,6 +15,7 @@ using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.Misc;
+using Day = Infragistics.Win.UltraWinSchedule.Day;
 
 using SQLjm.User_Controls;
 

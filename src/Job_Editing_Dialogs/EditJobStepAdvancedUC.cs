@@ -9,7 +9,6 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Utility;
 using Utility.SQLjmLog;
-using OutlookCalendarPane;
 namespace SQLjm.Job_Editing_Dialogs
 {
     public partial class EditJobStepAdvancedUC : UserControlWithLoadAndSave

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.Agent;
 
 //SQLjm
-using SQLjm.Jobs;
 
 //Utility
 using Utility;

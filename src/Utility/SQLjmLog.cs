@@ -48,6 +48,11 @@ namespace Utility.SQLjmLog
             m_log.Error(message);
         }
 
+        public static void Error(object message, Exception exception)
+        {
+            m_log.Error(message, exception);
+        }
+
         /// <summary>
         /// Logs the entry to the calling method, and its exit when the result is disposed.
         /// </summary>

@@ -1222,7 +1222,6 @@ namespace SQLjm
             Utility.SQLjmLog.Log.Info("Delete Job: " + appt.Subject);
             jc.m_jvc.m_parent.PauseRefreshingAndWait();
             jc.m_jvc.Drop(uci);
-            DeleteRecurringAppointmentInstance(jc, appt, uci);
             jc.m_jvc.m_parent.ReleasePausedRefreshing();
             jc.m_jvc.m_parent.RefreshNow();
         }

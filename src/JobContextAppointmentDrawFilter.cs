@@ -39,7 +39,7 @@ namespace SQLjm
                         TextUIElement tui = senderUI.GetDescendant(typeof(TextUIElement)) as TextUIElement;
                         if (tui != null)
                         {
-                            tui.Text = "OD " + context.Name;
+                            tui.Text = context.Name;
                         }
                     }
                     else

@@ -467,7 +467,7 @@ namespace SQLjm
 					// is.
 					if (jvc.IsWatched() && jvc.GetStatus() == JobStatus.Failed)
 					{
-						m_status = JobStatus.Failed;
+						m_status = JobStatus.ServiceFailed;
 					}
 				}
 			}
@@ -495,12 +495,12 @@ namespace SQLjm
 			if (JobStatus.ServiceStopped != m_status
 				&& JobStatus.ServiceUnknown != m_status)
 			{
-				m_status = JobStatus.Success;
+				m_status = JobStatus.ServiceSuccess;
 				foreach (JobViewConfiguration jvc in m_jobViews)
 				{
 					if (jvc.IsWatched() && jvc.GetStatus() == JobStatus.Failed)
 					{
-						m_status = JobStatus.Failed;
+						m_status = JobStatus.ServiceFailed;
 						break;
 					}
 				}
@@ -524,10 +524,9 @@ namespace SQLjm
 			{
 				SQLjmLog.Log.Error(exc);
 			}
-			// Here m_diffFromCurrent = local minus remote. For example, a remote clock 5 minutes
-			// behind gives +5 min. Note that GetRemoteTime adds this value to the current local
-			// time, so with these numbers it returns local time plus 5 minutes.
-			m_diffFromCurrent = DateTime.Now - rt;
+			// Here m_diffFromCurrent = remote minus local, which GetRemoteTime adds to the current
+			// local time.
+			m_diffFromCurrent = rt - DateTime.Now;
 		}
 
 		public DateTime GetRemoteTime()

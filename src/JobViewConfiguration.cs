@@ -148,9 +148,8 @@ namespace SQLjm
                 }
                 catch (Exception e)
                 {
-                    // Only InnerException is shown. An exception without one would throw here and
-                    // skip ReleasePausedRefreshing.
-                    MessageBox.Show(e.InnerException.ToString(), "Unable to save changes");
+                    // The inner exception is shown when there is one.
+                    MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
                 }
 
                 // Schedules are turned into appointments even when Alter failed, because saveToDb
@@ -219,7 +218,7 @@ namespace SQLjm
                 }
                 catch (Exception e)
                 {
-                    MessageBox.Show(e.InnerException.ToString(), "Unable to save changes");
+                    MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
                 }
             }
 
@@ -260,7 +259,7 @@ namespace SQLjm
                 }
                 catch (Exception e)
                 {
-                    MessageBox.Show(e.InnerException.ToString(), "Unable to save changes");
+                    MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
                 }
             }
 
@@ -897,17 +896,14 @@ namespace SQLjm
             return m_history.CalculateAverageExecutionTime();
         }
 
-        /// <summary>
-        /// Min and Max both return the average, the same as AverageExecutionTime.
-        /// </summary>
         public TimeSpan MinExecutionTime()
         {
-            return m_history.CalculateAverageExecutionTime();
+            return m_history.CalculateMinExecutionTime();
         }
 
         public TimeSpan MaxExecutionTime()
         {
-            return m_history.CalculateAverageExecutionTime();
+            return m_history.CalculateMaxExecutionTime();
         }
 
         public List<JobHistoryEntry> HistoricalExecutionsForADay(DateTime day, ref uint lowestInterval)
@@ -1680,10 +1676,6 @@ namespace SQLjm
                 cj.Start();
 
                 m_parent.RefreshNow();
-                // The status is set to Running before UpdateStatus, so the status check treats the
-                // job as already running. The start-time bookkeeping in the not-running branch is
-                // then skipped.
-                m_status = JobStatus.Running;
                 UpdateStatus();
                 m_parent.InvokePassComplete();
             }

@@ -109,6 +109,7 @@ namespace SQLjm
                 // The saved location is applied whenever settings loaded, even if no size was
                 // saved.
                 this.Location = m_context.m_settings.m_mainFormUpperLeft;
+                this.WindowState = m_context.m_settings.m_formState;
 
             }
 
@@ -1088,10 +1089,10 @@ namespace SQLjm
                             // blank entries are skipped.
                             string[] serverNames = wizD.m_serverName.Split(new char[] { ';' });
 
-                            List<TwoStrings> registeredServerTS = m_context.m_settings.GetRegisteredServersPairList();
-
-                            foreach (string serverName in serverNames)
+                            foreach (string rawServerName in serverNames)
                             {
+                                string serverName = rawServerName.Trim();
+                                List<TwoStrings> registeredServerTS = m_context.m_settings.GetRegisteredServersPairList();
                                 if (serverName.Trim().Length == 0)
                                 {
                                     continue;
@@ -2070,6 +2071,9 @@ namespace SQLjm
                         // If one day triggers us, the rule is to process it.
                         // and processing it will process all, so we can quit.
                         ((StateButtonTool)this.utm_Menus.Tools["All Jobs"]).Checked = true;
+                        // Inside a ToolClick (Today, Day, Work week) the click this raises is skipped,
+                        // so the filter is applied here.
+                        if (!m_context.m_settings.m_vs.m_bShowAll) HandleFilters(true);
                         // This break leaves only the day loop; later date ranges are still
                         // scanned.
                         break;
@@ -2265,10 +2269,9 @@ namespace SQLjm
                 }
             }
 
-            UpdateTreeStatus();
-
-
             RefreshTree();
+
+            UpdateTreeStatus();
 
             TimeUpdate();
             

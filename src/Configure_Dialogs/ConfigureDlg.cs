@@ -18,7 +18,7 @@ namespace SQLjm.Configure_Dialogs
         {
             // The tooltip and refresh controls sit in hidden group boxes but are still loaded here
             // and written back on OK.
-            umeAutoHide.Value = m_context.m_settings.m_autoHideLimit;
+            umeAutoHide.Value = m_context.m_settings.m_vs.m_hideRecurringFasterThanMin;
             ucpBackground1.Color = m_context.m_settings.m_vs.m_toolTipBackground1;
             ucpBackground2.Color = m_context.m_settings.m_vs.m_toolTipBackground2;
             ucpForeground.Color = m_context.m_settings.m_vs.m_toolTipForeground;
@@ -39,7 +39,7 @@ namespace SQLjm.Configure_Dialogs
         private void bnOK_Click(object sender, EventArgs e)
         {
             // The designer limits this to 0 through 1440 minutes.
-            m_context.m_settings.m_autoHideLimit = (int)umeAutoHide.Value;
+            m_context.m_settings.m_vs.m_hideRecurringFasterThanMin = (int)umeAutoHide.Value;
             m_context.m_settings.m_vs.m_toolTipBackground1 = ucpBackground1.Color;
             m_context.m_settings.m_vs.m_toolTipBackground2 = ucpBackground2.Color;
             m_context.m_settings.m_vs.m_toolTipForeground = ucpForeground.Color;

@@ -85,9 +85,8 @@ namespace SQLjm.Job_Editing_Dialogs
             // checked.
             cbAppendToTable.Checked = (((int)m_jobStep.JobStepFlags & 16) > 0);
 
-            // The history box is read from bit 32 and saved through
-            // AppendAllCmdExecOutputToJobHistory.
-            cbIncludeStepOutputnHistory.Checked = (((int)m_jobStep.JobStepFlags & 32) > 0);
+            // The history box is read from bit 4 and saved through AppendToJobHistory.
+            cbIncludeStepOutputnHistory.Checked = (((int)m_jobStep.JobStepFlags & 4) > 0);
 
             // initial grey out of items
             HandleGreyItems();
@@ -115,14 +114,14 @@ namespace SQLjm.Job_Editing_Dialogs
                 if (cbLogToTable.Checked)
                 {
                     // The two table bits are written independently. Both are set when both boxes
-                    // are checked, and the append box is saved even while greyed out.
+                    // are checked; the append box counts only while log-to-table is checked.
                     m_jobStep.JobStepFlags |= JobStepFlags.LogToTableWithOverwrite;
                 }
                 else
                 {
                     m_jobStep.JobStepFlags &= ~JobStepFlags.LogToTableWithOverwrite;
                 }
-                if (cbAppendToTable.Checked)
+                if (cbAppendToTable.Checked && cbLogToTable.Checked)
                 {
                     m_jobStep.JobStepFlags |= JobStepFlags.AppendToTableLog;
                 }
@@ -134,11 +133,11 @@ namespace SQLjm.Job_Editing_Dialogs
                 // include step output in history
                 if (cbIncludeStepOutputnHistory.Checked)
                 {
-                    m_jobStep.JobStepFlags |= JobStepFlags.AppendAllCmdExecOutputToJobHistory;
+                    m_jobStep.JobStepFlags |= JobStepFlags.AppendToJobHistory;
                 }
                 else
                 {
-                    m_jobStep.JobStepFlags &= ~JobStepFlags.AppendAllCmdExecOutputToJobHistory;
+                    m_jobStep.JobStepFlags &= ~JobStepFlags.AppendToJobHistory;
                 }
 
             }

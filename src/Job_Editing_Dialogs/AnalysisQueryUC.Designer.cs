@@ -106,7 +106,7 @@ namespace SQLjm.Job_Editing_Dialogs
 			// 
 			// comboDatabase
 			// 
-			this.comboDatabase.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboDatabase.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown;
 			this.comboDatabase.FormattingEnabled = true;
 			this.comboDatabase.Location = new System.Drawing.Point(81, 41);
 			this.comboDatabase.Name = "comboDatabase";

@@ -25,8 +25,8 @@ namespace SQLjm.Job_Editing_Dialogs
 		{
             this.seEditor.Text = m_jobStep.Command;
 			this.uteServerName.Text = m_jobStep.Server;
-			// comboDatabase is a drop-down list, so this text takes effect only when it matches
-			// one of its items. SaveSettings writes back whatever Text then holds.
+			// comboDatabase has no items (the Analysis Services databases are not listed); the
+			// name is typed, and SaveSettings writes back whatever Text then holds.
 			this.comboDatabase.Text = m_jobStep.DatabaseName;
 		}
 

@@ -148,12 +148,10 @@ namespace SQLjm.Job_Editing_Dialogs
                 else
                     m_alert.DatabaseName = uceDatabaseName.SelectedItem.DisplayText;
 
-                // Only the value for the chosen mode is written. The alert's other trigger
-                // property keeps whatever it held before.
-                if (rbSeverity.Checked)
-                    m_alert.Severity = uceSeverity.SelectedIndex + 1;
-                else
-                    m_alert.MessageID = (int)uneErrorNumber.Value;
+                // The value for the chosen mode is written and the other trigger is cleared, as
+                // an alert fires on a severity or an error number, not both.
+                m_alert.Severity = rbSeverity.Checked ? uceSeverity.SelectedIndex + 1 : 0;
+                m_alert.MessageID = rbSeverity.Checked ? 0 : (int)uneErrorNumber.Value;
 
                 // When unchecked, the keyword is cleared even if text remains in the box.
                 if (uceRaiseAlert.Checked)

@@ -194,7 +194,10 @@ namespace SQLjm.Job_Editing_Dialogs
 				}
 				catch (Exception ex)
 				{
-					Trace.WriteLine(SQLJmSupport.InnerMost(ex).Message);
+					// The condition does not change between tries, so a failure would repeat for
+					// ever: it is reported and the add given up.
+					MessageBox.Show(SQLJmSupport.InnerMost(ex).Message, "Unable to add the alert");
+					return;
 				}
 			}
 			try

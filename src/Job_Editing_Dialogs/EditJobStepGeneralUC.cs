@@ -74,10 +74,12 @@ namespace SQLjm.Job_Editing_Dialogs {
 
             this.comboType.Items.Clear();
             this.comboType.Items.Add(new IntObject((int)AgentSubSystem.ActiveScripting, m_activeScriptingUC));
-            // The Analysis types are offered only when the server's major version is above 8.
+            // The Analysis and Integration Services types are offered only when the server's major
+            // version is above 8.
             if (m_jobStep.Parent.Parent.Parent.Information.Version.Major > 8) {
                 this.comboType.Items.Add(new IntObject((int)AgentSubSystem.AnalysisCommand, m_analysisCommandUC));
                 this.comboType.Items.Add(new IntObject((int)AgentSubSystem.AnalysisQuery, m_analysisQueryUC));
+                this.comboType.Items.Add(new IntObject((int)AgentSubSystem.Ssis, m_SQLServerIntegrationServicesUC));
             }
             this.comboType.Items.Add(new IntObject((int)AgentSubSystem.Distribution, m_distributionAgentUC));
             this.comboType.Items.Add(new IntObject((int)AgentSubSystem.LogReader, m_logReaderAgentUC));

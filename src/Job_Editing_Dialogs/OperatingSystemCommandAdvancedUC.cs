@@ -81,7 +81,7 @@ namespace SQLjm.Job_Editing_Dialogs
                 {
                     m_jobStep.JobStepFlags &= (~JobStepFlags.LogToTableWithOverwrite);
                 }
-                if (this.cbAppendToTable.Checked)
+                if (this.cbAppendToTable.Checked && this.cbLogToTable.Checked)
                 {
                     m_jobStep.JobStepFlags |= JobStepFlags.AppendToTableLog;
                 }

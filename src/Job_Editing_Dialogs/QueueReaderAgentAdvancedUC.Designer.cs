@@ -63,6 +63,7 @@ namespace SQLjm.Job_Editing_Dialogs
             // 
             // uteDatabase
             // 
+            this.uteDatabase.Enabled = false;
             this.uteDatabase.Location = new System.Drawing.Point(3, 79);
             this.uteDatabase.Name = "uteDatabase";
             this.uteDatabase.Size = new System.Drawing.Size(434, 21);

@@ -29,9 +29,9 @@ namespace SQLjm.Job_Editing_Dialogs
             try
             {
                 // Values are stored exactly as typed, with no trimming or checks. A failure is
-                // logged, not reported.
+                // logged, not reported. The database is only shown here: the general page's
+                // database list sets it.
                 m_jobStep.Server = this.uteServer.Text;
-                m_jobStep.DatabaseName = this.uteDatabase.Text;
             }
             catch (Exception x)
             {

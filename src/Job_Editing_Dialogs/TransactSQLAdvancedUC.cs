@@ -133,7 +133,7 @@ namespace SQLjm.Job_Editing_Dialogs
                 {
                     m_jobStep.JobStepFlags &= ~JobStepFlags.LogToTableWithOverwrite;
                 }
-                if (cbAppendToTable.Checked)
+                if (cbAppendToTable.Checked && cbLogToTable.Checked)
                 {
                     m_jobStep.JobStepFlags |= JobStepFlags.AppendToTableLog;
                 }

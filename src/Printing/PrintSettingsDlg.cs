@@ -129,7 +129,7 @@
                     List<Appointment> dayAppointmentList;
                     // Extra occurrences are generated for the day of the source appointment's
                     // start, using the view settings from the context.
-                    dayAppointmentList = jc.BuildAppointmentsWithinDayForReports(15, target, ta.StartDateTime, 
+                    dayAppointmentList = jc.BuildAppointmentsWithinDayForReports(15, target, ta.StartDateTime.Date, 
                                                                 m_context.m_settings.m_vs);
 
                     // Add them to the cloned UCI

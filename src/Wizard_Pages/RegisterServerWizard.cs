@@ -39,6 +39,7 @@ namespace SQLjm.Wizard_Pages
             {
                 m_pages[i].Visible = i == page;
             }
+            m_pages[page].SelectNextControl(m_pages[page], true, true, true, true);
             HandleGreyItems();
         }
 

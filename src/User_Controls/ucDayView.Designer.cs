@@ -45,6 +45,9 @@ namespace SQLjm.User_Controls
             this.udvJobs.AppointmentDragOut += new Infragistics.Win.UltraWinSchedule.AppointmentEventHandler(this.udvJobs_AppointmentDragOut);
             this.udvJobs.BeforeAppointmentsDeleted += new Infragistics.Win.UltraWinSchedule.CancelableAppointmentEventHandler(this.udvJobs_BeforeAppointmentsDeleted);
             this.udvJobs.MouseMove += new System.Windows.Forms.MouseEventHandler(this.udvJobs_MouseMove);
+            this.udvJobs.MouseLeave += new System.EventHandler(this.udvJobs_MouseLeave);
+            this.udvJobs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.udvJobs_MouseLeave);
+            this.udvJobs.KeyDown += new System.Windows.Forms.KeyEventHandler(this.udvJobs_MouseLeave);
             // 
             // cmsRun
             // 

@@ -218,7 +218,7 @@ namespace SQLjm.User_Controls
             }
 
             m_tipAppointment = null;
-            ttJobs.SetToolTip(udvJobs, null);
+            ttJobs.Hide(udvJobs);
 
             m_bInDragDrop = true;
             try
@@ -352,7 +352,23 @@ namespace SQLjm.User_Controls
                     Utility.SQLjmLog.Log.Error(ex);
                 }
             }
-            ttJobs.SetToolTip(udvJobs, text);
+            if (text == null)
+            {
+                ttJobs.Hide(udvJobs);
+            }
+            else
+            {
+                ttJobs.Show(text, udvJobs, e.X + 12, e.Y + 20, ttJobs.AutoPopDelay);
+            }
+        }
+
+        /// <summary>
+        /// Also on a click or key, so the tip does not cover a question that follows.
+        /// </summary>
+        private void udvJobs_MouseLeave(object sender, EventArgs e)
+        {
+            m_tipAppointment = null;
+            ttJobs.Hide(udvJobs);
         }
     }
 }

@@ -84,8 +84,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 		public string OperatorToNetSend { get { return R.OperatorToNetSend; } set { R.OperatorToNetSend = value; D(); } }
 		public string OperatorToPage { get { return R.OperatorToPage; } set { R.OperatorToPage = value; D(); } }
 		public int StartStepID { get { return R.StartStepID; } set { R.StartStepID = value; D(); } }
-		public DateTime DateCreated { get { return R.DateCreated; } }
-		public DateTime DateLastModified { get { return R.DateLastModified; } }
 		public JobStepCollection JobSteps { get { lock (this) return m_steps ?? (m_steps = new JobStepCollection(this)); } }
 		public JobScheduleCollection JobSchedules { get { lock (this) return m_schedules ?? (m_schedules = new JobScheduleCollection(m_parent, this)); } }
 
@@ -97,32 +95,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 				ServerState st = St;
 				JobRun r;
 				lock (st.Sync) return !st.Runs.TryGetValue(R.JobID, out r) ? JobExecutionStatus.Idle : r.Retrying ? JobExecutionStatus.BetweenRetries : JobExecutionStatus.Executing;
-			}
-		}
-
-		HistoryRow LastOutcome()
-		{
-			ServerState st = St;
-			lock (st.Sync) return st.History.Where(h => h.JobID == R.JobID && h.StepID == 0).OrderBy(h => h.InstanceID).LastOrDefault();
-		}
-
-		public DateTime LastRunDate { get { HistoryRow h = m_exists ? LastOutcome() : null; return h == null ? DateTime.MinValue : h.RunDate; } }
-		public CompletionResult LastRunOutcome { get { HistoryRow h = m_exists ? LastOutcome() : null; return h == null ? CompletionResult.Unknown : (CompletionResult)h.RunStatus; } }
-
-		public DateTime NextRunDate
-		{
-			get
-			{
-				if (!m_exists) return DateTime.MinValue;
-				ServerState st = St;
-				lock (st.Sync)
-				{
-					JobRow j = st.FindJob(R.JobID);
-					if (j == null || !j.IsEnabled) return DateTime.MinValue;
-					DateTime now = DateTime.Now;
-					DateTime? next = j.Schedules.Select(id => st.FindSchedule(id)).Where(s => s != null).Select(s => s.Next(now)).Where(d => d != null).Min();
-					return next ?? DateTime.MinValue;
-				}
 			}
 		}
 
@@ -446,12 +418,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 			m_parent.JobSteps.Removed(this);
 			m_parent.JobSteps.Resync();
 		}
-
-		public void Refresh()
-		{
-			ServerState st = St;
-			lock (st.Sync) Check(m_exists && Sync(st), "Refresh", "The step '" + R.Name + "' does not exist on the server.");
-		}
 	}
 
 	public class JobStepCollection : SmoCollection<JobStep>
@@ -649,7 +615,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 		internal override bool Sync(ServerState st) { OperatorRow o = st.Operators.Find(x => x.ID == R.ID); if (o != null) Reread(o); return o != null; }
 
 		public JobServer Parent { get { return m_parent; } }
-		public int ID { get { return R.ID; } }
 		public string Name { get { return R.Name; } set { Check(!m_exists, "SetName", "Use Rename to rename an existing operator."); R.Name = value; } }
 		public string CategoryName { get { return R.CategoryName; } set { R.CategoryName = value; D(); } }
 		public string EmailAddress { get { return R.EmailAddress; } set { R.EmailAddress = value; D(); } }
@@ -747,12 +712,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 			}
 			m_parent.Operators.Removed(this);
 		}
-
-		public void Refresh()
-		{
-			ServerState st = St;
-			lock (st.Sync) Check(m_exists && Sync(st), "Refresh", "The operator '" + R.Name + "' does not exist on the server.");
-		}
 	}
 
 	public class OperatorCollection : SmoCollection<Operator>
@@ -774,7 +733,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 		internal override bool Sync(ServerState st) { ProxyRow p = st.Proxies.Find(x => x.ID == R.ID); if (p != null) Reread(p); return p != null; }
 
 		public JobServer Parent { get { return m_parent; } }
-		public int ID { get { return R.ID; } }
 		public string Name { get { return R.Name; } set { Check(!m_exists, "SetName", "The name of an existing proxy cannot be set."); R.Name = value; } }
 		public string CredentialName { get { return R.CredentialName; } set { R.CredentialName = value; D(); } }
 		public string Description { get { return R.Description; } set { R.Description = value; D(); } }
@@ -818,9 +776,7 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 		internal override bool Sync(ServerState st) { AlertRow a = st.Alerts.Find(x => x.ID == R.ID); if (a != null) Reread(a); return a != null; }
 
 		public JobServer Parent { get { return m_parent; } }
-		public int ID { get { return R.ID; } }
 		public string Name { get { return R.Name; } set { Check(!m_exists, "SetName", "The name of an existing alert cannot be set."); R.Name = value; } }
-		public AlertType AlertType { get { return R.PerformanceCondition.Length > 0 ? AlertType.SqlServerPerformanceCondition : AlertType.SqlServerEvent; } }
 		public string DatabaseName { get { return R.DatabaseName; } set { R.DatabaseName = value; D(); } }
 		public int DelayBetweenResponses { get { return R.DelayBetweenResponses; } set { R.DelayBetweenResponses = value; D(); } }
 		public string EventDescriptionKeyword { get { return R.EventDescriptionKeyword; } set { R.EventDescriptionKeyword = value; D(); } }
@@ -908,12 +864,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 				m_exists = false;
 			}
 			m_parent.Alerts.Removed(this);
-		}
-
-		public void Refresh()
-		{
-			ServerState st = St;
-			lock (st.Sync) Check(m_exists && Sync(st), "Refresh", "The alert '" + R.Name + "' does not exist on the server.");
 		}
 	}
 

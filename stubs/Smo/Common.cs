@@ -28,8 +28,6 @@ namespace Microsoft.SqlServer.Management.Common
 			}
 		}
 
-		public bool IsOpen { get { return m_state != null; } }
-
 		/// <summary>@@SERVERNAME of the server this connection reaches.</summary>
 		public string TrueName { get { return State.Name; } }
 

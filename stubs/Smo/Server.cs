@@ -116,7 +116,6 @@ namespace Microsoft.SqlServer.Management.Smo
 		readonly SqlSmoObject m_o;
 		readonly string m_name;
 		internal Property(SqlSmoObject o, string name) { m_o = o; m_name = name; }
-		public string Name { get { return m_name; } }
 		public object Value
 		{
 			get { return m_o.m_r.GetType().GetField(m_name).GetValue(m_o.m_r); }
@@ -238,7 +237,6 @@ namespace Microsoft.SqlServer.Management.Smo
 		internal override string KeyName { get { return ((UserRow)m_r).Name; } }
 		public string Name { get { return ((UserRow)m_r).Name; } }
 		public LoginType LoginType { get { return ((UserRow)m_r).LoginType; } }
-		public string Login { get { return ((UserRow)m_r).Login; } }
 	}
 
 	public class UserCollection : SmoCollection<User>

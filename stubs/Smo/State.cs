@@ -54,52 +54,6 @@ namespace Microsoft.SqlServer.Management.Smo
 		public FrequencyRelativeIntervals FrequencyRelativeIntervals;
 		public DateTime ActiveStartDate, ActiveEndDate = new DateTime(9999, 12, 31);
 		public TimeSpan ActiveStartTimeOfDay, ActiveEndTimeOfDay = new TimeSpan(23, 59, 59);
-
-		// The first run after 'from' (within two years), or null; the rules of sp_add_schedule's frequencies.
-		internal DateTime? Next(DateTime from)
-		{
-			if (!IsEnabled) return null;
-			if (FrequencyTypes == FrequencyTypes.OneTime)
-			{
-				DateTime t = ActiveStartDate.Date + ActiveStartTimeOfDay;
-				return t > from ? t : (DateTime?)null;
-			}
-			if (FrequencyTypes != FrequencyTypes.Daily && FrequencyTypes != FrequencyTypes.Weekly && FrequencyTypes != FrequencyTypes.Monthly && FrequencyTypes != FrequencyTypes.MonthlyRelative) return null;
-			DateTime end = ActiveEndDate.Date < from.Date.AddYears(2) ? ActiveEndDate.Date : from.Date.AddYears(2);
-			for (DateTime d = from.Date > ActiveStartDate.Date ? from.Date : ActiveStartDate.Date; d <= end; d = d.AddDays(1))
-			{
-				if (!RunsOn(d)) continue;
-				int step = FrequencySubDayTypes == FrequencySubDayTypes.Hour ? 3600 : FrequencySubDayTypes == FrequencySubDayTypes.Minute ? 60 : FrequencySubDayTypes == FrequencySubDayTypes.Second ? 1 : 0;
-				for (TimeSpan t = ActiveStartTimeOfDay; t <= ActiveEndTimeOfDay; t = t.Add(TimeSpan.FromSeconds(step * Math.Max(1, FrequencySubDayInterval))))
-				{
-					if (d + t > from) return d + t;
-					if (step == 0) break;
-				}
-			}
-			return null;
-		}
-
-		bool RunsOn(DateTime d)
-		{
-			DateTime s = ActiveStartDate.Date;
-			int months = (d.Year - s.Year) * 12 + d.Month - s.Month, factor = Math.Max(1, FrequencyRecurrenceFactor);
-			switch (FrequencyTypes)
-			{
-				case FrequencyTypes.Daily: return (d - s).Days % Math.Max(1, FrequencyInterval) == 0;
-				case FrequencyTypes.Weekly:
-					return ((d.AddDays(-(int)d.DayOfWeek) - s.AddDays(-(int)s.DayOfWeek)).Days / 7) % factor == 0 && (FrequencyInterval & (1 << (int)d.DayOfWeek)) != 0;
-				case FrequencyTypes.Monthly: return months % factor == 0 && d.Day == FrequencyInterval;
-			}
-			if (months % factor != 0) return false;
-			// Relative day: 1-7 Sunday..Saturday, 8 day, 9 weekday, 10 weekend day; counted within the month.
-			Func<DateTime, bool> kind = x => FrequencyInterval <= 7 ? (int)x.DayOfWeek == FrequencyInterval - 1 : FrequencyInterval == 8 ||
-				(FrequencyInterval == 9) == (x.DayOfWeek != DayOfWeek.Saturday && x.DayOfWeek != DayOfWeek.Sunday);
-			if (!kind(d)) return false;
-			int before = 0, after = 0;
-			for (DateTime x = d.AddDays(1 - d.Day); x < d; x = x.AddDays(1)) if (kind(x)) before++;
-			for (DateTime x = d.AddDays(1); x.Month == d.Month; x = x.AddDays(1)) if (kind(x)) after++;
-			return FrequencyRelativeIntervals == FrequencyRelativeIntervals.Last ? after == 0 : (int)FrequencyRelativeIntervals == 1 << before;
-		}
 	}
 
 	internal class StepRow : Row

@@ -1,0 +1,73 @@
+using System;
+using System.Data;
+using Microsoft.SqlServer.Management.Common;
+using Microsoft.SqlServer.Management.Smo;
+using Microsoft.SqlServer.Management.Smo.Agent;
+using Utility;
+using Xunit;
+
+namespace SQLjm.Tests
+{
+    [Collection("Servers")]
+    public class RuleTests
+    {
+        [Fact]
+        public void ListDiffsPairsEachItemOnceAndSaysWhatToAddAndRemove()
+        {
+            // As the refresh uses it: left what we show, right what the server has, compared as
+            // compare(left, right) even when the two sides hold different types.
+            ListDiffs ld = new ListDiffs((l, r) => ((int)l).ToString() == (string)r);
+            foreach (int l in new[] { 1, 2, 2, 3 }) ld.AddToLeft(l);
+            foreach (string r in new[] { "2", "3", "4" }) ld.AddToRight(r);
+            ld.MatchEmUp();
+            Assert.Equal(new object[] { 2, 3 }, ld.m_matching);
+            Assert.Equal(new object[] { 1, 2 }, ld.m_toRemove);
+            Assert.Equal(new object[] { "4" }, ld.m_toAdd);
+            Assert.True(ld.ChangesDetected);
+
+            // Matching again starts afresh; lists that pair up completely are no change.
+            ListDiffs same = new ListDiffs((l, r) => ((int)l).ToString() == (string)r);
+            same.AddToLeft(7);
+            same.AddToRight("7");
+            same.MatchEmUp();
+            same.MatchEmUp();
+            Assert.Equal(new object[] { 7 }, same.m_matching);
+            Assert.False(same.ChangesDetected);
+        }
+
+        [Fact]
+        public void HistoryAveragesAndRunDurations()
+        {
+            Job job = new Server(new ServerConnection("SQLPROD01")).JobServer.Jobs["Index maintenance"];
+            JobHistory h = new JobHistory(job);
+            Assert.True(h.RefreshJobHistory());
+            // Six outcomes on six days: runs of 5 and 6 s, one failed run of 1:01 (kept as 101).
+            Assert.Equal(1, h.m_averagePerDay);
+            Assert.Equal(TimeSpan.FromSeconds(5), h.CalculateMinExecutionTime());
+            Assert.Equal(TimeSpan.FromSeconds(61), h.CalculateMaxExecutionTime());
+            // Shorter than a minute on average: drawn a minute long.
+            Assert.Equal(TimeSpan.FromMinutes(1), h.CalculateAverageExecutionTime());
+            Assert.Equal(new DateTime(2026, 12, 12, 2, 0, 0), h.LastExecution());
+            int rows = h.m_jobHistory.Count;
+            Assert.False(h.RefreshJobHistory());
+            Assert.Equal(rows, h.m_jobHistory.Count);
+
+            // The same rows added one by one as LoadHistory adds them, with longer runs: the
+            // average takes only the successful ones.
+            JobHistory h2 = new JobHistory(job);
+            foreach (DataRow dr in job.EnumHistory().Rows)
+            {
+                if ((int)dr["StepID"] == 0)
+                {
+                    dr["RunDuration"] = (int)dr["RunStatus"] == 1 ? 230 : 13502;
+                }
+                Assert.True(h2.AddHistoricRecord(new JobHistoryEntry(dr)));
+            }
+            Assert.False(h2.AddHistoricRecord(new JobHistoryEntry(job.EnumHistory().Rows[0])));
+            h2.CalulateDailyAverage();
+            Assert.Equal(1, h2.m_averagePerDay);
+            Assert.Equal(new TimeSpan(0, 2, 30), h2.CalculateAverageExecutionTime());
+            Assert.Equal(new TimeSpan(1, 35, 2), h2.CalculateMaxExecutionTime());
+        }
+    }
+}

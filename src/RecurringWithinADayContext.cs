@@ -221,8 +221,8 @@ namespace SQLjm
             {
                 throw new Exception("trying to build a subday appointment outside the appointment range.  Did you call GetAppointmentsInRange?");
             }
-            // Stays zero for any other sub-day type. The Once check below keeps such a schedule
-            // out of the loop, which would otherwise never advance.
+            // Stays zero for any other sub-day type; such a schedule is kept out of the loop below,
+            // which would otherwise never advance.
             TimeSpan spanBetweenExecutions = new TimeSpan();
             if (m_jobSchedule.FrequencySubDayType == FrequencySubDayTypes.Hour)
             {
@@ -238,7 +238,7 @@ namespace SQLjm
             // Schedules flagged Once produce no sub-day appointments here.
             if ((m_jobSchedule.FrequencySubDayType & FrequencySubDayTypes.Once) == 0)
             {
-                if (doSubAppointments)
+                if (doSubAppointments && spanBetweenExecutions > TimeSpan.Zero)
                 {
                     // Run times step from the active start time of day up to, but not including,
                     // the active end. For example, 08:00 to 10:00 every 30 minutes gives 08:00,
@@ -299,7 +299,7 @@ namespace SQLjm
             DateTime serverTime = m_jvc.GetServerTime();
             if ((m_jobSchedule.FrequencySubDayType & FrequencySubDayTypes.Once) == 0)
             {
-                if (doSubAppointments)
+                if (doSubAppointments && spanBetweenExecutions > TimeSpan.Zero)
                 {
                     for (DateTime appointmentTime = startTime + m_jobSchedule.ActiveStartTimeOfDay; appointmentTime < startTime + m_jobSchedule.ActiveEndTimeOfDay; appointmentTime += spanBetweenExecutions)
                     {

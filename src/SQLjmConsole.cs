@@ -391,6 +391,9 @@ namespace SQLjm
         /// </summary>
         void LoadJobs()
         {
+            // Under Mono a form reports InvokeRequired only after its Load has returned; until then
+            // JobsRefreshCompleted would run SyncAppointments on the refresh threads.
+            while (!this.InvokeRequired) Thread.Sleep(100);
 
             foreach (JobServerViewConfiguration jsvc in m_context.m_settings.m_serverConfigurations)
             {

@@ -190,10 +190,7 @@ namespace SQLjm.User_Controls
                 MessageBox.Show(SQLJmSupport.InnerMost(ex).Message, "Melretro SQL job manager");
                 // the manager pauses the refresh without a finally
                 jsvcSource.ReleasePausedRefreshing();
-                if (jsvcTarget != null)
-                {
-                    jsvcTarget.ReleasePausedRefreshing();
-                }
+                jsvcTarget.ReleasePausedRefreshing();
                 // the server keeps its schedule, so the calendar shows it again
                 bPutBack = true;
             }

@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using Infragistics.Win.UltraWinSchedule;
+using Microsoft.SqlServer.Management.Common;
+using Microsoft.SqlServer.Management.Smo;
+using Microsoft.SqlServer.Management.Smo.Agent;
 using Utility;
 using Xunit;
 
@@ -70,7 +74,7 @@ namespace SQLjm.Tests
         public void BusyJobsShowOneSummaryADay()
         {
             SQLjmContext c = ServersFixture.NewContext();
-            c.m_settings.m_vs.m_hideHistoryAverage = 3;
+            c.m_settings.m_vs.m_hideHistoryAverage = 2;
             JobServerViewConfiguration jsvc = ServersFixture.Register(c, new SQLServerLogin("SQLDEV02"));
 
             // Three failed runs a day for five days: one all-day summary a day instead of bars.
@@ -86,6 +90,39 @@ namespace SQLjm.Tests
             });
             // One run a day stays below the setting: a bar per run.
             Assert.Equal(2, jsvc.FindJobViewConfiguration("Refresh SalesDev from production").m_historicAppts.Count);
+        }
+
+        [Fact]
+        public void RefreshFollowsChangesMadeOnTheServer()
+        {
+            SQLjmContext c = ServersFixture.NewContext();
+            JobServerViewConfiguration jsvc = ServersFixture.Register(c, new SQLServerLogin("SCRATCH"), false);
+            try
+            {
+                ManualResetEvent done = new ManualResetEvent(false);
+                c.m_jam.m_refreshCompleted += delegate(JobServerViewConfiguration s)
+                {
+                    JobViewConfiguration snapshot = s.FindJobViewConfiguration("Reports snapshot");
+                    if (s.FindJobViewConfiguration("Rebuild cache") != null && s.FindJobViewConfiguration("Clean temp files") == null
+                        && snapshot.m_appts.Count == 1 && snapshot.m_appts[0].StartDateTime.TimeOfDay == new TimeSpan(7, 0, 0))
+                    {
+                        done.Set();
+                    }
+                };
+                // Elsewhere: a schedule moves from 06:00 to 07:00, a job goes and another comes.
+                JobServer js = new Server(new ServerConnection("SCRATCH")).JobServer;
+                JobSchedule daily = js.Jobs["Reports snapshot"].JobSchedules[0];
+                daily.ActiveStartTimeOfDay = new TimeSpan(7, 0, 0);
+                daily.Alter();
+                js.Jobs["Clean temp files"].Drop();
+                new Job(js, "Rebuild cache").Create();
+                jsvc.RefreshNow();
+                Assert.True(done.WaitOne(60000), "the refresh did not follow the changes");
+            }
+            finally
+            {
+                jsvc.StopLoading();
+            }
         }
 
         [Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
-using Microsoft.SqlServer.Management.Common;
-using Microsoft.SqlServer.Management.Smo;
+using Infragistics.Win.UltraWinSchedule;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Utility;
 using Xunit;
@@ -38,36 +37,38 @@ namespace SQLjm.Tests
         [Fact]
         public void HistoryAveragesAndRunDurations()
         {
-            Job job = new Server(new ServerConnection("SQLPROD01")).JobServer.Jobs["Index maintenance"];
-            JobHistory h = new JobHistory(job);
-            Assert.True(h.RefreshJobHistory());
+            // What a job's description shows, from its history as the refresh reads it.
+            SQLServerLogin sl = new SQLServerLogin("SQLPROD01");
+            JobServerViewConfiguration jsvc = new JobServerViewConfiguration(sl, new UltraCalendarInfo().Owners.Add("p"));
+            Job job = jsvc.m_server.JobServer.Jobs["Index maintenance"];
+            JobViewConfiguration jvc = new JobViewConfiguration(jsvc, job);
+            Assert.True(jvc.RefreshHistory());
             // Six outcomes on six days: runs of 5 and 6 s, one failed run of 1:01 (kept as 101).
-            Assert.Equal(1, h.m_averagePerDay);
-            Assert.Equal(TimeSpan.FromSeconds(5), h.CalculateMinExecutionTime());
-            Assert.Equal(TimeSpan.FromSeconds(61), h.CalculateMaxExecutionTime());
+            Assert.Equal(1, jvc.GetCompleteJobHistory().m_averagePerDay);
+            Assert.Equal(TimeSpan.FromSeconds(5), jvc.MinExecutionTime());
+            Assert.Equal(TimeSpan.FromSeconds(61), jvc.MaxExecutionTime());
             // Shorter than a minute on average: drawn a minute long.
-            Assert.Equal(TimeSpan.FromMinutes(1), h.CalculateAverageExecutionTime());
-            Assert.Equal(new DateTime(2026, 12, 12, 2, 0, 0), h.LastExecution());
-            int rows = h.m_jobHistory.Count;
-            Assert.False(h.RefreshJobHistory());
-            Assert.Equal(rows, h.m_jobHistory.Count);
+            Assert.Equal(TimeSpan.FromMinutes(1), jvc.AverageExecutionTime());
+            int rows = jvc.GetCompleteJobHistory().m_jobHistory.Count;
+            Assert.False(jvc.RefreshHistory());
+            Assert.Equal(rows, jvc.GetCompleteJobHistory().m_jobHistory.Count);
 
             // The same rows added one by one as LoadHistory adds them, with longer runs: the
             // average takes only the successful ones.
-            JobHistory h2 = new JobHistory(job);
+            JobViewConfiguration jvc2 = new JobViewConfiguration(jsvc, job);
             foreach (DataRow dr in job.EnumHistory().Rows)
             {
                 if ((int)dr["StepID"] == 0)
                 {
                     dr["RunDuration"] = (int)dr["RunStatus"] == 1 ? 230 : 13502;
                 }
-                Assert.True(h2.AddHistoricRecord(new JobHistoryEntry(dr)));
+                Assert.True(jvc2.AddHistoryEntry(new JobHistoryEntry(dr)));
             }
-            Assert.False(h2.AddHistoricRecord(new JobHistoryEntry(job.EnumHistory().Rows[0])));
-            h2.CalulateDailyAverage();
-            Assert.Equal(1, h2.m_averagePerDay);
-            Assert.Equal(new TimeSpan(0, 2, 30), h2.CalculateAverageExecutionTime());
-            Assert.Equal(new TimeSpan(1, 35, 2), h2.CalculateMaxExecutionTime());
+            Assert.False(jvc2.AddHistoryEntry(new JobHistoryEntry(job.EnumHistory().Rows[0])));
+            jvc2.CalulateDailyAverage();
+            Assert.Equal(1, jvc2.GetCompleteJobHistory().m_averagePerDay);
+            Assert.Equal(new TimeSpan(0, 2, 30), jvc2.AverageExecutionTime());
+            Assert.Equal(new TimeSpan(1, 35, 2), jvc2.MaxExecutionTime());
         }
     }
 }

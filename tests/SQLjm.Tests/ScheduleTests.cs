@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Infragistics.Win.UltraWinSchedule;
-using Microsoft.SqlServer.Management.Common;
-using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Xunit;
 
@@ -18,21 +16,26 @@ namespace SQLjm.Tests
     {
         private static readonly DateTime T = DateTime.Today;
         private readonly SQLjmContext m_c = ServersFixture.NewContext();
-        private readonly Job m_job;
         private readonly JobViewConfiguration m_jvc;
 
         public ScheduleTests()
         {
-            Server s = new Server(new ServerConnection("SQLDEV02"));
-            JobServerViewConfiguration jsvc = new JobServerViewConfiguration(s, m_c.m_uci.Owners.Add("SQLDEV02"));
             // A job without history: every run is drawn one minute long.
-            m_job = s.JobServer.Jobs["Smoke test"];
-            m_jvc = new JobViewConfiguration(jsvc, m_job);
+            m_jvc = View("SQLDEV02", "Smoke test");
+        }
+
+        private JobViewConfiguration View(string server, string job)
+        {
+            JobServerViewConfiguration jsvc = new JobServerViewConfiguration(new SQLServerLogin(server), m_c.m_uci.Owners.Add(server));
+            JobViewConfiguration jvc = new JobViewConfiguration(jsvc, jsvc.m_server.JobServer.Jobs[job]);
+            // As a refresh pass does: the job is enabled, so its runs are shown.
+            jvc.UpdateStatus();
+            return jvc;
         }
 
         private JobSchedule Schedule(FrequencyTypes f, int interval, int factor, DateTime start, TimeSpan at)
         {
-            JobSchedule js = new JobSchedule(m_job, "s");
+            JobSchedule js = new JobSchedule(m_jvc.m_parent.m_server.JobServer.Jobs["Smoke test"], "s");
             js.FrequencyTypes = f;
             js.FrequencyInterval = interval;
             js.FrequencyRecurrenceFactor = factor;
@@ -42,11 +45,12 @@ namespace SQLjm.Tests
             return js;
         }
 
-        private Appointment Show(JobSchedule js)
+        private Appointment Show(JobSchedule js, JobViewConfiguration jvc = null)
         {
-            Appointment a = m_jvc.HandleJobSchedule(js, m_c.m_settings);
+            jvc = jvc ?? m_jvc;
+            Appointment a = jvc.HandleJobSchedule(js, m_c.m_settings);
             // RefreshSchedules gives it the server's owner; the sync puts a copy in the calendar.
-            a.Owner = m_jvc.m_parent.m_jobOwner;
+            a.Owner = jvc.m_parent.m_jobOwner;
             m_c.m_uci.Appointments.Add(SQLJmSupport.CloneAppointment(a));
             return a;
         }
@@ -178,6 +182,22 @@ namespace SQLjm.Tests
                 m_c.m_jam.InitializeDayAppointments(dv, day, m_c.m_uci);
                 Assert.Equal(9, InCalendar(day, 1).Count(r => !r.AllDayEvent));
             }
+        }
+
+        [Fact]
+        public void RunsOfOneServerThatOverlapAreMarkedAsConflicts()
+        {
+            DateTime day = T.AddDays(2);
+            // On SQLDEV02 runs of a minute at 10:00, 10:01 (touching) and 12:00; on SQLPROD01 at 10:00.
+            foreach (int m in new[] { 600, 601, 720 })
+            {
+                Show(Schedule(FrequencyTypes.OneTime, 0, 0, day, TimeSpan.FromMinutes(m)));
+            }
+            Show(Schedule(FrequencyTypes.OneTime, 0, 0, day, TimeSpan.FromMinutes(600)), View("SQLPROD01", "Export orders"));
+
+            m_c.m_jam.IndentifyConflicts(day, m_c.m_uci);
+            Assert.Equal(new[] { "SQLDEV02 10:00 0", "SQLPROD01 10:00 70", "SQLDEV02 10:01 0", "SQLDEV02 12:00 70" },
+                InCalendar(day, 1).Select(a => a.OwnerKey + " " + a.StartDateTime.ToString("HH:mm") + " " + a.Appearance.AlphaLevel));
         }
     }
 }

@@ -28,6 +28,9 @@ namespace SQLjm.Tests
             {
                 File.Copy(f, Path.Combine(Folder, Path.GetFileName(f)));
             }
+            // A server that tests may change: a copy of SQLQA03\REPORTS under another name.
+            File.WriteAllText(Path.Combine(Folder, "SCRATCH.xml"), File.ReadAllText(Path.Combine(Folder, "SQLQA03_REPORTS.xml"))
+                .Replace("name=\"SQLQA03\\REPORTS\" aliases=\"qa\"", "name=\"SCRATCH\""));
             m_oldFolder = Environment.GetEnvironmentVariable("SQLJM_SERVERS");
             Environment.SetEnvironmentVariable("SQLJM_SERVERS", Folder);
         }
@@ -52,20 +55,20 @@ namespace SQLjm.Tests
         /// The console's Register Server path for one name: the owner keyed by the name as typed,
         /// the server view, registration in the settings and the job load.
         /// </summary>
-        public static JobServerViewConfiguration Register(SQLjmContext c, SQLServerLogin sl)
+        public static JobServerViewConfiguration Register(SQLjmContext c, SQLServerLogin sl, bool stop = true)
         {
             Owner o = c.m_uci.Owners.Add(sl.m_serverName);
             JobServerViewConfiguration jsvc = new JobServerViewConfiguration(sl, o);
             c.m_settings.RegisterServer(jsvc);
-            Load(c, jsvc);
+            Load(c, jsvc, stop);
             return jsvc;
         }
 
         /// <summary>
         /// Loads the server's jobs and waits (bounded) for the refresh thread's first full pass,
-        /// jobs then history, before stopping it.
+        /// jobs then history, and stops it unless asked not to.
         /// </summary>
-        public static void Load(SQLjmContext c, JobServerViewConfiguration jsvc)
+        public static void Load(SQLjmContext c, JobServerViewConfiguration jsvc, bool stop = true)
         {
             ManualResetEvent done = new ManualResetEvent(false);
             JobsRefreshCompleted h = delegate(JobServerViewConfiguration s)
@@ -78,7 +81,10 @@ namespace SQLjm.Tests
             c.m_jam.m_refreshCompleted += h;
             c.m_jam.LoadJobs(jsvc);
             bool passed = done.WaitOne(60000);
-            jsvc.StopLoading();
+            if (stop || !passed)
+            {
+                jsvc.StopLoading();
+            }
             c.m_jam.m_refreshCompleted -= h;
             Assert.True(passed, "no refresh pass of " + jsvc.m_Name + " within 60 s");
         }

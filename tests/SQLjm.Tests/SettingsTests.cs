@@ -30,6 +30,11 @@ namespace SQLjm.Tests
         public void SavedSettingsComeBackAfterARestart()
         {
             byte[] before = Registry.GetValue(SQLjmConfiguration.USERREGKEY, VALUE, null) as byte[];
+            bool existed;
+            using (RegistryKey k = Registry.CurrentUser.OpenSubKey(@"Software\Melretro"))
+            {
+                existed = k != null;
+            }
             try
             {
                 SQLjmContext c = ServersFixture.NewContext();
@@ -99,6 +104,10 @@ namespace SQLjm.Tests
             finally
             {
                 SetSaved(before);
+                if (!existed)
+                {
+                    Registry.CurrentUser.DeleteSubKeyTree(@"Software\Melretro", false);
+                }
             }
         }
     }

@@ -38,7 +38,6 @@ namespace SQLjm.User_Controls
             this.udvJobs.Name = "udvJobs";
             this.udvJobs.Size = new System.Drawing.Size(600, 400);
             this.udvJobs.TabIndex = 0;
-            this.udvJobs.VisibleDaysChanged += new System.EventHandler(this.udvJobs_VisibleDaysChanged);
             this.udvJobs.AppointmentClicked += new Infragistics.Win.UltraWinSchedule.AppointmentEventHandler(this.udvJobs_AppointmentClicked);
             this.udvJobs.BeforeAppointmentMoved += new Infragistics.Win.UltraWinSchedule.AppointmentMoveEventHandler(this.udvJobs_BeforeAppointmentMoved);
             this.udvJobs.AfterAppointmentMoved += new Infragistics.Win.UltraWinSchedule.AppointmentMoveEventHandler(this.udvJobs_AfterAppointmentMoved);

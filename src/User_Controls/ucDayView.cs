@@ -51,6 +51,10 @@ namespace SQLjm.User_Controls
 
             // The job manager builds the runs of a day for this view's time slot.
             m_context.m_dayView = udvJobs;
+
+            // Not the view's VisibleDaysChanged: Day and Today clear the ranges and add the same
+            // day again, which leaves the days shown unchanged but the day cleared.
+            m_context.m_uci.AfterAlternateSelectedDateRangeChange += new EventHandler(uci_AfterAlternateSelectedDateRangeChange);
         }
 
         public bool InDragDrop()
@@ -87,7 +91,7 @@ namespace SQLjm.User_Controls
             }
         }
 
-        private void udvJobs_VisibleDaysChanged(object sender, EventArgs e)
+        private void uci_AfterAlternateSelectedDateRangeChange(object sender, EventArgs e)
         {
             InitializeVisibleDays();
         }

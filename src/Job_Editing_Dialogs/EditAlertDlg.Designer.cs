@@ -37,7 +37,6 @@ namespace SQLjm.Job_Editing_Dialogs
             this.uteName.Name = "uteName";
             this.uteName.Size = new System.Drawing.Size(360, 20);
             this.uteName.TabIndex = 1;
-            this.uteName.ReadOnly = true;
             this.cbEnabled.AutoSize = true;
             this.cbEnabled.Location = new System.Drawing.Point(436, 14);
             this.cbEnabled.Name = "cbEnabled";

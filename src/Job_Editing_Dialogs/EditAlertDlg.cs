@@ -69,6 +69,9 @@ namespace SQLjm.Job_Editing_Dialogs
         {
             try
             {
+                string newName = uteName.Text.Trim();
+                if (newName.Length > 0 && newName != m_alert.Name)
+                    m_alert.Rename(newName);
                 m_alert.IsEnabled = cbEnabled.Checked;
                 m_currentUC.SaveSettings();
                 // Only the chosen type's condition stays on the alert.

@@ -122,15 +122,15 @@ namespace SQLjm.Job_Editing_Dialogs
             this.cbEnabled.Text = "&Enabled";
             this.cbEnabled.UseVisualStyleBackColor = true;
             this.chStepID.Text = "Step";
-            this.chStepID.Width = 40;
+            this.chStepID.Width = 35;
             this.chStepName.Text = "Name";
-            this.chStepName.Width = 140;
+            this.chStepName.Width = 120;
             this.chStepType.Text = "Type";
-            this.chStepType.Width = 90;
+            this.chStepType.Width = 80;
             this.chOnSuccess.Text = "On success";
-            this.chOnSuccess.Width = 80;
+            this.chOnSuccess.Width = 95;
             this.chOnFailure.Text = "On failure";
-            this.chOnFailure.Width = 80;
+            this.chOnFailure.Width = 95;
             this.lvSteps.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.lvSteps.FullRowSelect = true;
             this.lvSteps.HideSelection = false;
@@ -298,6 +298,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.tpGeneral.Size = new System.Drawing.Size(527, 536);
             this.tpGeneral.TabIndex = 0;
             this.tpGeneral.UseVisualStyleBackColor = true;
+            this.tpGeneral.Text = "General";
             this.tpGeneral.Controls.Add(this.lblName);
             this.tpGeneral.Controls.Add(this.uteName);
             this.tpGeneral.Controls.Add(this.lblOwner);
@@ -313,6 +314,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.tpSteps.Size = new System.Drawing.Size(527, 536);
             this.tpSteps.TabIndex = 1;
             this.tpSteps.UseVisualStyleBackColor = true;
+            this.tpSteps.Text = "Steps";
             this.tpSteps.Controls.Add(this.lvSteps);
             this.tpSteps.Controls.Add(this.bnStepNew);
             this.tpSteps.Controls.Add(this.bnStepEdit);
@@ -337,6 +339,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.tpNotifications.Size = new System.Drawing.Size(527, 536);
             this.tpNotifications.TabIndex = 4;
             this.tpNotifications.UseVisualStyleBackColor = true;
+            this.tpNotifications.Text = "Notifications";
             this.tpNotifications.Controls.Add(this.lblNotify);
             this.tpNotifications.Controls.Add(this.cbEmail);
             this.tpNotifications.Controls.Add(this.comboEmailOperator);

@@ -235,7 +235,7 @@ namespace SQLjm.Job_Editing_Dialogs
                 step.SubSystem = AgentSubSystem.TransactSql;
                 step.DatabaseName = "master";
                 step.Command = "";
-                step.OnSuccessAction = StepCompletionAction.QuitWithSuccess;
+                step.OnSuccessAction = StepCompletionAction.GoToNextStep;
                 step.OnFailAction = StepCompletionAction.QuitWithFailure;
                 step.Create();
             }

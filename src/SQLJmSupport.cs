@@ -77,8 +77,9 @@ namespace SQLjm
 			// owner of the same name there.
 			clone.OwnerKey = appt.OwnerKey;
 
+			// An occurrence (the print preview copies those) becomes a single appointment of its day.
 			AppointmentRecurrence r = appt.Recurrence;
-			if (r != null)
+			if (r != null && appt.RecurringAppointmentRoot == null)
 			{
 				AppointmentRecurrence cr = new AppointmentRecurrence();
 				cr.OccurrenceDuration = r.OccurrenceDuration;

@@ -924,7 +924,7 @@ namespace SQLjm
 
                 m_context.m_uci.SelectedAppointments.Clear();
                 m_context.m_settings.m_vs.m_selectedWatchItems.Clear();
-                wi.Select(m_context.m_settings.m_vs);
+                if (wi != null) wi.Select(m_context.m_settings.m_vs);
             }
 
             HandleGreyItems();

@@ -150,6 +150,26 @@ namespace Infragistics.Win.UltraWinTree
             base.OnMouseLeave(e);
         }
 
+        // Mono's drag events carry no KeyState; it is made from the keys and buttons held, as Windows reports it.
+        protected override void OnDragEnter(DragEventArgs e) { DragEvent(e, base.OnDragEnter); }
+        protected override void OnDragOver(DragEventArgs e) { DragEvent(e, base.OnDragOver); }
+        protected override void OnDragDrop(DragEventArgs e) { DragEvent(e, base.OnDragDrop); }
+
+        private static void DragEvent(DragEventArgs e, Action<DragEventArgs> raise)
+        {
+            int ks = e.KeyState;
+            if (ks == 0)
+            {
+                Keys k = ModifierKeys;
+                MouseButtons b = MouseButtons;
+                ks = ((b & MouseButtons.Left) != 0 ? 1 : 0) | ((b & MouseButtons.Right) != 0 ? 2 : 0) | ((k & Keys.Shift) != 0 ? 4 : 0)
+                    | ((k & Keys.Control) != 0 ? 8 : 0) | ((b & MouseButtons.Middle) != 0 ? 16 : 0) | ((k & Keys.Alt) != 0 ? 32 : 0);
+            }
+            DragEventArgs a = new DragEventArgs(e.Data, ks, e.X, e.Y, e.AllowedEffect, e.Effect);
+            raise(a);
+            e.Effect = a.Effect;
+        }
+
         private void SetImageNode(UltraTreeNode node)
         {
             if (node == m_imageNode)

@@ -94,6 +94,8 @@ namespace SQLjm.User_Controls
         private void uci_AfterAlternateSelectedDateRangeChange(object sender, EventArgs e)
         {
             InitializeVisibleDays();
+            // The filters apply to the days just built too.
+            m_context.m_jam.UpdateVisualState(m_context.m_settings.m_vs, m_context.m_uci);
         }
 
         private void udvJobs_AppointmentClicked(object sender, AppointmentEventArgs e)

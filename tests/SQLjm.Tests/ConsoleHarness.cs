@@ -23,6 +23,7 @@ namespace SQLjm.Tests
     {
         private const string VALUE = "Settings";
         private readonly byte[] m_savedBefore;
+        private readonly HashSet<JobServerViewConfiguration> m_historyPassed = new HashSet<JobServerViewConfiguration>();
         public readonly SQLjmConsole Form;
         public readonly SQLjmContext Context;
 
@@ -30,7 +31,7 @@ namespace SQLjm.Tests
         {
             m_savedBefore = Registry.GetValue(SQLjmConfiguration.USERREGKEY, VALUE, null) as byte[];
             SQLjmSettings s = new SQLjmSettings();
-            s.m_serverRefreshRate = 10;
+            s.m_serverRefreshRate = 3;
             UltraCalendarInfo uci = new UltraCalendarInfo();
             foreach (SQLServerLogin sl in servers)
             {
@@ -41,14 +42,48 @@ namespace SQLjm.Tests
             Form = new SQLjmConsole();
             Form.Show();
             Context = (SQLjmContext)typeof(SQLjmConsole).GetField("m_context", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            // The history is flagged loaded before its runs are built; a pass that ends after it has them.
+            Context.m_jam.m_refreshCompleted += delegate(JobServerViewConfiguration jsvc)
+            {
+                if (jsvc.IsHistoryLoaded())
+                {
+                    lock (m_historyPassed) m_historyPassed.Add(jsvc);
+                }
+            };
             WaitFor(() => Context.m_jam.m_servers.Count == servers.Length && Context.m_jam.m_servers.All(Synced), "the servers loading");
         }
 
-        /// <summary>The server's first pass is done and its jobs are in the tree.</summary>
+        /// <summary>
+        /// The server's jobs and history are loaded and shown: its jobs in the tree with their
+        /// status, their schedules and past runs in the calendar.
+        /// </summary>
         public bool Synced(JobServerViewConfiguration jsvc)
         {
             UltraTreeNode n = Node(jsvc);
-            return jsvc.IsSyncComplete() && n != null && n.Nodes.Count == jsvc.m_jobViews.Count;
+            if (!jsvc.IsSyncComplete() || n == null || n.Nodes.Count != jsvc.m_jobViews.Count)
+            {
+                return false;
+            }
+            if (jsvc.GetStatus() == JobStatus.ServiceUnknown)
+            {
+                return true;
+            }
+            try
+            {
+                HashSet<ulong> shown = new HashSet<ulong>(Context.m_uci.Appointments.Cast<Appointment>()
+                    .Where(a => !a.IsRemoved).Select(a => ((JobContext)a.Tag).m_jobContextID));
+                lock (m_historyPassed)
+                {
+                    if (!m_historyPassed.Contains(jsvc)) return false;
+                }
+                return jsvc.m_jobViews.ToArray().All(j => Equals(Node(j).DataKey, (int)j.GetStatus())
+                    && j.m_appts.Concat(j.m_historicAppts).Concat(j.m_allDayHistoricAppts).ToArray().All(a => shown.Contains(((JobContext)a.Tag).m_jobContextID)));
+            }
+            catch (InvalidOperationException)
+            {
+                // a list changed by the refresh thread
+                return false;
+            }
         }
 
         public UltraTree Tree { get { return Context.m_jobTree; } }
@@ -84,12 +119,12 @@ namespace SQLjm.Tests
         }
 
         /// <summary>Runs the message loop until the condition holds, at most 60 s.</summary>
-        public static void WaitFor(Func<bool> done, string what)
+        public static void WaitFor(Func<bool> done, string what, int seconds = 60)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(sw.ElapsedMilliseconds < 60000, what + " within 60 s");
+                Assert.True(sw.ElapsedMilliseconds < seconds * 1000, what + " within " + seconds + " s");
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
@@ -100,10 +135,12 @@ namespace SQLjm.Tests
         {
             Tree.ContextMenuStrip.Close();
             Pump(50);
+            // the user opens the server's branch first
+            node.EnsureVisible();
             Rectangle b = node.Bounds;
             Cursor.Position = Tree.PointToScreen(new Point(b.Left + 5, b.Top + b.Height / 2));
             Tree.ContextMenuStrip.Show(Cursor.Position);
-            WaitFor(() => Tree.ContextMenuStrip.Visible, "the context menu opening");
+            WaitFor(() => Tree.ContextMenuStrip.Visible, "the context menu opening", 5);
             return Tree.ContextMenuStrip;
         }
 
@@ -142,6 +179,7 @@ namespace SQLjm.Tests
         public void Answering(Action action, Action<Form> answer)
         {
             List<Form> seen = new List<Form>();
+            Exception failure = null;
             Stopwatch sw = Stopwatch.StartNew();
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
             t.Interval = 100;
@@ -157,7 +195,16 @@ namespace SQLjm.Tests
                     else if (!seen.Contains(f))
                     {
                         seen.Add(f);
-                        answer(f);
+                        try
+                        {
+                            answer(f);
+                        }
+                        catch (Exception e)
+                        {
+                            // not the dialog expected: it is closed, and the test fails after the action
+                            failure = failure ?? e;
+                            f.DialogResult = DialogResult.Cancel;
+                        }
                     }
                 }
             };
@@ -170,6 +217,25 @@ namespace SQLjm.Tests
             {
                 t.Dispose();
             }
+            if (failure != null)
+            {
+                throw new Exception("answering a dialog", failure);
+            }
+        }
+
+        /// <summary>
+        /// Raises the tree's drag handler (DragOver or DragDrop) for the data held over the node,
+        /// with Shift or not, answering the dialogs it opens; returns the effect it chose.
+        /// </summary>
+        public DragDropEffects Drag(string handler, object data, UltraTreeNode node, bool shift, Action<Form> answer = null)
+        {
+            node.EnsureVisible();
+            Rectangle b = node.Bounds;
+            Point p = Tree.PointToScreen(new Point(b.Left + 5, b.Top + b.Height / 2));
+            DragEventArgs e = new DragEventArgs(new DataObject(data), shift ? 4 : 0, p.X, p.Y, DragDropEffects.All, DragDropEffects.None);
+            MethodInfo m = typeof(SQLjmConsole).GetMethod("utJobs_" + handler, BindingFlags.NonPublic | BindingFlags.Instance);
+            Answering(() => m.Invoke(Form, new object[] { Tree, e }), answer);
+            return e.Effect;
         }
 
         /// <summary>Answers a question box with Yes.</summary>

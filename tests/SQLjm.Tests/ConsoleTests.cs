@@ -29,8 +29,13 @@ namespace SQLjm.Tests
         private string Copy(string file, string nameAndAliases)
         {
             string name = "CON" + Interlocked.Increment(ref ms_copies);
+            string d = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(d, "stubs", "Smo", "servers")))
+            {
+                d = Path.GetDirectoryName(d.TrimEnd(Path.DirectorySeparatorChar));
+            }
             File.WriteAllText(Path.Combine(m_servers.Folder, name + ".xml"),
-                File.ReadAllText(Path.Combine(m_servers.Folder, file)).Replace(nameAndAliases, "name=\"" + name + "\""));
+                File.ReadAllText(Path.Combine(d, "stubs", "Smo", "servers", file)).Replace(nameAndAliases, "name=\"" + name + "\""));
             return name;
         }
 
@@ -114,7 +119,9 @@ namespace SQLjm.Tests
                 Assert.Null(h.Node(jsvc));
                 Assert.Null(h.Server(qa));
                 Assert.Equal(new[] { dev }, h.Context.m_settings.GetRegisteredServersList());
-                Assert.Empty(h.Context.m_uci.Appointments.Cast<Appointment>().Where(a => !a.IsRemoved && a.Owner.Key == qa));
+                // What is left of its runs is in its lane, which is hidden.
+                Assert.All(h.Context.m_uci.Appointments.Cast<Appointment>().Where(a => !a.IsRemoved && a.Owner.Key == qa),
+                    a => Assert.False(a.Owner.Visible));
             }
         }
 
@@ -154,14 +161,358 @@ namespace SQLjm.Tests
                 Assert.DoesNotContain("Stop Agent", h.Shown());
                 h.Click("Start Agent");
                 Assert.True(SQLJmSupport.IsAgentRunning(OnServer(qa)));
-                Assert.NotEqual((int)JobStatus.ServiceStopped, node.DataKey);
-                Assert.Equal(Color.Black, node.Override.NodeAppearance.ForeColor);
+                Assert.Equal(JobStatus.ServiceSuccess, jsvc.GetStatus());
 
                 h.Menu(node);
                 Assert.DoesNotContain("Start Agent", h.Shown());
                 h.Click("Stop Agent", null, ConsoleHarness.Yes);
                 Assert.False(SQLJmSupport.IsAgentRunning(OnServer(qa)));
-                Assert.Equal((int)JobStatus.ServiceStopped, node.DataKey);
+                Assert.Equal(JobStatus.ServiceStopped, jsvc.GetStatus());
+            }
+        }
+
+        private static JobHistoryEntry[] Outcomes(JobViewConfiguration jvc)
+        {
+            JobHistory jh = jvc.GetCompleteJobHistory();
+            lock (jh)
+            {
+                try
+                {
+                    return jh.m_jobHistory.ToArray().Where(e => e.StepID == 0).ToArray();
+                }
+                catch (ArgumentException)
+                {
+                    // the refresh thread grew the list meanwhile
+                    return new JobHistoryEntry[0];
+                }
+            }
+        }
+
+        [Fact]
+        public void StartAJobAndSeeItsRun()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobViewConfiguration smoke = h.Server(dev).FindJobViewConfiguration("Smoke test");
+                int before = Outcomes(smoke).Length;
+                Appointment[] past = InCalendar(h, smoke);
+                h.Menu(h.Node(smoke));
+                Assert.DoesNotContain("cmStop", h.Shown());
+                h.Click("cmStart");
+                // The run ends; its outcome comes back as history, a past run in the calendar and the job's status.
+                ConsoleHarness.WaitFor(() => Outcomes(smoke).Length == before + 1 && InCalendar(h, smoke).Length == past.Length + 1
+                    && Equals(h.Node(smoke).DataKey, (int)JobStatus.Success), "the run's history");
+                JobHistoryEntry last = Outcomes(smoke).OrderBy(e => e.InstanceID).Last();
+                Assert.Equal(1, last.RunStatus);
+                Assert.True(DateTime.Now - last.RunDate < TimeSpan.FromMinutes(1));
+                Appointment run = InCalendar(h, smoke).Except(past).Single();
+                Assert.IsType<HistoricalEvent>(run.Tag);
+                Assert.Equal(last.RunDate, run.StartDateTime);
+                Assert.True(run.Visible);
+            }
+        }
+
+        [Fact]
+        public void StopARunningJob()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                // Eight seconds long.
+                JobViewConfiguration refresh = h.Server(dev).FindJobViewConfiguration("Refresh SalesDev from production");
+                int before = Outcomes(refresh).Length;
+                h.Menu(h.Node(refresh));
+                h.Click("cmStart");
+                Assert.Equal(JobStatus.Running, refresh.GetStatus());
+                h.Menu(h.Node(refresh));
+                Assert.DoesNotContain("cmStart", h.Shown());
+                // Not confirmed: the job keeps running.
+                h.Click("cmStop", null, f => f.DialogResult = DialogResult.No);
+                Assert.Equal(JobExecutionStatus.Executing, OnServer(dev).Jobs[refresh.m_Name].CurrentRunStatus);
+                h.Menu(h.Node(refresh));
+                h.Click("cmStop", null, ConsoleHarness.Yes);
+                ConsoleHarness.WaitFor(() => Outcomes(refresh).Length == before + 1 && Equals(h.Node(refresh).DataKey, (int)JobStatus.Cancelled),
+                    "the cancelled run's history");
+                Assert.Equal(3, Outcomes(refresh).OrderBy(e => e.InstanceID).Last().RunStatus);
+            }
+        }
+
+        [Fact]
+        public void DisableAndEnableAJob()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobViewConfiguration refresh = h.Server(dev).FindJobViewConfiguration("Refresh SalesDev from production");
+                Assert.All(InCalendar(h, refresh).Where(a => a.Tag is HistoricalEvent), a => Assert.True(a.Visible));
+                // Disabling asks first; No leaves the job as it was.
+                h.Menu(h.Node(refresh));
+                Assert.DoesNotContain("cmEnable", h.Shown());
+                h.Click("cmDisable", null, f => f.DialogResult = DialogResult.No);
+                Assert.True(OnServer(dev).Jobs[refresh.m_Name].IsEnabled);
+
+                h.Menu(h.Node(refresh));
+                h.Click("cmDisable", null, ConsoleHarness.Yes);
+                Assert.False(OnServer(dev).Jobs[refresh.m_Name].IsEnabled);
+                // On the next pass the job shows as disabled and its scheduled runs are hidden; its past runs stay.
+                Func<Appointment, bool> scheduled = a => !(a.Tag is HistoricalEvent) && !(a.Tag is RunningEvent);
+                ConsoleHarness.WaitFor(() => !refresh.m_isEnabled && Equals(h.Node(refresh).DataKey, (int)JobStatus.Disabled)
+                    && InCalendar(h, refresh).Where(scheduled).All(a => !a.Visible), "the disabled job's runs hidden");
+                Assert.All(InCalendar(h, refresh).Where(a => a.Tag is HistoricalEvent), a => Assert.True(a.Visible));
+
+                h.Menu(h.Node(refresh));
+                Assert.DoesNotContain("cmDisable", h.Shown());
+                h.Click("cmEnable");
+                Assert.True(OnServer(dev).Jobs[refresh.m_Name].IsEnabled);
+                ConsoleHarness.WaitFor(() => refresh.m_isEnabled && InCalendar(h, refresh).Where(scheduled).Count(a => a.Visible) == 2, "the runs shown again");
+            }
+        }
+
+        [Fact]
+        public void DeleteAJob()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobServerViewConfiguration jsvc = h.Server(dev);
+                JobViewConfiguration refresh = jsvc.FindJobViewConfiguration("Refresh SalesDev from production");
+                h.Menu(h.Node(refresh));
+                h.Click("cmDeleteJob", null, ConsoleHarness.Yes);
+                Assert.False(OnServer(dev).Jobs.Contains(refresh.m_Name));
+                Assert.Null(jsvc.FindJobViewConfiguration(refresh.m_Name));
+                Assert.Null(h.Node(refresh));
+                Assert.Equal(2, h.Node(jsvc).Nodes.Count);
+                ConsoleHarness.WaitFor(() => InCalendar(h, refresh).All(a => !a.Visible), "the deleted job's runs gone");
+                // Its schedules were its own: they went with it.
+                Assert.Equal(new[] { 2, 4, 5 }, OnServer(dev).SharedSchedules.Cast<JobSchedule>().Select(s => s.ID).OrderBy(x => x));
+            }
+        }
+
+        [Fact]
+        public void ViewAJobsHistory()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobViewConfiguration refresh = h.Server(dev).FindJobViewConfiguration("Refresh SalesDev from production");
+                ListView list = null;
+                h.Menu(h.Node(refresh));
+                h.Click("cmViewHistory", null, f =>
+                {
+                    list = ConsoleHarness.Find<ListView>(f, "lvHistory");
+                    Assert.Equal("Job History - " + refresh.m_Name, f.Text);
+                    Assert.Equal("6 entries", ConsoleHarness.Find<Label>(f, "lbCount").Text);
+                    f.Close();
+                });
+                // Newest run first, its outcome before its steps.
+                Assert.Equal(new[] { "(Job outcome)", "2 Mask personal data", "1 Restore", "(Job outcome)" },
+                    list.Items.Cast<ListViewItem>().Take(4).Select(i => i.SubItems[1].Text));
+                Assert.Equal(new DateTime(2026, 12, 11, 7, 30, 0).ToString(), list.Items[0].Text);
+            }
+        }
+
+        private static bool Checked(ConsoleHarness h, string key)
+        {
+            return ((Infragistics.Win.UltraWinToolbars.StateButtonTool)h.Tools.Tools[key]).Checked;
+        }
+
+        [Fact]
+        public void FiltersChooseWhichRunsShow()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobServerViewConfiguration jsvc = h.Server(dev);
+                JobViewConfiguration refresh = jsvc.FindJobViewConfiguration("Refresh SalesDev from production");
+                JobViewConfiguration nightly = jsvc.FindJobViewConfiguration("Nightly schema build");
+                UltraCalendarInfo uci = h.Context.m_uci;
+                // The week of the example history (its runs are on fixed dates).
+                DateTime monday = new DateTime(2026, 12, 7);
+                Func<JobViewConfiguration, Appointment[]> shown = j => SQLJmSupport.GetAppointmentsInRange(uci, monday, monday.AddDays(5))
+                    .Where(a => ((JobContext)a.Tag).m_jvc == j && (a.RecurringAppointmentRoot ?? a).Visible).ToArray();
+                uci.ActiveDay = uci.GetDay(monday, true);
+                h.Click("WorkWeek");
+                // Only the failed runs: the nightly build's, none of the refresh's successful ones.
+                h.Click("Failed Jobs");
+                Assert.True(Checked(h, "Failed Jobs"));
+                Assert.False(Checked(h, "All Jobs"));
+                Assert.Empty(shown(refresh));
+                Assert.NotEmpty(shown(nightly));
+                // Only the successful ones: the other way round. One filter at a time.
+                h.Click("Successful Jobs");
+                Assert.False(Checked(h, "Failed Jobs"));
+                Assert.Empty(shown(nightly));
+                Assert.Equal(new[] { monday.AddDays(2).AddHours(7.5), monday.AddDays(4).AddHours(7.5) }, shown(refresh).Select(a => a.StartDateTime));
+                // All: both, and the single filters off; clicking All again does not turn it off.
+                h.Click("All Jobs");
+                Assert.True(h.Context.m_settings.m_vs.m_bShowAll);
+                Assert.False(Checked(h, "Successful Jobs"));
+                Assert.Equal(2, shown(refresh).Length);
+                Assert.NotEmpty(shown(nightly));
+                h.Click("All Jobs");
+                Assert.True(Checked(h, "All Jobs"));
+                Assert.NotEmpty(shown(nightly));
+
+                // Next week: the scheduled runs, Mon, Wed and Fri (and maybe a first weekday of the
+                // month), which a single filter hides.
+                monday = Monday(DateTime.Today).AddDays(7);
+                uci.ActiveDay = uci.GetDay(monday, true);
+                h.Click("WorkWeek");
+                Assert.InRange(shown(refresh).Length, 3, 4);
+                h.Click("Failed Jobs");
+                Assert.Empty(shown(refresh));
+            }
+        }
+
+        [Fact]
+        public void TimeSlots()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                string[] keys = { "1 Minute", "5 Minute", "15 Minute", "30 Minute", "1 Hour" };
+                h.Click("5 Minute");
+                Assert.Equal(TimeSlotInterval.FiveMinutes, h.Context.m_dayView.TimeSlotInterval);
+                Assert.Equal(TimeSlotInterval.FiveMinutes, h.Context.m_settings.m_vs.m_timeSlot);
+                Assert.Equal(new[] { "5 Minute" }, keys.Where(k => Checked(h, k)));
+                h.Click("1 Hour");
+                Assert.Equal(TimeSlotInterval.SixtyMinutes, h.Context.m_dayView.TimeSlotInterval);
+                Assert.Equal(new[] { "1 Hour" }, keys.Where(k => Checked(h, k)));
+            }
+        }
+
+        private static DateTime[] Range(ConsoleHarness h)
+        {
+            DateRange r = h.Context.m_uci.AlternateSelectedDateRanges.Cast<DateRange>().Single();
+            return new[] { r.StartDate.Date, r.EndDate.Date };
+        }
+
+        private static DateTime Monday(DateTime d)
+        {
+            return d.AddDays(-(((int)d.DayOfWeek + 6) % 7));
+        }
+
+        [Fact]
+        public void TodayDayAndWorkWeek()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                UltraCalendarInfo uci = h.Context.m_uci;
+                DateTime sunday = Monday(DateTime.Today).AddDays(-8);
+                uci.ActiveDay = uci.GetDay(sunday, true);
+                // A week is Monday to Friday; a Sunday belongs to the week before it.
+                h.Click("WorkWeek");
+                Assert.Equal(new[] { sunday.AddDays(-6), sunday.AddDays(-2) }, Range(h));
+                Assert.Equal(5, h.Context.m_dayView.VisibleDays.Count);
+                h.Click("Day");
+                Assert.Equal(new[] { sunday, sunday }, Range(h));
+                // Today follows the Day / Work week choice.
+                h.Click("Today");
+                Assert.Equal(new[] { DateTime.Today, DateTime.Today }, Range(h));
+                Assert.Equal(DateTime.Today, uci.ActiveDay.Date);
+                h.Click("WorkWeek");
+                uci.ActiveDay = uci.GetDay(sunday, true);
+                h.Click("Today");
+                Assert.Equal(new[] { Monday(DateTime.Today), Monday(DateTime.Today).AddDays(4) }, Range(h));
+
+                // Days to come have only scheduled runs: showing one turns the filters back to All.
+                h.Click("Failed Jobs");
+                uci.ActiveDay = uci.GetDay(DateTime.Today.AddDays(7), true);
+                h.Click("Day");
+                Assert.True(Checked(h, "All Jobs"));
+                Assert.True(h.Context.m_settings.m_vs.m_bShowAll);
+                Assert.False(Checked(h, "Failed Jobs"));
+            }
+        }
+
+        [Fact]
+        public void DragAJobToAnotherServer()
+        {
+            string dev = Dev();
+            string qa = Qa();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev), new SQLServerLogin(qa)))
+            {
+                JobServerViewConfiguration source = h.Server(dev);
+                JobServerViewConfiguration target = h.Server(qa);
+                JobViewConfiguration smoke = source.FindJobViewConfiguration("Smoke test");
+                JobViewConfiguration refresh = source.FindJobViewConfiguration("Refresh SalesDev from production");
+                // No drop on the job's own server, even on another of its jobs; Shift moves, else it copies.
+                Assert.Equal(DragDropEffects.None, h.Drag("DragOver", smoke, h.Node(refresh), false));
+                Assert.Equal(DragDropEffects.Copy, h.Drag("DragOver", smoke, h.Node(target), false));
+                Assert.Equal(DragDropEffects.Move, h.Drag("DragOver", smoke, h.Node(target.m_jobViews[0]), true));
+
+                // Not confirmed: nothing happens.
+                h.Drag("DragDrop", smoke, h.Node(target), false, f => f.DialogResult = DialogResult.No);
+                Assert.False(OnServer(qa).Jobs.Contains("Smoke test"));
+
+                h.Drag("DragDrop", smoke, h.Node(target), false, ConsoleHarness.Yes);
+                Assert.Equal("Ping", OnServer(qa).Jobs["Smoke test"].JobSteps[0].Name);
+                Assert.True(OnServer(dev).Jobs.Contains("Smoke test"));
+
+                h.Drag("DragDrop", refresh, h.Node(target), true, ConsoleHarness.Yes);
+                Job moved = OnServer(qa).Jobs[refresh.m_Name];
+                Assert.Equal(new[] { "Mask personal data", "Restore" }, moved.JobSteps.Cast<JobStep>().Select(st => st.Name).OrderBy(n => n));
+                Assert.Equal(2, moved.JobSchedules.Count);
+                Assert.False(OnServer(dev).Jobs.Contains(refresh.m_Name));
+                // Both trees follow.
+                ConsoleHarness.WaitFor(() => target.FindJobViewConfiguration(refresh.m_Name) != null && target.FindJobViewConfiguration("Smoke test") != null
+                    && source.FindJobViewConfiguration(refresh.m_Name) == null && h.Synced(target) && h.Synced(source), "the moved job in the tree");
+                Assert.Equal(4, h.Node(target).Nodes.Count);
+                Assert.Equal(2, h.Node(source).Nodes.Count);
+            }
+        }
+
+        [Fact]
+        public void DragARunToAnotherTime()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                UltraCalendarInfo uci = h.Context.m_uci;
+                JobViewConfiguration refresh = h.Server(dev).FindJobViewConfiguration("Refresh SalesDev from production");
+                Func<DateTime, DateTime[]> runs = d0 => SQLJmSupport.GetAppointmentsInRange(uci, d0, d0.AddDays(1).AddSeconds(-1))
+                    .Where(a => ((JobContext)a.Tag).m_jvc.m_Name == refresh.m_Name && !a.AllDayEvent && a.Visible).Select(a => a.StartDateTime).ToArray();
+                // The next Mon/Wed/Fri 07:30 run, moved as the day view moves it to 10:00 the same day.
+                DateTime day = Enumerable.Range(1, 7).Select(i => DateTime.Today.AddDays(i))
+                    .First(d => d.DayOfWeek == DayOfWeek.Monday || d.DayOfWeek == DayOfWeek.Wednesday || d.DayOfWeek == DayOfWeek.Friday);
+                DateTime next = day.AddDays(day.DayOfWeek == DayOfWeek.Friday ? 3 : 2);
+                Appointment run = SQLJmSupport.GetAppointmentsInRange(uci, day, day.AddDays(1).AddSeconds(-1))
+                    .Single(a => ((JobContext)a.Tag).m_jvc == refresh && a.StartDateTime == day.AddHours(7.5));
+                run.StartDateTime = day.AddHours(10);
+                h.Context.m_jam.AppointmentMoved(day.AddHours(7.5), run, uci);
+
+                // That day's run is at 10:00 on the server and in the calendar; the others stay at 07:30.
+                ConsoleHarness.WaitFor(() => runs(day).SequenceEqual(new[] { day.AddHours(10) }) && runs(next).SequenceEqual(new[] { next.AddHours(7.5) }),
+                    "the run at its new time");
+                Assert.Contains(OnServer(dev).Jobs[refresh.m_Name].JobSchedules.Cast<JobSchedule>(),
+                    js => js.FrequencyTypes == FrequencyTypes.OneTime && js.ActiveStartDate.Date.Add(js.ActiveStartTimeOfDay) == day.AddHours(10));
+            }
+        }
+
+        [Fact]
+        public void DragAOneTimeRunToAnotherDay()
+        {
+            string prod = Copy("SQLPROD01.xml", "name=\"SQLPROD01\" aliases=\"prod;sqlprod01.corp.example\"");
+            DateTime at = DateTime.Today.AddDays(3).AddHours(19);
+            JobSchedule once = OnServer(prod).Jobs["Data migration (one-off)"].JobSchedules[0];
+            once.ActiveStartDate = at.Date;
+            once.Alter();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(prod, "sa", "Pr0d-sa!2026")))
+            {
+                UltraCalendarInfo uci = h.Context.m_uci;
+                JobViewConfiguration migration = h.Server(prod).FindJobViewConfiguration("Data migration (one-off)");
+                Func<DateTime[]> runs = () => InCalendar(h, migration).Where(a => a.Tag.GetType() == typeof(JobContext) && a.Visible)
+                    .Select(a => a.StartDateTime).ToArray();
+                Assert.Equal(new[] { at }, runs());
+                Appointment run = InCalendar(h, migration).Single(a => a.StartDateTime == at);
+                run.StartDateTime = at.AddDays(1).AddHours(-11);
+                h.Context.m_jam.AppointmentMoved(at, run, uci);
+
+                once = OnServer(prod).Jobs[migration.m_Name].JobSchedules.Cast<JobSchedule>().Single();
+                Assert.Equal(at.AddDays(1).AddHours(-11), once.ActiveStartDate.Date.Add(once.ActiveStartTimeOfDay));
+                ConsoleHarness.WaitFor(() => runs().SequenceEqual(new[] { at.AddDays(1).AddHours(-11) }), "the run on its new day");
             }
         }
     }

@@ -704,6 +704,7 @@ namespace SQLjm
                 // A range that ended today or earlier is not touched, unless it has no limit.
                 if (appt.Recurrence.RangeEndDate.Date > remoteTime.Date || appt.Recurrence.RangeLimit == RecurrenceRangeLimit.NoLimit)
                 {
+                    DateTime oldStart = appt.Recurrence.RangeStartDate.Date;
                     if (appt.Recurrence.PatternType != RecurrencePatternType.Generic)
                     {
                         appt.Recurrence.RangeStartDate = remoteTime.Date;
@@ -715,8 +716,23 @@ namespace SQLjm
                         // anchored to the month start.
                         appt.Recurrence.RangeStartDate = new DateTime(remoteTime.Date.Year, remoteTime.Date.Month, 1);
                     }
+                    // Every N days, weeks or months counts from the schedule's start, so the new
+                    // start moves on to a day, week or month of the same phase.
+                    while (PeriodsBetween(appt.Recurrence.PatternFrequency, oldStart, appt.Recurrence.RangeStartDate) % Math.Max(appt.Recurrence.PatternInterval, 1) != 0)
+                    {
+                        appt.Recurrence.RangeStartDate = appt.Recurrence.RangeStartDate.AddDays(1);
+                    }
                 }
             }
+        }
+
+        private static int PeriodsBetween(RecurrencePatternFrequency frequency, DateTime from, DateTime to)
+        {
+            if (frequency == RecurrencePatternFrequency.Daily)
+                return (to - from).Days;
+            if (frequency == RecurrencePatternFrequency.Weekly)
+                return (to.AddDays(-(int)to.DayOfWeek) - from.AddDays(-(int)from.DayOfWeek)).Days / 7;
+            return (to.Year - from.Year) * 12 + to.Month - from.Month;
         }
 
         /// <summary>

@@ -96,14 +96,15 @@ namespace SQLjm.Tests
         public void DailyAndWeeklySchedules()
         {
             TimeSpan daily = new TimeSpan(23, 15, 0), weekly = new TimeSpan(1, 0, 0);
-            // Every 3 days; Sundays and Mondays of every other week.
-            Show(Schedule(FrequencyTypes.Daily, 3, 0, T.AddDays(1), daily));
-            DateTime sunday = Next(T.AddDays(1), DayOfWeek.Sunday);
+            // Every 3 days from 10 days ago; Sundays and Mondays of every other week from three
+            // weeks ago: the runs keep the phase of the schedule's start.
+            Show(Schedule(FrequencyTypes.Daily, 3, 0, T.AddDays(-10), daily));
+            DateTime sunday = Next(T.AddDays(-21), DayOfWeek.Sunday);
             Show(Schedule(FrequencyTypes.Weekly, (int)(WeekDays.Sunday | WeekDays.Monday), 2, sunday, weekly));
 
             List<Appointment> appts = InCalendar(T, 28);
-            Assert.Equal(Enumerable.Range(0, 9).Select(i => T.AddDays(1 + 3 * i) + daily), At(appts, daily));
-            Assert.Equal(new[] { 0, 1, 14, 15 }.Select(i => sunday.AddDays(i) + weekly).Where(d => d < T.AddDays(28)),
+            Assert.Equal(Enumerable.Range(0, 9).Select(i => T.AddDays(2 + 3 * i) + daily), At(appts, daily));
+            Assert.Equal(new[] { 0, 1, 14, 15, 28, 29, 42, 43 }.Select(i => sunday.AddDays(i) + weekly).Where(d => d >= T && d < T.AddDays(28)),
                 At(appts, weekly));
         }
 
@@ -112,8 +113,8 @@ namespace SQLjm.Tests
         {
             TimeSpan fifteenth = new TimeSpan(5, 0, 0), lastFriday = new TimeSpan(22, 0, 0),
                 lastDay = new TimeSpan(23, 0, 0), firstWeekday = new TimeSpan(6, 15, 0);
-            // Day 15 every 2 months.
-            Show(Schedule(FrequencyTypes.Monthly, 15, 2, T.AddDays(1), fifteenth));
+            // Day 15 every 2 months, from three months ago.
+            Show(Schedule(FrequencyTypes.Monthly, 15, 2, T.AddMonths(-3), fifteenth));
             // The last Friday, the last day and the first weekday of every month.
             foreach (KeyValuePair<SQLDMOMonthDay, FrequencyRelativeIntervals> p in new Dictionary<SQLDMOMonthDay, FrequencyRelativeIntervals>
                 { { SQLDMOMonthDay.Friday, FrequencyRelativeIntervals.Last }, { SQLDMOMonthDay.Day, FrequencyRelativeIntervals.Last },
@@ -127,9 +128,8 @@ namespace SQLjm.Tests
 
             DateTime end = T.AddMonths(6);
             List<Appointment> appts = InCalendar(T, (end - T).Days);
-            DateTime first = T.AddDays(1);
-            while (first.Day != 15) first = first.AddDays(1);
-            Assert.Equal(new[] { 0, 2, 4, 6 }.Select(i => first.AddMonths(i) + fifteenth).Where(d => d < end), At(appts, fifteenth));
+            // This month is three months on, so not one of them.
+            Assert.Equal(new[] { 1, 3, 5 }.Select(i => new DateTime(T.Year, T.Month, 15).AddMonths(i) + fifteenth), At(appts, fifteenth));
 
             List<DateTime> fridays = new List<DateTime>(), lastDays = new List<DateTime>(), weekdays = new List<DateTime>();
             for (DateTime m = new DateTime(T.Year, T.Month, 1); m < end; m = m.AddMonths(1))

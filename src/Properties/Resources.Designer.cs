@@ -21,8 +21,6 @@ namespace SQLjm.Properties {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
         internal Resources() {
         }
@@ -41,51 +39,37 @@ namespace SQLjm.Properties {
             }
         }
         
-        /// <summary>
-        ///   Overrides the current thread's CurrentUICulture property for all
-        ///   resource lookups using this strongly typed resource class.
-        /// </summary>
-        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
-        
         internal static System.Drawing.Bitmap AgentNotFound {
             get {
-                object obj = ResourceManager.GetObject("AgentNotFound", resourceCulture);
+                object obj = ResourceManager.GetObject("AgentNotFound", null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Critical {
             get {
-                object obj = ResourceManager.GetObject("Critical", resourceCulture);
+                object obj = ResourceManager.GetObject("Critical", null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap GridToExcel_16 {
             get {
-                object obj = ResourceManager.GetObject("GridToExcel_16", resourceCulture);
+                object obj = ResourceManager.GetObject("GridToExcel_16", null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap OK {
             get {
-                object obj = ResourceManager.GetObject("OK", resourceCulture);
+                object obj = ResourceManager.GetObject("OK", null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap Print_16 {
             get {
-                object obj = ResourceManager.GetObject("Print_16", resourceCulture);
+                object obj = ResourceManager.GetObject("Print_16", null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -95,14 +79,14 @@ namespace SQLjm.Properties {
         /// </summary>
         internal static System.Drawing.Icon SQLjm {
             get {
-                object obj = ResourceManager.GetObject("SQLjm", resourceCulture);
+                object obj = ResourceManager.GetObject("SQLjm", null);
                 return ((System.Drawing.Icon)(obj));
             }
         }
         
         internal static System.Drawing.Bitmap StatusWarningSmall {
             get {
-                object obj = ResourceManager.GetObject("StatusWarningSmall", resourceCulture);
+                object obj = ResourceManager.GetObject("StatusWarningSmall", null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -112,7 +96,7 @@ namespace SQLjm.Properties {
         /// </summary>
         internal static string ViewJobStepLogTSQL {
             get {
-                return ResourceManager.GetString("ViewJobStepLogTSQL", resourceCulture);
+                return ResourceManager.GetString("ViewJobStepLogTSQL", null);
             }
         }
     }

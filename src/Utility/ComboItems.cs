@@ -37,22 +37,13 @@ namespace Utility
 	}
 
 	/// <summary>A combo box item: a number and an object, shown as a text.</summary>
-	public class IntStringObject
+	public class IntStringObject : IntString
 	{
-		public int m_iValue;
-		public string m_sValue;
 		public object m_object;
 
-		public IntStringObject(int value, string text, object obj)
+		public IntStringObject(int value, string text, object obj) : base(value, text)
 		{
-			m_iValue = value;
-			m_sValue = text;
 			m_object = obj;
-		}
-
-		public override string ToString()
-		{
-			return m_sValue;
 		}
 	}
 

@@ -113,7 +113,7 @@ namespace DevComponents.DotNetBar
         BarDockedBorder, BarDockedText, BarDockedCustomizeText, ItemText
     }
 
-    public enum eDotNetBarStyle { Office2000, OfficeXP, Office2003, VS2005, Office2007 }
+    public enum eDotNetBarStyle { Office2000, Office2003 }
 
-    public enum eBorderType { None, SingleLine, DoubleLine, Etched, Raised, Sunken }
+    public enum eBorderType { None, SingleLine, DoubleLine }
 }

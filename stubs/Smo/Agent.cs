@@ -9,15 +9,14 @@ using System.Linq;
 namespace Microsoft.SqlServer.Management.Smo.Agent
 {
 	[Flags] public enum FrequencyTypes { Unknown = 0, OneTime = 1, Daily = 4, Weekly = 8, Monthly = 16, MonthlyRelative = 32, AutoStart = 64, OnIdle = 128 }
-	[Flags] public enum FrequencySubDayTypes { Unknown = 0, Once = 1, Second = 2, Minute = 4, Hour = 8 }
+	[Flags] public enum FrequencySubDayTypes { Once = 1, Second = 2, Minute = 4, Hour = 8 }
 	[Flags] public enum FrequencyRelativeIntervals { Unused = 0, First = 1, Second = 2, Third = 4, Fourth = 8, Last = 16 }
 	[Flags] public enum WeekDays { Sunday = 1, Monday = 2, Tuesday = 4, Wednesday = 8, Thursday = 16, Friday = 32, WeekDays = 62, Saturday = 64, WeekEnds = 65, EveryDay = 127 }
-	public enum JobExecutionStatus { Executing = 1, WaitingForWorkerThread = 2, BetweenRetries = 3, Idle = 4, Suspended = 5, WaitingForStepToFinish = 6, PerformingCompletionAction = 7, Queued = 8 }
+	public enum JobExecutionStatus { Executing = 1, BetweenRetries = 3, Idle = 4 }
 	public enum CompletionAction { Never = 0, OnSuccess = 1, OnFailure = 2, Always = 3 }
-	public enum CompletionResult { Failed = 0, Succeeded = 1, Retry = 2, Cancelled = 3, InProgress = 4, Unknown = 5 }
-	public enum AgentSubSystem { TransactSql = 1, ActiveScripting = 2, CmdExec = 3, Snapshot = 4, LogReader = 5, Distribution = 6, Merge = 7, QueueReader = 8, AnalysisQuery = 9, AnalysisCommand = 10, Ssis = 11, PowerShell = 12 }
+	public enum AgentSubSystem { TransactSql = 1, ActiveScripting = 2, CmdExec = 3, Snapshot = 4, LogReader = 5, Distribution = 6, Merge = 7, QueueReader = 8, AnalysisQuery = 9, AnalysisCommand = 10, Ssis = 11 }
 	public enum StepCompletionAction { QuitWithSuccess = 1, QuitWithFailure = 2, GoToNextStep = 3, GoToStep = 4 }
-	[Flags] public enum JobStepFlags { None = 0, AppendToLogFile = 2, AppendToJobHistory = 4, LogToTableWithOverwrite = 8, AppendToTableLog = 16, AppendAllCmdExecOutputToJobHistory = 32, ProvideStopProcessEvent = 64 }
+	[Flags] public enum JobStepFlags { AppendToLogFile = 2, AppendToJobHistory = 4, LogToTableWithOverwrite = 8, AppendToTableLog = 16, AppendAllCmdExecOutputToJobHistory = 32 }
 	public enum AlertType { SqlServerEvent = 1, SqlServerPerformanceCondition = 2, NonSqlServerEvent = 3, WmiEvent = 4 }
 
 	public class JobHistoryFilter
@@ -614,7 +613,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 		internal override string KeyName { get { return R.Name; } }
 		internal override bool Sync(ServerState st) { OperatorRow o = st.Operators.Find(x => x.ID == R.ID); if (o != null) Reread(o); return o != null; }
 
-		public JobServer Parent { get { return m_parent; } }
 		public string Name { get { return R.Name; } set { Check(!m_exists, "SetName", "Use Rename to rename an existing operator."); R.Name = value; } }
 		public string CategoryName { get { return R.CategoryName; } set { R.CategoryName = value; D(); } }
 		public string EmailAddress { get { return R.EmailAddress; } set { R.EmailAddress = value; D(); } }
@@ -638,35 +636,11 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 
 		public void Create()
 		{
-			ServerState st = St;
-			lock (st.Sync)
-			{
-				Check(!m_exists, "Create", "The operator '" + R.Name + "' already exists.");
-				OperatorRow o = (OperatorRow)R.Clone();
-				Validate(st, o, "Create");
-				o.ID = st.NextId();
-				st.Operators.Add(o);
-				st.Save();
-				Reread(o);
-			}
+			CreateRow(st => st.Operators, Validate);
 			m_parent.Operators.Added(this);
 		}
 
-		public void Alter()
-		{
-			ServerState st = St;
-			lock (st.Sync)
-			{
-				CheckExists("Alter");
-				OperatorRow cur = st.Operators.Find(x => x.ID == R.ID);
-				Check(cur != null, "Alter", "The specified @name ('" + R.Name + "') does not exist.");
-				OperatorRow o = (OperatorRow)Merge(cur);
-				Validate(st, o, "Alter");
-				st.Operators[st.Operators.IndexOf(cur)] = o;
-				st.Save();
-				Reread(o);
-			}
-		}
+		public void Alter() { AlterRow(st => st.Operators, Validate); }
 
 		// Jobs name their operators here, so they follow the new name (msdb keeps the id).
 		public void Rename(string newName)
@@ -732,7 +706,6 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 		internal override string KeyName { get { return R.Name; } }
 		internal override bool Sync(ServerState st) { ProxyRow p = st.Proxies.Find(x => x.ID == R.ID); if (p != null) Reread(p); return p != null; }
 
-		public JobServer Parent { get { return m_parent; } }
 		public string Name { get { return R.Name; } set { Check(!m_exists, "SetName", "The name of an existing proxy cannot be set."); R.Name = value; } }
 		public string CredentialName { get { return R.CredentialName; } set { R.CredentialName = value; D(); } }
 		public string Description { get { return R.Description; } set { R.Description = value; D(); } }
@@ -807,35 +780,11 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 
 		public void Create()
 		{
-			ServerState st = St;
-			lock (st.Sync)
-			{
-				Check(!m_exists, "Create", "The alert '" + R.Name + "' already exists.");
-				AlertRow a = (AlertRow)R.Clone();
-				Validate(st, a, "Create");
-				a.ID = st.NextId();
-				st.Alerts.Add(a);
-				st.Save();
-				Reread(a);
-			}
+			CreateRow(st => st.Alerts, Validate);
 			m_parent.Alerts.Added(this);
 		}
 
-		public void Alter()
-		{
-			ServerState st = St;
-			lock (st.Sync)
-			{
-				CheckExists("Alter");
-				AlertRow cur = st.Alerts.Find(x => x.ID == R.ID);
-				Check(cur != null, "Alter", "The specified @name ('" + R.Name + "') does not exist.");
-				AlertRow a = (AlertRow)Merge(cur);
-				Validate(st, a, "Alter");
-				st.Alerts[st.Alerts.IndexOf(cur)] = a;
-				st.Save();
-				Reread(a);
-			}
-		}
+		public void Alter() { AlterRow(st => st.Alerts, Validate); }
 
 		public void Rename(string newName)
 		{

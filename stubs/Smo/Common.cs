@@ -50,8 +50,6 @@ namespace Microsoft.SqlServer.Management.Common
 
 	public class ServerConnection : ConnectionManager
 	{
-		public ServerConnection() : this("") { }
-
 		public ServerConnection(string serverInstance)
 		{
 			ServerInstance = serverInstance;

@@ -51,6 +51,39 @@ namespace Microsoft.SqlServer.Management.Smo
 
 		internal void CheckExists(string op) { Check(m_exists, op, "The object '" + KeyName + "' does not exist on the server."); }
 
+		// Create and Alter of an Agent object kept by its ID in a list of the state (operators, alerts).
+		internal void CreateRow<T>(Func<ServerState, List<T>> rows, Action<ServerState, T, string> validate) where T : IdRow
+		{
+			ServerState st = St;
+			lock (st.Sync)
+			{
+				Check(!m_exists, "Create", "The " + GetType().Name.ToLowerInvariant() + " '" + KeyName + "' already exists.");
+				T o = (T)m_r.Clone();
+				validate(st, o, "Create");
+				o.ID = st.NextId();
+				rows(st).Add(o);
+				st.Save();
+				Reread(o);
+			}
+		}
+
+		internal void AlterRow<T>(Func<ServerState, List<T>> rows, Action<ServerState, T, string> validate) where T : IdRow
+		{
+			ServerState st = St;
+			lock (st.Sync)
+			{
+				CheckExists("Alter");
+				List<T> l = rows(st);
+				T cur = l.Find(x => x.ID == ((IdRow)m_r).ID);
+				Check(cur != null, "Alter", "The specified @name ('" + KeyName + "') does not exist.");
+				T o = (T)Merge(cur);
+				validate(st, o, "Alter");
+				l[l.IndexOf(cur)] = o;
+				st.Save();
+				Reread(o);
+			}
+		}
+
 		// Re-reads the row; false when it is gone from the store. Called under the state's lock.
 		internal virtual bool Sync(ServerState st) { return true; }
 	}
@@ -116,11 +149,7 @@ namespace Microsoft.SqlServer.Management.Smo
 		readonly SqlSmoObject m_o;
 		readonly string m_name;
 		internal Property(SqlSmoObject o, string name) { m_o = o; m_name = name; }
-		public object Value
-		{
-			get { return m_o.m_r.GetType().GetField(m_name).GetValue(m_o.m_r); }
-			set { m_o.m_r.GetType().GetField(m_name).SetValue(m_o.m_r, value); m_o.D(m_name); }
-		}
+		public object Value { get { return m_o.m_r.GetType().GetField(m_name).GetValue(m_o.m_r); } }
 	}
 
 	public class SqlPropertyCollection
@@ -175,7 +204,7 @@ namespace Microsoft.SqlServer.Management.Smo
 		}
 	}
 
-	public enum LoginType { WindowsUser = 0, WindowsGroup = 1, SqlLogin = 2, Certificate = 3, AsymmetricKey = 4 }
+	public enum LoginType { WindowsUser = 0, WindowsGroup = 1, SqlLogin = 2 }
 
 	public class Login : SqlSmoObject
 	{

@@ -25,9 +25,10 @@ namespace Microsoft.SqlServer.Management.Smo
 	internal class CounterRow : Row { public string Object, Counter, Instance = ""; }
 	internal class ProxyRow : Row { public int ID; public string Name, CredentialName = "", Description = ""; public bool IsEnabled = true; }
 
-	internal class OperatorRow : Row
+	internal class IdRow : Row { public int ID; }
+
+	internal class OperatorRow : IdRow
 	{
-		public int ID;
 		public string Name, EmailAddress = "", NetSendAddress = "", PagerAddress = "", CategoryName = "[Uncategorized]";
 		public bool Enabled = true;
 		public WeekDays PagerDays;
@@ -36,9 +37,9 @@ namespace Microsoft.SqlServer.Management.Smo
 			SundayPagerStartTime = new TimeSpan(8, 0, 0), SundayPagerEndTime = new TimeSpan(18, 0, 0);
 	}
 
-	internal class AlertRow : Row
+	internal class AlertRow : IdRow
 	{
-		public int ID, Severity, MessageID, DelayBetweenResponses;
+		public int Severity, MessageID, DelayBetweenResponses;
 		public string Name, PerformanceCondition = "", DatabaseName = "", EventDescriptionKeyword = "", NotificationMessage = "";
 		public bool IsEnabled = true;
 		public Guid JobID;
@@ -91,7 +92,7 @@ namespace Microsoft.SqlServer.Management.Smo
 	internal class ServerState
 	{
 		public string Name, Aliases = "", Version = "15.0.2000.5";
-		public bool Online = true, AgentRunning = true;
+		public bool AgentRunning = true;
 		public int Ids;
 		public List<LoginRow> Logins = new List<LoginRow>();
 		public List<DatabaseRow> Databases = new List<DatabaseRow>();
@@ -131,7 +132,7 @@ namespace Microsoft.SqlServer.Management.Smo
 			return i < 0 ? host : host + name.Substring(i);
 		}
 
-		/// <summary>The state of the server that a typed name resolves to, or null (no such file, or offline).</summary>
+		/// <summary>The state of the server that a typed name resolves to, or null (no such file).</summary>
 		internal static ServerState Find(string name)
 		{
 			string key = Normalize(name);
@@ -143,7 +144,7 @@ namespace Microsoft.SqlServer.Management.Smo
 					ServerState st = Get(p);
 					if (st != null && (st.Name ?? "").Length > 0 && (Eq(Normalize(st.Name), key) ||
 						st.Aliases.Split(';', ',').Any(a => a.Trim().Length > 0 && Eq(Normalize(a), key))))
-						return st.Online ? st : null;
+						return st;
 				}
 			}
 			return null;
@@ -205,7 +206,6 @@ namespace Microsoft.SqlServer.Management.Smo
 		internal JobRow FindJob(Guid id) { return Jobs.Find(j => j.JobID == id); }
 		internal JobRow FindJob(string name) { return Jobs.Find(j => Eq(j.Name, name)); }
 		internal ScheduleRow FindSchedule(int id) { return Schedules.Find(s => s.ID == id); }
-		internal bool IsRunning(Guid jobId) { return Runs.ContainsKey(jobId); }
 
 		/// <summary>Starts or stops the Agent (call without holding Sync); stopping cancels the running jobs.</summary>
 		internal bool SetAgent(bool running)

@@ -39,12 +39,7 @@ namespace Infragistics.Win.UltraWinDataSource
 
     public class UltraDataColumn
     {
-        public UltraDataColumn(string key)
-        {
-            Key = key;
-            DataType = typeof(string);
-        }
-        internal string Key { get; private set; }
+        public UltraDataColumn(string key) { }
         public Type DataType { get; set; }
     }
 }

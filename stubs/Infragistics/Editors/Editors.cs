@@ -47,11 +47,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         public new ValueListItemsCollection Items { get { return m_items; } }
 
-        public new ValueListItem SelectedItem
-        {
-            get { return base.SelectedItem as ValueListItem; }
-            set { base.SelectedItem = value; }
-        }
+        public new ValueListItem SelectedItem { get { return base.SelectedItem as ValueListItem; } }
 
         public new DropDownStyle DropDownStyle
         {
@@ -86,16 +82,6 @@ namespace Infragistics.Win.UltraWinEditors
             {
                 base.InsertItem(index, item);
                 Change(() => ((ComboBox)m_owner).Items.Insert(index, item));
-            }
-            protected override void RemoveItem(int index)
-            {
-                base.RemoveItem(index);
-                Change(() => ((ComboBox)m_owner).Items.RemoveAt(index));
-            }
-            protected override void SetItem(int index, ValueListItem item)
-            {
-                base.SetItem(index, item);
-                Change(() => ((ComboBox)m_owner).Items[index] = item);
             }
             protected override void ClearItems()
             {

@@ -288,14 +288,6 @@ namespace Infragistics.Win.UltraWinGrid
                 DataRowView rv = m_row.DataBoundItem as DataRowView;
                 return rv != null ? rv[m_key] : m_row.Cells[m_key].Value;
             }
-            set
-            {
-                DataRowView rv = m_row.DataBoundItem as DataRowView;
-                if (rv != null)
-                    rv[m_key] = value;
-                else
-                    m_row.Cells[m_key].Value = value;
-            }
         }
     }
 
@@ -351,10 +343,10 @@ namespace Infragistics.Win.UltraWinGrid
 
     public delegate void AfterSelectChangeEventHandler(object sender, AfterSelectChangeEventArgs e);
 
-    public enum AutoFitStyle { None, ResizeAllColumns, ExtendLastColumn }
-    public enum CellClickAction { Default, Edit, RowSelect, CellSelect, EditAndSelectText }
-    public enum HeaderClickAction { Default, Select, SortSingle, SortMulti, ExternalSortSingle, ExternalSortMulti }
-    public enum ScrollBounds { ScrollToLastItem, ScrollToFill }
-    public enum ScrollStyle { Deferred, Immediate }
-    public enum SortIndicator { None, Ascending, Descending, Disabled }
+    public enum AutoFitStyle { None, ResizeAllColumns }
+    public enum CellClickAction { RowSelect, EditAndSelectText }
+    public enum HeaderClickAction { SortMulti }
+    public enum ScrollBounds { ScrollToFill }
+    public enum ScrollStyle { Immediate }
+    public enum SortIndicator { Ascending }
 }

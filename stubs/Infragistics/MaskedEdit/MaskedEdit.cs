@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinMaskedEdit
 {
-    public enum EditAsType { UseSpecifiedMask, String, Integer, Double, Currency, Date, Time, DateTime }
+    public enum EditAsType { Integer, Double }
 
     public class UltraMaskedEdit : TextBox
     {

@@ -96,6 +96,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
         private bool Inherits(Own f) { return m_root != null && (m_own & f) == 0; }
 
+        // Where a value is kept: the root's unless this occurrence has set its own.
+        private Appointment Src(Own f) { return Inherits(f) ? m_root : this; }
+
         private void Changed(Own f)
         {
             if (m_root != null) m_own |= f;
@@ -137,53 +140,14 @@ namespace Infragistics.Win.UltraWinSchedule
             }
         }
 
-        public string Subject
-        {
-            get { return Inherits(Own.Subject) ? m_root.Subject : m_subject; }
-            set { m_subject = value; Changed(Own.Subject); }
-        }
-
-        public string Description
-        {
-            get { return Inherits(Own.Description) ? m_root.Description : m_description; }
-            set { m_description = value; Changed(Own.Description); }
-        }
-
-        public object Tag
-        {
-            get { return Inherits(Own.Tag) ? m_root.Tag : m_tag; }
-            set { m_tag = value; Changed(Own.Tag); }
-        }
-
-        public bool Visible
-        {
-            get { return Inherits(Own.Visible) ? m_root.Visible : m_visible; }
-            set { m_visible = value; Changed(Own.Visible); }
-        }
-
-        public bool AllDayEvent
-        {
-            get { return Inherits(Own.AllDay) ? m_root.AllDayEvent : m_allDay; }
-            set { m_allDay = value; Changed(Own.AllDay); }
-        }
-
-        public bool Locked
-        {
-            get { return Inherits(Own.Locked) ? m_root.Locked : m_locked; }
-            set { m_locked = value; Changed(Own.Locked); }
-        }
-
-        public bool IsRemoved
-        {
-            get { return Inherits(Own.Removed) ? m_root.IsRemoved : m_removed; }
-            set { m_removed = value; Changed(Own.Removed); }
-        }
-
-        public Color BarColor
-        {
-            get { return Inherits(Own.BarColor) ? m_root.BarColor : m_barColor; }
-            set { m_barColor = value; Changed(Own.BarColor); }
-        }
+        public string Subject { get { return Src(Own.Subject).m_subject; } set { m_subject = value; Changed(Own.Subject); } }
+        public string Description { get { return Src(Own.Description).m_description; } set { m_description = value; Changed(Own.Description); } }
+        public object Tag { get { return Src(Own.Tag).m_tag; } set { m_tag = value; Changed(Own.Tag); } }
+        public bool Visible { get { return Src(Own.Visible).m_visible; } set { m_visible = value; Changed(Own.Visible); } }
+        public bool AllDayEvent { get { return Src(Own.AllDay).m_allDay; } set { m_allDay = value; Changed(Own.AllDay); } }
+        public bool Locked { get { return Src(Own.Locked).m_locked; } set { m_locked = value; Changed(Own.Locked); } }
+        public bool IsRemoved { get { return Src(Own.Removed).m_removed; } set { m_removed = value; Changed(Own.Removed); } }
+        public Color BarColor { get { return Src(Own.BarColor).m_barColor; } set { m_barColor = value; Changed(Own.BarColor); } }
 
         public Owner Owner
         {
@@ -203,7 +167,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
         public string OwnerKey
         {
-            get { return Inherits(Own.Owner) ? m_root.OwnerKey : m_ownerKey; }
+            get { return Src(Own.Owner).m_ownerKey; }
             set
             {
                 UltraCalendarInfo c = Calendar;
@@ -312,7 +276,5 @@ namespace Infragistics.Win.UltraWinSchedule
             string k = OwnerKey;
             return (k != null ? c.Owners[k] : null) ?? c.Owners.UnassignedOwner;
         }
-
-        public override string ToString() { return Subject + " " + StartDateTime; }
     }
 }

@@ -22,8 +22,8 @@ namespace Infragistics.Win.UltraWinSchedule
     }
     public enum DayOfWeekEnum { Sunday, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday }
     public enum ViewStyle { Standard, Office2003 }
-    public enum DayViewGroupingStyle { DateWithinOwner, OwnerWithinDate }
-    public enum OwnerDisplayStyle { Merged, Separate }
+    public enum DayViewGroupingStyle { OwnerWithinDate }
+    public enum OwnerDisplayStyle { Separate }
     public enum SchedulePrintStyle { Daily, Weekly }
     public enum SchedulePrintRange { SpecifiedDateRange }
 
@@ -70,11 +70,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
         public event CancelableAppointmentEventHandler BeforeAppointmentAdded;
         public event EventHandler AfterAlternateSelectedDateRangeChange;
-        public event EventHandler AfterSelectedAppointmentsChange;
         // Raised (on any thread) whenever something a view draws has changed.
         internal event EventHandler Changed;
-        // Raised on the caller's thread after either date range list changed, after the public event.
-        internal event EventHandler DateRangesChanged;
 
         private Day m_activeDay;
         public Day ActiveDay
@@ -134,19 +131,10 @@ namespace Infragistics.Win.UltraWinSchedule
             return !e.Cancel;
         }
 
-        internal void OnSelectionChanged()
-        {
-            EventHandler h = AfterSelectedAppointmentsChange;
-            if (h != null) h(this, EventArgs.Empty);
-            NotifyChanged();
-        }
-
         internal void OnRangesChanged(bool alternate)
         {
             EventHandler h = AfterAlternateSelectedDateRangeChange;
             if (alternate && h != null) h(this, EventArgs.Empty);
-            h = DateRangesChanged;
-            if (h != null) h(this, EventArgs.Empty);
             NotifyChanged();
         }
     }
@@ -174,7 +162,7 @@ namespace Infragistics.Win.UltraWinSchedule
             {
                 if (m_visible == value) return;
                 m_visible = value;
-                if (m_calendar != null) m_calendar.NotifyChanged();
+                m_calendar.NotifyChanged();
             }
         }
         public override string ToString() { return Name; }
@@ -192,7 +180,6 @@ namespace Infragistics.Win.UltraWinSchedule
         }
 
         public Owner UnassignedOwner { get; private set; }
-        public int Count { get { return m_list.Count; } }
 
         // Keys compare without case; an unknown key gives null.
         public Owner this[string key]
@@ -241,7 +228,6 @@ namespace Infragistics.Win.UltraWinSchedule
         internal AppointmentsCollection(UltraCalendarInfo calendar) { m_calendar = calendar; }
 
         public int Count { get { lock (m_calendar.m_lock) return m_list.Count; } }
-        public Appointment this[int index] { get { lock (m_calendar.m_lock) return m_list[index]; } }
 
         public void Add(Appointment appointment)
         {
@@ -298,7 +284,7 @@ namespace Infragistics.Win.UltraWinSchedule
             }
             if (old.Count == 0) return;
             foreach (Appointment a in old) a.m_selected = false;
-            m_calendar.OnSelectionChanged();
+            m_calendar.NotifyChanged();
         }
 
         internal void Set(Appointment a, bool selected)
@@ -308,7 +294,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 if (m_list.Contains(a) == selected) return;
                 if (selected) m_list.Add(a); else m_list.Remove(a);
             }
-            m_calendar.OnSelectionChanged();
+            m_calendar.NotifyChanged();
         }
 
         // Drops an appointment (or a root's occurrences) that left the calendar.
@@ -316,7 +302,7 @@ namespace Infragistics.Win.UltraWinSchedule
         {
             int n;
             lock (m_calendar.m_lock) n = m_list.RemoveAll(a => a == root || a.RecurringAppointmentRoot == root);
-            if (n > 0) m_calendar.OnSelectionChanged();
+            if (n > 0) m_calendar.NotifyChanged();
         }
 
         public IEnumerator GetEnumerator() { lock (m_calendar.m_lock) return new List<Appointment>(m_list).GetEnumerator(); }
@@ -397,7 +383,6 @@ namespace Infragistics.Win.UltraWinSchedule
     {
         internal Day(DateTime date) { Date = date; }
         public DateTime Date { get; private set; }
-        public override string ToString() { return Date.ToShortDateString(); }
     }
 
     // Named so as not to hide System.DayOfWeek in the program's files.

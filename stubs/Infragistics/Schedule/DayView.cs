@@ -24,7 +24,6 @@ namespace Infragistics.Win.UltraWinSchedule
         private readonly List<VisibleDay> m_days;
         internal VisibleDaysCollection(IEnumerable<DateTime> dates) { m_days = dates.Select(d => new VisibleDay(d)).ToList(); }
         public int Count { get { return m_days.Count; } }
-        public VisibleDay this[int index] { get { return m_days[index]; } }
         public IEnumerator GetEnumerator() { return m_days.GetEnumerator(); }
     }
 
@@ -39,7 +38,6 @@ namespace Infragistics.Win.UltraWinSchedule
     {
         public Appointment Appointment { get; internal set; }
         public DateTime OldStart { get; internal set; }
-        public DateTime NewStart { get; internal set; }
         public Owner OldOwner { get; internal set; }
         public Owner NewOwner { get; internal set; }
         public bool Copy { get; internal set; }
@@ -52,7 +50,6 @@ namespace Infragistics.Win.UltraWinSchedule
         private UltraCalendarInfo m_calendar;
         private TimeSlotInterval m_slot = TimeSlotInterval.ThirtyMinutes;
         private bool m_useAlternate, m_scrolledToWork, m_dragging;
-        private List<DateTime> m_shownDays = new List<DateTime>();
         private int m_invalidatePending;
         private Appointment m_dragAppt, m_toggleOnUp;
         private Point m_downPoint;
@@ -70,7 +67,6 @@ namespace Infragistics.Win.UltraWinSchedule
             Controls.Add(m_scroll);
         }
 
-        public event EventHandler VisibleDaysChanged;
         public event AppointmentEventHandler AppointmentClicked;
         public event AppointmentEventHandler AppointmentDragOut;
         public event AppointmentMoveEventHandler BeforeAppointmentMoved;
@@ -87,25 +83,17 @@ namespace Infragistics.Win.UltraWinSchedule
             get { return m_calendar; }
             set
             {
-                if (m_calendar != null)
-                {
-                    m_calendar.Changed -= CalendarChanged;
-                    m_calendar.DateRangesChanged -= RangesChanged;
-                }
+                if (m_calendar != null) m_calendar.Changed -= CalendarChanged;
                 m_calendar = value;
-                if (m_calendar != null)
-                {
-                    m_calendar.Changed += CalendarChanged;
-                    m_calendar.DateRangesChanged += RangesChanged;
-                }
-                RangesChanged(this, EventArgs.Empty);
+                if (m_calendar != null) m_calendar.Changed += CalendarChanged;
+                Invalidate();
             }
         }
 
         public bool UseAlternateSelectedDateRanges
         {
             get { return m_useAlternate; }
-            set { m_useAlternate = value; RangesChanged(this, EventArgs.Empty); }
+            set { m_useAlternate = value; Invalidate(); }
         }
 
         // The enum values are minutes; the first visible time stays in view.
@@ -126,8 +114,6 @@ namespace Infragistics.Win.UltraWinSchedule
         private int SlotMinutes { get { return (int)m_slot > 0 ? (int)m_slot : 30; } }
         private int RowHeight { get { return Font.Height + 6; } }
 
-        public void ScrollToTime(TimeSpan time) { ScrollToMinute((int)time.TotalMinutes); }
-
         private void ScrollToMinute(int minute)
         {
             Compute();
@@ -140,16 +126,6 @@ namespace Infragistics.Win.UltraWinSchedule
             List<DateTime> d = (m_useAlternate ? m_calendar.AlternateSelectedDateRanges : m_calendar.SelectedDateRanges).Dates();
             if (d.Count == 0) d.Add(m_calendar.ActiveDay != null ? m_calendar.ActiveDay.Date : DateTime.Today);
             return d;
-        }
-
-        private void RangesChanged(object sender, EventArgs e)
-        {
-            List<DateTime> d = Dates();
-            if (d.SequenceEqual(m_shownDays)) return;
-            m_shownDays = d;
-            Invalidate();
-            EventHandler h = VisibleDaysChanged;
-            if (h != null) h(this, EventArgs.Empty);
         }
 
         // The model may change on any thread: repaint once, on the UI thread.
@@ -210,22 +186,7 @@ namespace Infragistics.Win.UltraWinSchedule
             return it != null ? it.A : null;
         }
 
-        public Owner GetOwnerFromPoint(Point point)
-        {
-            DateTime t;
-            Owner o;
-            return DateTimeFromPoint(point, out t, out o) ? o : null;
-        }
-
-        // The slot start under the point (the date itself in the all-day band) and the column's owner.
-        public bool DateTimeFromPoint(Point point, out DateTime time, out Owner owner)
-        {
-            DayLayout.Col c;
-            bool ok = TimeAt(Compute(), point, out time, out c);
-            owner = c != null ? c.Owner : null;
-            return ok;
-        }
-
+        // The slot start under the point (the date itself in the all-day band) and its column.
         private static bool TimeAt(DayLayout l, Point point, out DateTime time, out DayLayout.Col c)
         {
             c = l.ColAt(point);
@@ -264,8 +225,8 @@ namespace Infragistics.Win.UltraWinSchedule
                     if (h != null) h(this, new AppointmentEventArgs(a));
                 }
             }
-            Owner o;
-            if (a != null && e.Button == MouseButtons.Left && DateTimeFromPoint(e.Location, out m_downTime, out o))
+            DayLayout.Col c;
+            if (a != null && e.Button == MouseButtons.Left && TimeAt(Compute(), e.Location, out m_downTime, out c))
             {
                 m_dragAppt = a;
                 m_downPoint = e.Location;
@@ -317,19 +278,20 @@ namespace Infragistics.Win.UltraWinSchedule
             if (m_dragging && m_ghostCol != null && ClientRectangle.Contains(e.Location))
             {
                 Appointment a = m_dragAppt;
+                DateTime newStart = m_ghostStart;
                 AppointmentMoveEventArgs args = new AppointmentMoveEventArgs
                 {
-                    Appointment = a, OldStart = a.StartDateTime, NewStart = m_ghostStart, OldOwner = m_calendar != null ? a.OwnerIn(m_calendar) : a.Owner,
+                    Appointment = a, OldStart = a.StartDateTime, OldOwner = m_calendar != null ? a.OwnerIn(m_calendar) : a.Owner,
                     NewOwner = m_ghostCol.Owner ?? a.Owner, Copy = (ModifierKeys & Keys.Control) != 0
                 };
                 EndDrag();
-                if (args.NewStart != args.OldStart || args.NewOwner != args.OldOwner)
+                if (newStart != args.OldStart || args.NewOwner != args.OldOwner)
                 {
                     AppointmentMoveEventHandler h = BeforeAppointmentMoved;
                     if (h != null) h(this, args);
                     if (!args.Cancel)
                     {
-                        a.StartDateTime = args.NewStart;
+                        a.StartDateTime = newStart;
                         if (args.NewOwner != args.OldOwner) a.Owner = args.NewOwner != null && args.NewOwner.IsUnassigned ? null : args.NewOwner;
                         h = AfterAppointmentMoved;
                         if (h != null) h(this, args);
@@ -378,11 +340,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && m_calendar != null)
-            {
-                m_calendar.Changed -= CalendarChanged;
-                m_calendar.DateRangesChanged -= RangesChanged;
-            }
+            if (disposing && m_calendar != null) m_calendar.Changed -= CalendarChanged;
             base.Dispose(disposing);
         }
     }

@@ -87,10 +87,7 @@ namespace Infragistics.Win.UltraWinToolbars
     {
         private readonly ToolsCollection m_tools = new ToolsCollection();
 
-        public UltraToolbar(string key)
-        {
-            Text = key;
-        }
+        public UltraToolbar(string key) { }
 
         public int DockedColumn { get; set; }
         public int DockedRow { get; set; }

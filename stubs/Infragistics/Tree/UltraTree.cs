@@ -395,5 +395,5 @@ namespace Infragistics.Win.UltraWinTree
     public delegate void AfterNodeChangedEventHandler(object sender, NodeEventArgs e);
 
     public enum NodeStyle { Default, Standard, CheckBox }
-    public enum TipStyleNode { Default, Hide }
+    public enum TipStyleNode { Hide }
 }

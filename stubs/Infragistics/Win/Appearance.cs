@@ -47,7 +47,7 @@ namespace Infragistics.Win
 
     public enum DefaultableBoolean { Default, True, False }
 
-    public enum Alpha { Default, UseAlphaLevel, Opaque, Transparent }
+    public enum Alpha { Opaque }
 
     // The full list in its order: ConfigureDlg lists 0..34 by name and settings store the number.
     public enum GradientStyle
@@ -60,16 +60,16 @@ namespace Infragistics.Win
         GlassRight20, GlassRight37, GlassRight50, GlassRight20Bright, GlassRight37Bright, GlassRight50Bright
     }
 
-    public enum GradientAlignment { Default, Element, Container, Client, Form }
-    public enum HAlign { Default, Left, Center, Right }
-    public enum VAlign { Default, Top, Middle, Bottom }
-    public enum TextTrimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
-    public enum UIElementBorderStyle { Default, None, Solid, Dotted, Dashed, Inset, Raised, InsetSoft, RaisedSoft, Rounded1, Rounded4 }
-    public enum UIElementButtonStyle { Default, Button, Button3D, Borderless, Flat, Popup, Office2000ToolbarButton, Border3DSoft, VisualStudio2005ToolbarButton, WindowsVistaButton }
-    public enum SpinButtonDisplayStyle { None, OnLeft, OnRight }
-    public enum ButtonDisplayStyle { Always, OnMouseEnter, OnMouseEnterOrFocus, OnFocus, Never }
-    public enum DropDownStyle { Default, DropDown, DropDownList }
-    public enum HeaderStyle { Default, Standard, WindowsXPCommand, XPThemed }
-    public enum ColorRenderMode { Default, Color, Grayscale, Monochrome }
-    public enum ToolTipImage { Default, None, Info, Warning, Error, Custom }
+    public enum GradientAlignment { Element }
+    public enum HAlign { Center }
+    public enum VAlign { Middle }
+    public enum TextTrimming { EllipsisCharacter }
+    public enum UIElementBorderStyle { Solid, Dotted }
+    public enum UIElementButtonStyle { Border3DSoft, VisualStudio2005ToolbarButton }
+    public enum SpinButtonDisplayStyle { OnRight }
+    public enum ButtonDisplayStyle { Never }
+    public enum DropDownStyle { DropDown, DropDownList }
+    public enum HeaderStyle { WindowsXPCommand, XPThemed }
+    public enum ColorRenderMode { Color }
+    public enum ToolTipImage { Custom }
 }

@@ -77,11 +77,7 @@ namespace Infragistics.Win
     public delegate void UIElementEventHandler(object sender, UIElementEventArgs e);
 
     [Flags]
-    public enum DrawPhase
-    {
-        None = 0, BeforeDrawElement = 1, BeforeDrawBackColor = 2, BeforeDrawBorders = 4, BeforeDrawImage = 8,
-        BeforeDrawForeground = 16, BeforeDrawChildElements = 32, AfterDrawElement = 64
-    }
+    public enum DrawPhase { BeforeDrawChildElements = 32 }
 
     public struct UIElementDrawParams
     {

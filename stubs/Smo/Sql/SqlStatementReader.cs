@@ -39,34 +39,31 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
         private const RegexOptions Opt = RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant;
         // A value: N'literal', @parameter or a number.
         private const string Arg = @"(N?'(?:[^']|'')*'|@\w+|-?\d+)";
-        private const string Master = @"(?:(?:\[?master\]?\.)?(?:\[?(?:dbo|sys)\]?\.|\.)|\[?(?:dbo|sys)\]?\.)?";
+        private const string Master = @"master\.(?:dbo|sys)\.";
         // A string expression: literals and variables joined by +, and REPLACE(a, b, c) of those.
         private const string Term = @"(?:REPLACE\s*\(\s*" + Arg + @"\s*,\s*" + Arg + @"\s*,\s*" + Arg + @"\s*\)|" + Arg + ")";
         private static readonly Regex s_parseOnly = new Regex(@"^\s*SET\s+PARSEONLY\s+ON\b(.*?)(?:\bSET\s+PARSEONLY\s+OFF\s*;?\s*)?$", Opt);
         private static readonly Regex s_space = new Regex(@"\G(?:\s|;|--[^\n]*|/\*.*?\*/)*", Opt);
         private static readonly Regex s_use = new Regex(@"\GUSE\s+(\[[^\]]+\]|\w+)", Opt);
         private static readonly Regex s_operators = new Regex(@"\GSELECT\s+\*\s+FROM\s+" + Msdb("sysoperators"), Opt);
-        private static readonly Regex s_history = new Regex(@"\GSELECT\s+(?:TOP\s*\(?\s*(\d+)\s*\)?\s+)?\*\s+FROM\s+" + Msdb("sysjobhistory") +
-            @"(?:\s+ORDER\s+BY\s+(?:(?:\[?dbo\]?\.)?\[?sysjobhistory\]?\.)?\[?run_date\]?\s+DESC)?", Opt);
-        private static readonly Regex s_stepLogs = new Regex(@"\GSELECT\s+\[?log\]?\s+FROM\s+" + Msdb("sysjobstepslogs") +
-            @"(?:\s+WHERE\s+\[?step_uid\]?\s*=\s*" + Arg + @")?(?:\s+ORDER\s+BY\s+\[?log_id\]?(?:\s+ASC)?)?", Opt);
-        private static readonly Regex s_service = new Regex(@"\GEXEC(?:UTE)?\s+" + Master + @"\[?xp_servicecontrol\]?\s+" + Arg + @"\s*,\s*" + Arg, Opt);
-        private static readonly Regex s_dirTree = new Regex(@"\GEXEC(?:UTE)?\s+" + Master + @"\[?xp_dirtree\]?\s+" + Arg + @"(?:\s*,\s*" + Arg + @")?(?:\s*,\s*" + Arg + ")?", Opt);
-        private static readonly Regex s_fileExist = new Regex(@"\GEXEC(?:UTE)?\s+" + Master + @"\[?xp_fileexist\]?\s+" + Arg, Opt);
-        private static readonly Regex s_bulk = new Regex(@"\GSELECT\s+(?:\*|\[?BulkColumn\]?)\s+FROM\s+OPENROWSET\s*\(\s*BULK\s+" + Arg +
-            @"\s*,\s*(SINGLE_CLOB|SINGLE_NCLOB|SINGLE_BLOB)\s*\)\s*(?:AS\s+)?(?!(?:SELECT|USE|EXEC|EXECUTE|SET)\b)(?:\w+|\[[^\]]+\])", Opt);
-        private static readonly Regex s_fixedDrives = new Regex(@"\GEXEC(?:UTE)?\s+" + Master + @"\[?xp_fixeddrives\]?", Opt);
+        private static readonly Regex s_history = new Regex(@"\GSELECT\s+TOP\s+(\d+)\s+\*\s+FROM\s+" + Msdb("sysjobhistory") +
+            @"\s+ORDER\s+BY\s+(?:dbo\.sysjobhistory\.)?run_date\s+DESC", Opt);
+        private static readonly Regex s_stepLogs = new Regex(@"\GSELECT\s+log\s+FROM\s+" + Msdb("sysjobstepslogs") + @"\s+ORDER\s+BY\s+log_id", Opt);
+        private static readonly Regex s_service = new Regex(@"\GEXEC\s+" + Master + @"xp_servicecontrol\s+" + Arg + @"\s*,\s*" + Arg, Opt);
+        private static readonly Regex s_dirTree = new Regex(@"\GEXEC\s+" + Master + @"xp_dirtree\s+" + Arg + @"\s*,\s*" + Arg + @"\s*,\s*" + Arg, Opt);
+        private static readonly Regex s_bulk = new Regex(@"\GSELECT\s+BulkColumn\s+FROM\s+OPENROWSET\s*\(\s*BULK\s+" + Arg + @"\s*,\s*SINGLE_CLOB\s*\)\s*AS\s+\w+", Opt);
+        private static readonly Regex s_fixedDrives = new Regex(@"\GEXEC\s+" + Master + @"xp_fixeddrives", Opt);
         private static readonly Regex s_declare = new Regex(@"\GDECLARE\s+(@\w+)\s+\w+(?:\s*\(\s*(?:max|\d+)\s*\))?", Opt);
         private static readonly Regex s_set = new Regex(@"\GSET\s+(@\w+)\s*=\s*(" + Term + @"(?:\s*\+\s*" + Term + ")*)", Opt);
         private static readonly Regex s_term = new Regex(@"\G\s*\+?\s*" + Term, Opt);
         private static readonly Regex s_execString = new Regex(@"\GEXEC(?:UTE)?\s*\(\s*(@\w+)\s*\)", Opt);
         private static readonly Regex s_end = new Regex(@"\G(?=\s|;|$)", Opt);
-        private static readonly Regex[] s_forms = { s_use, s_operators, s_history, s_stepLogs, s_service, s_dirTree, s_fileExist, s_bulk, s_fixedDrives, s_declare, s_set, s_execString };
+        private static readonly Regex[] s_forms = { s_use, s_operators, s_history, s_stepLogs, s_service, s_dirTree, s_bulk, s_fixedDrives, s_declare, s_set, s_execString };
 
-        /// <summary>A table name in msdb: msdb.dbo.t, msdb..t, dbo.t or t (group db set when msdb is named).</summary>
+        /// <summary>A table name in msdb: msdb.dbo.t or t (group db set when msdb is named).</summary>
         private static string Msdb(string table)
         {
-            return @"(?:(?<db>\[?msdb\]?)\.(?:\[?dbo\]?)?\.|\[?dbo\]?\.)?\[?" + table + @"\]?";
+            return @"(?:(?<db>msdb)\.dbo\.)?" + table;
         }
 
         public static object ExecuteScalar(string serverName, string sql)
@@ -158,11 +155,11 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
                         break;
                     case 2:
                         InMsdb(m, db, "sysjobhistory");
-                        r.Table = History(st, m.Groups[1].Success ? int.Parse(m.Groups[1].Value) : int.MaxValue, m.Value.IndexOf("ORDER", StringComparison.OrdinalIgnoreCase) > 0);
+                        r.Table = History(st, int.Parse(m.Groups[1].Value));
                         break;
                     case 3:
                         InMsdb(m, db, "sysjobstepslogs");
-                        r.Table = StepLogs(st, m.Groups[1].Success ? Value(m.Groups[1].Value, pars) : null);
+                        r.Table = StepLogs(st);
                         break;
                     case 4:
                         r.Table = ServiceControl(st, Value(m.Groups[1].Value, pars) as string, Value(m.Groups[2].Value, pars) as string);
@@ -171,23 +168,22 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
                         r.Table = DirTree(Value(m.Groups[1].Value, pars) as string, Int(m.Groups[2], pars), Int(m.Groups[3], pars));
                         break;
                     case 6:
-                        r.Table = FileExist(Value(m.Groups[1].Value, pars) as string);
+                        r.Table = Bulk(Value(m.Groups[1].Value, pars) as string);
                         break;
                     case 7:
-                        r.Table = Bulk(Value(m.Groups[1].Value, pars) as string, m.Groups[2].Value.ToUpperInvariant());
+                        // The drive the machine's temp folder is on: "C" on Windows, "/" on Unix.
+                        string root = Path.GetPathRoot(Path.GetTempPath());
+                        r.Table = Table("drive", typeof(string), "MB free", typeof(int));
+                        r.Table.Rows.Add(root.TrimEnd('\\', ':'), (int)(new DriveInfo(root).AvailableFreeSpace >> 20));
                         break;
                     case 8:
-                        r.Table = Table("drive", typeof(string), "MB free", typeof(int));
-                        r.Table.Rows.Add("/", (int)(new DriveInfo("/").AvailableFreeSpace >> 20));
-                        break;
-                    case 9:
                         if (vars.ContainsKey(m.Groups[1].Value))
                         {
                             throw new SqlStatementException(134, 15, "The variable name '" + m.Groups[1].Value + "' has already been declared. Variable names must be unique within a query batch or stored procedure.");
                         }
                         vars[m.Groups[1].Value] = null;
                         continue;
-                    case 10:
+                    case 9:
                         Value(m.Groups[1].Value, pars);
                         vars[m.Groups[1].Value] = Concat(m.Groups[2].Value, pars);
                         continue;
@@ -255,7 +251,7 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
 
         private static int Int(Group g, IDictionary<string, object> pars)
         {
-            return g.Success ? Convert.ToInt32(Value(g.Value, pars)) : 0;
+            return Convert.ToInt32(Value(g.Value, pars));
         }
 
         private static DataTable Table(params object[] columns)
@@ -275,20 +271,19 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
 
         private static DataTable Operators(ServerState st)
         {
-            DataTable t = Table("id", typeof(int), "name", typeof(string), "enabled", typeof(byte), "email_address", typeof(string),
-                "netsend_address", typeof(string), "pager_address", typeof(string), "pager_days", typeof(byte), "category_id", typeof(int));
+            // Of sysoperators' columns the program reads only these two.
+            DataTable t = Table("id", typeof(int), "name", typeof(string));
             lock (st.Sync)
             {
                 foreach (OperatorRow o in st.Operators.OrderBy(o => o.ID))
                 {
-                    t.Rows.Add(o.ID, o.Name, (byte)(o.Enabled ? 1 : 0), Null(o.EmailAddress), Null(o.NetSendAddress), Null(o.PagerAddress),
-                        (byte)o.PagerDays, 0);
+                    t.Rows.Add(o.ID, o.Name);
                 }
             }
             return t;
         }
 
-        private static DataTable History(ServerState st, int top, bool byDate)
+        private static DataTable History(ServerState st, int top)
         {
             DataTable t = Table("instance_id", typeof(int), "job_id", typeof(Guid), "step_id", typeof(int), "step_name", typeof(string),
                 "sql_message_id", typeof(int), "sql_severity", typeof(int), "message", typeof(string), "run_status", typeof(int),
@@ -296,12 +291,7 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
                 "operator_id_netsent", typeof(int), "operator_id_paged", typeof(int), "retries_attempted", typeof(int), "server", typeof(string));
             lock (st.Sync)
             {
-                IEnumerable<HistoryRow> rows = st.History.OrderBy(h => h.InstanceID);
-                if (byDate)
-                {
-                    rows = st.History.OrderByDescending(h => h.RunDate.Date).ThenByDescending(h => h.InstanceID);
-                }
-                foreach (HistoryRow h in rows.Take(top))
+                foreach (HistoryRow h in st.History.OrderByDescending(h => h.RunDate.Date).ThenByDescending(h => h.InstanceID).Take(top))
                 {
                     DateTime d = h.RunDate;
                     t.Rows.Add(h.InstanceID, h.JobID, h.StepID, Null(h.StepName), h.SqlMessageID, h.SqlSeverity, Null(h.Message), h.RunStatus,
@@ -312,13 +302,13 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
             return t;
         }
 
-        private static DataTable StepLogs(ServerState st, object stepUid)
+        private static DataTable StepLogs(ServerState st)
         {
             DataTable t = Table("log", typeof(string));
             lock (st.Sync)
             {
                 // sysjobstepslogs holds one row per step that logged to the table, in the order they were written.
-                var logs = from j in st.Jobs from s in j.Steps where (s.Log.Length > 0 || s.LogDate > DateTime.MinValue) && (stepUid == null || s.Uid.Equals(stepUid)) orderby s.LogDate select s.Log;
+                var logs = from j in st.Jobs from s in j.Steps where (s.Log.Length > 0 || s.LogDate > DateTime.MinValue) orderby s.LogDate select s.Log;
                 foreach (string log in logs)
                 {
                     t.Rows.Add(log);
@@ -362,7 +352,7 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
         // The stand-in's servers run on this machine, so their file system is this machine's.
         private static DataTable DirTree(string path, int depth, int files)
         {
-            DataTable t = files != 0 ? Table("subdirectory", typeof(string), "depth", typeof(int), "file", typeof(int)) : Table("subdirectory", typeof(string), "depth", typeof(int));
+            DataTable t = Table("subdirectory", typeof(string), "depth", typeof(int), "file", typeof(int));
             if (!string.IsNullOrEmpty(path) && Directory.Exists(path))
             {
                 AddEntries(t, path, 1, depth, files != 0);
@@ -384,14 +374,7 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
             }
             foreach (string d in dirs)
             {
-                if (files)
-                {
-                    t.Rows.Add(d, level, 0);
-                }
-                else
-                {
-                    t.Rows.Add(d, level);
-                }
+                t.Rows.Add(d, level, 0);
                 if (depth == 0 || level < depth)
                 {
                     AddEntries(t, Path.Combine(path, d), level + 1, depth, files);
@@ -403,20 +386,12 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
             }
         }
 
-        private static DataTable FileExist(string path)
+        private static DataTable Bulk(string path)
         {
-            DataTable t = Table("File Exists", typeof(int), "File is a Directory", typeof(int), "Parent Directory Exists", typeof(int));
-            string parent = string.IsNullOrEmpty(path) ? null : Path.GetDirectoryName(path);
-            t.Rows.Add(File.Exists(path) ? 1 : 0, Directory.Exists(path) ? 1 : 0, parent != null && Directory.Exists(parent) ? 1 : 0);
-            return t;
-        }
-
-        private static DataTable Bulk(string path, string kind)
-        {
-            DataTable t = Table("BulkColumn", kind == "SINGLE_BLOB" ? typeof(byte[]) : typeof(string));
+            DataTable t = Table("BulkColumn", typeof(string));
             try
             {
-                t.Rows.Add(kind == "SINGLE_BLOB" ? (object)File.ReadAllBytes(path) : File.ReadAllText(path, kind == "SINGLE_NCLOB" ? Encoding.Unicode : Encoding.UTF8));
+                t.Rows.Add(File.ReadAllText(path, Encoding.UTF8));
             }
             catch (Exception)
             {
@@ -482,21 +457,11 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
         }
     }
 
-    /// <summary>What the TDS listener asks of a server: which one is meant, logins, databases, version.</summary>
+    /// <summary>What the TDS listener asks of a server: logins, databases, version.</summary>
     internal static class ServerData
     {
-        public static ServerState Resolve(string name)
-        {
-            return ServerState.Find(name ?? "");
-        }
-
-        public static string RealName(ServerState st)
-        {
-            return st.Name;
-        }
-
         /// <summary>A name with a backslash is a Windows login (see SqlEndpoint); SMO's checks decide.</summary>
-        public static bool CheckLogin(ServerState st, string typedName, string user, string password)
+        public static bool CheckLogin(string typedName, string user, string password)
         {
             try
             {

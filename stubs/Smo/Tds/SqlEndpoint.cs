@@ -125,7 +125,7 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
                     else
                     {
                         TokenWriter w = new TokenWriter();
-                        w.Error(new SqlStatementException(40000, 16, "The stand-in does not support TDS message type " + type + "."), Name());
+                        w.Error(new SqlStatementException(40000, 16, "The stand-in does not support TDS message type " + type + "."), m_server.Name);
                         w.Done(0xFD, 2, 0, 0);
                         Send(w);
                     }
@@ -141,11 +141,6 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
             {
                 m_client.Close();
             }
-        }
-
-        private string Name()
-        {
-            return m_server == null ? "" : ServerData.RealName(m_server);
         }
 
         private byte[] Receive(out byte type)
@@ -256,7 +251,7 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
             string password = Encoding.Unicode.GetString(pwd);
             int size = BitConverter.ToInt32(m, 8);
             TokenWriter w = new TokenWriter();
-            ServerState server = ServerData.Resolve(app);
+            ServerState server = ServerState.Find(app ?? "");
             if (server == null)
             {
                 w.Error(new SqlStatementException(53, 20, "A network-related or instance-specific error occurred while establishing a connection to SQL Server. The server was not found or was not accessible. (provider: SQL Network Interfaces, error: 26 - Error Locating Server/Instance Specified)"), "");
@@ -264,9 +259,9 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
                 Send(w);
                 return false;
             }
-            if (!ServerData.CheckLogin(server, app, user, password))
+            if (!ServerData.CheckLogin(app, user, password))
             {
-                w.Error(new SqlStatementException(18456, 14, "Login failed for user '" + user + "'."), ServerData.RealName(server));
+                w.Error(new SqlStatementException(18456, 14, "Login failed for user '" + user + "'."), server.Name);
                 w.Done(0xFD, 2, 0, 0);
                 Send(w);
                 return false;
@@ -318,28 +313,12 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
                 args.Add(new KeyValuePair<string, object>(name, r.Value()));
             }
             Dictionary<string, object> pars = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            string sql;
-            if (string.Equals(proc, "sp_executesql", StringComparison.OrdinalIgnoreCase) && args.Count > 0)
+            for (int i = 2; i < args.Count; i++)
             {
-                sql = args[0].Value as string ?? "";
-                for (int i = 2; i < args.Count; i++)
-                {
-                    pars[args[i].Key] = args[i].Value;
-                }
+                pars[args[i].Key] = args[i].Value;
             }
-            else
-            {
-                // Any other procedure is run as EXEC name @a, @b, ... with its arguments as parameters.
-                StringBuilder sb = new StringBuilder("EXEC " + proc);
-                for (int i = 0; i < args.Count; i++)
-                {
-                    string n = args[i].Key.Length > 0 ? args[i].Key : "@p" + i;
-                    sb.Append(i == 0 ? " " : ", ").Append(n);
-                    pars[n] = args[i].Value;
-                }
-                sql = sb.ToString();
-            }
-            Execute(sql, pars, true);
+            // SqlCommand calls only sp_executesql; any other procedure is read as EXEC name, which the reader refuses.
+            Execute(proc == "sp_executesql" && args.Count > 0 ? args[0].Value as string ?? "" : "EXEC " + proc, pars, true);
         }
 
         private void Execute(string sql, Dictionary<string, object> pars, bool rpc)
@@ -381,7 +360,7 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
             }
             if (error != null)
             {
-                w.Error(error, Name());
+                w.Error(error, m_server.Name);
                 if (!rpc)
                 {
                     w.Done(0xFD, 2, 0, 0);
@@ -481,30 +460,16 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
                 Type type = t.Columns[c].DataType;
                 Int(0);
                 Short(1);
-                if (type == typeof(string) || type == typeof(byte[]))
+                // The reader's result sets hold only strings, Guids and ints.
+                if (type == typeof(string))
                 {
-                    bool text = type == typeof(string);
                     foreach (DataRow r in t.Rows)
                     {
-                        object o = r[c];
-                        plp[c] |= o is string ? ((string)o).Length > 4000 : o is byte[] && ((byte[])o).Length > 8000;
+                        plp[c] |= r[c] is string && ((string)r[c]).Length > 4000;
                     }
-                    Byte(text ? 0xE7 : 0xA5);
+                    Byte(0xE7);
                     Short(plp[c] ? 0xFFFF : 8000);
-                    if (text)
-                    {
-                        Bytes(Session.Collation);
-                    }
-                }
-                else if (type == typeof(bool))
-                {
-                    Byte(0x68);
-                    Byte(1);
-                }
-                else if (type == typeof(DateTime))
-                {
-                    Byte(0x6F);
-                    Byte(8);
+                    Bytes(Session.Collation);
                 }
                 else if (type == typeof(Guid))
                 {
@@ -514,7 +479,7 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
                 else
                 {
                     Byte(0x26);
-                    Byte(type == typeof(long) ? 8 : type == typeof(short) ? 2 : type == typeof(byte) ? 1 : 4);
+                    Byte(4);
                 }
                 BVarChar(t.Columns[c].ColumnName);
             }
@@ -530,9 +495,9 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
 
         private void Value(object o, Type type, bool plp)
         {
-            if (type == typeof(string) || type == typeof(byte[]))
+            if (type == typeof(string))
             {
-                byte[] data = o is DBNull ? null : o is string ? Encoding.Unicode.GetBytes((string)o) : (byte[])o;
+                byte[] data = o is DBNull ? null : Encoding.Unicode.GetBytes((string)o);
                 if (!plp)
                 {
                     Short(data == null ? 0xFFFF : data.Length);
@@ -563,37 +528,10 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
             {
                 Byte(0);
             }
-            else if (type == typeof(bool))
-            {
-                Byte(1);
-                Byte((bool)o ? 1 : 0);
-            }
-            else if (type == typeof(DateTime))
-            {
-                DateTime d = (DateTime)o;
-                Byte(8);
-                Int((d.Date - new DateTime(1900, 1, 1)).Days);
-                m_w.Write((uint)Math.Min(25919999, Math.Round(d.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond)));
-            }
             else if (type == typeof(Guid))
             {
                 Byte(16);
                 Bytes(((Guid)o).ToByteArray());
-            }
-            else if (type == typeof(long))
-            {
-                Byte(8);
-                m_w.Write((long)o);
-            }
-            else if (type == typeof(short))
-            {
-                Byte(2);
-                m_w.Write((short)o);
-            }
-            else if (type == typeof(byte))
-            {
-                Byte(1);
-                Byte((byte)o);
             }
             else
             {
@@ -649,130 +587,17 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
             return id == 10 ? "sp_executesql" : "sp_procid" + id;
         }
 
-        /// <summary>Reads a TYPE_INFO and the value after it, as a CLR value or DBNull.</summary>
+        /// <summary>Reads a TYPE_INFO and the value after it; the program's parameters are all nvarchar(n).</summary>
         public object Value()
         {
             int type = Byte();
-            switch (type)
+            if (type != 0xE7 || Short() == 0xFFFF)
             {
-                case 0x30: return Fixed(0x26, 1);
-                case 0x34: return Fixed(0x26, 2);
-                case 0x38: return Fixed(0x26, 4);
-                case 0x7F: return Fixed(0x26, 8);
-                case 0x32: return Fixed(0x68, 1);
-                case 0x3D: return Fixed(0x6F, 8);
-                case 0x3E: return Fixed(0x6D, 8);
-                case 0x26:
-                case 0x68:
-                case 0x6D:
-                case 0x6F:
-                case 0x24:
-                    Byte();
-                    int len = Byte();
-                    return len == 0 ? (object)DBNull.Value : Fixed(type, len);
-                case 0x28:
-                    len = Byte();
-                    return len == 0 ? (object)DBNull.Value : Date(Take(3), 0).Date;
-                case 0x2A:
-                    int scale = Byte();
-                    len = Byte();
-                    if (len == 0)
-                    {
-                        return DBNull.Value;
-                    }
-                    byte[] b = Take(len);
-                    long t = 0;
-                    for (int i = len - 4; i >= 0; i--)
-                    {
-                        t = t << 8 | b[i];
-                    }
-                    return Date(b, len - 3).AddTicks(t * (long)Math.Pow(10, 7 - scale));
-                case 0x6A:
-                case 0x6C:
-                    Byte();
-                    Byte();
-                    scale = Byte();
-                    len = Byte();
-                    if (len == 0)
-                    {
-                        return DBNull.Value;
-                    }
-                    int sign = Byte();
-                    b = Take(len - 1);
-                    decimal d = 0;
-                    for (int i = b.Length - 1; i >= 0; i--)
-                    {
-                        d = d * 256 + b[i];
-                    }
-                    d /= (decimal)Math.Pow(10, scale);
-                    return sign == 1 ? d : -d;
-                case 0xE7:
-                case 0xA7:
-                case 0xEF:
-                case 0xAF:
-                case 0xA5:
-                case 0xAD:
-                    int max = Short();
-                    bool text = type != 0xA5 && type != 0xAD;
-                    if (text)
-                    {
-                        Take(5);
-                    }
-                    byte[] data;
-                    if (max == 0xFFFF)
-                    {
-                        long total = BitConverter.ToInt64(Take(8), 0);
-                        if (total == -1)
-                        {
-                            return DBNull.Value;
-                        }
-                        MemoryStream ms = new MemoryStream();
-                        for (int n = BitConverter.ToInt32(Take(4), 0); n > 0; n = BitConverter.ToInt32(Take(4), 0))
-                        {
-                            ms.Write(Take(n), 0, n);
-                        }
-                        data = ms.ToArray();
-                    }
-                    else
-                    {
-                        len = Short();
-                        if (len == 0xFFFF)
-                        {
-                            return DBNull.Value;
-                        }
-                        data = Take(len);
-                    }
-                    if (!text)
-                    {
-                        return data;
-                    }
-                    return (type == 0xE7 || type == 0xEF ? Encoding.Unicode : Encoding.UTF8).GetString(data);
-                default:
-                    throw new SqlStatementException(8016, 16, "The stand-in cannot read a parameter of TDS type 0x" + type.ToString("X2") + ".");
+                throw new SqlStatementException(8016, 16, "The stand-in reads only nvarchar(n) parameters, not TDS type 0x" + type.ToString("X2") + ".");
             }
-        }
-
-        private static DateTime Date(byte[] b, int at)
-        {
-            return new DateTime(1, 1, 1).AddDays(b[at] | b[at + 1] << 8 | b[at + 2] << 16);
-        }
-
-        private object Fixed(int type, int len)
-        {
-            byte[] b = Take(len);
-            switch (type)
-            {
-                case 0x26: return len == 1 ? b[0] : len == 2 ? BitConverter.ToInt16(b, 0) : len == 4 ? BitConverter.ToInt32(b, 0) : (object)BitConverter.ToInt64(b, 0);
-                case 0x68: return b[0] != 0;
-                case 0x6D: return len == 4 ? BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);
-                case 0x24: return new Guid(b);
-                default:
-                    if (len == 4)
-                    {
-                        return new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
-                    }
-                    return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * (TimeSpan.TicksPerSecond / 300.0)));
-            }
+            Take(5);
+            int len = Short();
+            return len == 0xFFFF ? (object)DBNull.Value : Encoding.Unicode.GetString(Take(len));
         }
     }
 }

@@ -684,9 +684,11 @@ namespace SQLjm
         }
 
         /// <summary>
-        /// Moves the recurrence start of a still-active recurring appointment up to the server's
-        /// today, so earlier occurrences are not drawn. Past runs come from history appointments
-        /// instead. Non-recurring appointments and ranges that already ended are left alone.
+        /// Moves the recurrence start of a still-active recurring appointment up to the first day
+        /// from the server's today (for a generic pattern, from the first of its month) that keeps
+        /// the pattern's phase, so earlier occurrences are not drawn. Past runs come from history
+        /// appointments instead. Non-recurring appointments and ranges that already ended are left
+        /// alone.
         /// </summary>
         private void HidePastOccurances(ref Appointment appt)
         {

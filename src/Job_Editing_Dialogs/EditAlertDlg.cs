@@ -8,7 +8,8 @@ namespace SQLjm.Job_Editing_Dialogs
 {
     /// <summary>
     /// Edits an alert: enabled, and either its SQL Server event or its performance condition.
-    /// The name is shown only, as the caller names the alert when it creates it.
+    /// The caller names the alert when it creates it; a name changed here renames it on the server
+    /// on OK.
     /// A new alert (already created by the caller) is altered here on OK, because the caller only
     /// alters the alerts it edits. The caller drops a new alert on Cancel.
     /// </summary>

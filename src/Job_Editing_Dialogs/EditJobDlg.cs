@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
@@ -11,9 +10,11 @@ namespace SQLjm.Job_Editing_Dialogs
     /// <summary>
     /// Job properties on five pages: General, Steps, Schedules (EditJobSchedulesUC), Alerts
     /// (EditJobAlertsUC) and Notifications. New steps, schedules, alerts and operators exist on
-    /// the server as soon as they are added; everything else waits for OK, which saves the pages,
-    /// calls OnOK on the page controls and alters the job. Cancel calls OnCancel and drops the
-    /// new steps. The caller does not alter the job after an edit, so this dialog does.
+    /// the server as soon as they are added, and the step, schedule, alert and operator dialogs
+    /// write names and operators on their own OK, which Cancel does not undo. The job's own values
+    /// wait for OK, which saves the pages, calls OnOK on the page controls and alters the job.
+    /// Cancel calls OnCancel and drops the new steps. The caller does not alter the job after an
+    /// edit, so this dialog does.
     /// </summary>
     public partial class EditJobDlg : Form
     {
@@ -26,19 +27,6 @@ namespace SQLjm.Job_Editing_Dialogs
         private readonly List<JobStep> m_jobStepsToDrop = new List<JobStep>();
         private readonly List<JobStep> m_newSteps = new List<JobStep>();
         private readonly List<JobStep> m_stepsToAlter = new List<JobStep>();
-        /// <summary>
-        /// Pairs of steps whose places were swapped. The names are swapped on the server at once,
-        /// so Cancel swaps them back.
-        /// </summary>
-        private readonly List<JobStep[]> m_movedSteps = new List<JobStep[]>();
-
-        /// <summary>
-        /// What a step move carries from one place to the other, everything but name and ID.
-        /// </summary>
-        private static readonly string[] STEPPROPERTIES = {
-            "SubSystem", "Command", "DatabaseName", "DatabaseUserName", "Server",
-            "CommandExecutionSuccessCode", "OnSuccessAction", "OnSuccessStep", "OnFailAction",
-            "OnFailStep", "RetryAttempts", "RetryInterval", "OutputFileName", "JobStepFlags", "ProxyName" };
 
         // Notifications page: the operator combo that New/Edit operator act on.
         private ComboBox m_operatorCombo;
@@ -79,8 +67,6 @@ namespace SQLjm.Job_Editing_Dialogs
             int index = lvSteps.SelectedIndices.Count == 1 ? lvSteps.SelectedIndices[0] : -1;
             bnStepEdit.Enabled = index >= 0;
             bnStepDelete.Enabled = index >= 0;
-            bnStepUp.Enabled = index > 0;
-            bnStepDown.Enabled = index >= 0 && index < lvSteps.Items.Count - 1;
 
             comboEmailOperator.Enabled = comboEmailWhen.Enabled = cbEmail.Checked;
             comboPageOperator.Enabled = comboPageWhen.Enabled = cbPage.Checked;
@@ -320,83 +306,6 @@ namespace SQLjm.Job_Editing_Dialogs
             }
         }
 
-        private void bnStepUp_Click(object sender, EventArgs e)
-        {
-            MoveStep(-1);
-        }
-
-        private void bnStepDown_Click(object sender, EventArgs e)
-        {
-            MoveStep(1);
-        }
-
-        /// <summary>
-        /// A step's place is its ID, which the server does not let change. So a step moves by
-        /// swapping everything but the ID with its neighbour, and every "go to step" that pointed
-        /// at one of the two now points at the other.
-        /// </summary>
-        private void MoveStep(int direction)
-        {
-            List<JobStep> steps = VisibleSteps();
-            JobStep a = SelectedStep();
-            int index = steps.IndexOf(a);
-            if (a == null || index + direction < 0 || index + direction >= steps.Count)
-            {
-                return;
-            }
-            JobStep b = steps[index + direction];
-            try
-            {
-                SwapNames(a, b);
-                m_movedSteps.Add(new JobStep[] { a, b });
-                foreach (string property in STEPPROPERTIES)
-                {
-                    PropertyInfo pi = typeof(JobStep).GetProperty(property);
-                    object value = pi.GetValue(a, null);
-                    pi.SetValue(a, pi.GetValue(b, null), null);
-                    pi.SetValue(b, value, null);
-                }
-                foreach (JobStep js in m_job.JobSteps)
-                {
-                    bool bChanged = false;
-                    if (js.OnSuccessAction == StepCompletionAction.GoToStep && (js.OnSuccessStep == a.ID || js.OnSuccessStep == b.ID))
-                    {
-                        js.OnSuccessStep = (js.OnSuccessStep == a.ID) ? b.ID : a.ID;
-                        bChanged = true;
-                    }
-                    if (js.OnFailAction == StepCompletionAction.GoToStep && (js.OnFailStep == a.ID || js.OnFailStep == b.ID))
-                    {
-                        js.OnFailStep = (js.OnFailStep == a.ID) ? b.ID : a.ID;
-                        bChanged = true;
-                    }
-                    if (bChanged)
-                    {
-                        MarkStepChanged(js);
-                    }
-                }
-                MarkStepChanged(a);
-                MarkStepChanged(b);
-            }
-            catch (Exception exc)
-            {
-                ShowStepError(exc);
-            }
-            // The selection follows the moved step, which is now the object at the other place.
-            RefreshSteps(b);
-        }
-
-        /// <summary>
-        /// Step names are unique in a job, so the swap goes through a temporary name.
-        /// </summary>
-        private static void SwapNames(JobStep a, JobStep b)
-        {
-            string nameA = a.Name;
-            string nameB = b.Name;
-            a.Rename(Guid.NewGuid().ToString());
-            b.Rename(nameA);
-            a.Rename(nameB);
-        }
-
         /// <summary>
         /// Alters the changed and new steps, then drops the deleted ones, highest ID first.
         /// </summary>
@@ -413,7 +322,6 @@ namespace SQLjm.Job_Editing_Dialogs
             }
             m_stepsToAlter.Clear();
             m_newSteps.Clear();
-            m_movedSteps.Clear();
 
             m_jobStepsToDrop.Sort(delegate(JobStep x, JobStep y) { return y.ID.CompareTo(x.ID); });
             while (m_jobStepsToDrop.Count > 0)
@@ -425,10 +333,6 @@ namespace SQLjm.Job_Editing_Dialogs
 
         private void CancelSteps()
         {
-            for (int i = m_movedSteps.Count - 1; i >= 0; i--)
-            {
-                SwapNames(m_movedSteps[i][0], m_movedSteps[i][1]);
-            }
             foreach (JobStep js in m_newSteps)
             {
                 js.Drop();

@@ -103,7 +103,7 @@
                 
                 // set up the selective date range
                 DateTime start = (DateTime)dtStartDate.Value;
-                DateTime end = (DateTime)dtEndDate.Value;
+                DateTime end = ((DateTime)dtEndDate.Value).AddDays(1).AddSeconds(-1);
 
                 // Find all the appointments in the UCI and copy them to the cloned context
                 Appointment[] targetApps = SQLJmSupport.GetAppointmentsInRange(source, start, end);

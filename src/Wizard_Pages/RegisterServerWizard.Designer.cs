@@ -31,7 +31,6 @@ namespace SQLjm.Wizard_Pages
             this.tbUserName = new System.Windows.Forms.TextBox();
             this.lbPassword = new System.Windows.Forms.Label();
             this.tbPassword = new System.Windows.Forms.TextBox();
-            this.bnTest = new System.Windows.Forms.Button();
             this.bnBack = new System.Windows.Forms.Button();
             this.bnNext = new System.Windows.Forms.Button();
             this.bnFinish = new System.Windows.Forms.Button();
@@ -67,7 +66,6 @@ namespace SQLjm.Wizard_Pages
             // 
             // pnLogin
             // 
-            this.pnLogin.Controls.Add(this.bnTest);
             this.pnLogin.Controls.Add(this.tbPassword);
             this.pnLogin.Controls.Add(this.lbPassword);
             this.pnLogin.Controls.Add(this.tbUserName);
@@ -143,15 +141,6 @@ namespace SQLjm.Wizard_Pages
             this.tbPassword.PasswordChar = '*';
             this.tbPassword.Size = new System.Drawing.Size(200, 20);
             this.tbPassword.TabIndex = 6;
-            // 
-            // bnTest
-            // 
-            this.bnTest.Location = new System.Drawing.Point(6, 150);
-            this.bnTest.Name = "bnTest";
-            this.bnTest.Size = new System.Drawing.Size(110, 23);
-            this.bnTest.TabIndex = 7;
-            this.bnTest.Text = "Test connection";
-            this.bnTest.Click += new System.EventHandler(this.bnTest_Click);
             // 
             // bnBack
             // 
@@ -230,7 +219,6 @@ namespace SQLjm.Wizard_Pages
         private System.Windows.Forms.TextBox tbUserName;
         private System.Windows.Forms.Label lbPassword;
         private System.Windows.Forms.TextBox tbPassword;
-        private System.Windows.Forms.Button bnTest;
         private System.Windows.Forms.Button bnBack;
         private System.Windows.Forms.Button bnNext;
         private System.Windows.Forms.Button bnFinish;

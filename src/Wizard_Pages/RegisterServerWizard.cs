@@ -112,20 +112,6 @@ namespace SQLjm.Wizard_Pages
             m_password = m_bWindowsAuthenication ? "" : tbPassword.Text;
         }
 
-        private void bnTest_Click(object sender, EventArgs e)
-        {
-            ReadFields();
-            this.Cursor = Cursors.WaitCursor;
-            string report = "";
-            foreach (string name in ServerNames())
-            {
-                string realName = MakeLogin(name).GetRealName();
-                report += realName.Length > 0 ? String.Format("{0}: connected ({1})\n", name, realName) : String.Format("{0}: cannot connect\n", name);
-            }
-            this.Cursor = Cursors.Default;
-            MessageBox.Show(report, "Test connection");
-        }
-
         /// <summary>
         /// Called on Finish with the fields filled in; false keeps the wizard open.
         /// </summary>

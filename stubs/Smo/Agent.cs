@@ -9,7 +9,7 @@ using System.Linq;
 namespace Microsoft.SqlServer.Management.Smo.Agent
 {
 	[Flags] public enum FrequencyTypes { Unknown = 0, OneTime = 1, Daily = 4, Weekly = 8, Monthly = 16, MonthlyRelative = 32, AutoStart = 64, OnIdle = 128 }
-	[Flags] public enum FrequencySubDayTypes { Once = 1, Second = 2, Minute = 4, Hour = 8 }
+	[Flags] public enum FrequencySubDayTypes { Unknown = 0, Once = 1, Second = 2, Minute = 4, Hour = 8 }
 	[Flags] public enum FrequencyRelativeIntervals { Unused = 0, First = 1, Second = 2, Third = 4, Fourth = 8, Last = 16 }
 	[Flags] public enum WeekDays { Sunday = 1, Monday = 2, Tuesday = 4, Wednesday = 8, Thursday = 16, Friday = 32, WeekDays = 62, Saturday = 64, WeekEnds = 65, EveryDay = 127 }
 	public enum JobExecutionStatus { Executing = 1, BetweenRetries = 3, Idle = 4 }
@@ -494,6 +494,16 @@ namespace Microsoft.SqlServer.Management.Smo.Agent
 			FrequencyTypes f = s.FrequencyTypes;
 			Check(!string.IsNullOrEmpty(s.Name) && s.Name.Length <= 128, op, "The specified @name ('" + s.Name + "') is invalid.");
 			Check(new[] { 1, 4, 8, 16, 32, 64, 128 }.Contains((int)f), op, "The specified @freq_type is invalid (valid values are: 1, 4, 8, 16, 32, 64, 128).");
+			// A one-time, auto-start or on-idle schedule keeps no interval, sub-day or recurrence values; for any
+			// other kind an unset sub-day type is Once.
+			if (f == FrequencyTypes.OneTime || f == FrequencyTypes.AutoStart || f == FrequencyTypes.OnIdle)
+			{
+				s.FrequencyInterval = s.FrequencySubDayInterval = s.FrequencyRecurrenceFactor = 0;
+				s.FrequencySubDayTypes = FrequencySubDayTypes.Unknown;
+				s.FrequencyRelativeIntervals = FrequencyRelativeIntervals.Unused;
+			}
+			else if (s.FrequencySubDayTypes == FrequencySubDayTypes.Unknown)
+				s.FrequencySubDayTypes = FrequencySubDayTypes.Once;
 			if (f == FrequencyTypes.AutoStart || f == FrequencyTypes.OnIdle) return;
 			FrequencySubDayTypes sd = s.FrequencySubDayTypes;
 			Check(new[] { 1, 2, 4, 8 }.Contains((int)sd) || f == FrequencyTypes.OneTime && sd == 0, op, "The specified @freq_subday_type is invalid (valid values are: 0x1, 0x2, 0x4, 0x8).");

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinSchedule;
@@ -47,6 +48,11 @@ namespace SQLjm.Tests
         private string Qa()
         {
             return Copy("SQLQA03_REPORTS.xml", "name=\"SQLQA03\\REPORTS\" aliases=\"qa\"");
+        }
+
+        private string Prod()
+        {
+            return Copy("SQLPROD01.xml", "name=\"SQLPROD01\" aliases=\"prod;sqlprod01.corp.example\"");
         }
 
         private static JobServer OnServer(string name)
@@ -494,7 +500,7 @@ namespace SQLjm.Tests
         [Fact]
         public void DragAOneTimeRunToAnotherDay()
         {
-            string prod = Copy("SQLPROD01.xml", "name=\"SQLPROD01\" aliases=\"prod;sqlprod01.corp.example\"");
+            string prod = Prod();
             DateTime at = DateTime.Today.AddDays(3).AddHours(19);
             JobSchedule once = OnServer(prod).Jobs["Data migration (one-off)"].JobSchedules[0];
             once.ActiveStartDate = at.Date;
@@ -513,6 +519,175 @@ namespace SQLjm.Tests
                 once = OnServer(prod).Jobs[migration.m_Name].JobSchedules.Cast<JobSchedule>().Single();
                 Assert.Equal(at.AddDays(1).AddHours(-11), once.ActiveStartDate.Date.Add(once.ActiveStartTimeOfDay));
                 ConsoleHarness.WaitFor(() => runs().SequenceEqual(new[] { at.AddDays(1).AddHours(-11) }), "the run on its new day");
+            }
+        }
+            /// <summary>The day's visible runs of the job (not its all-day entry), as the day view shows them after Day.</summary>
+        private static DateTime[] Runs(ConsoleHarness h, string job, DateTime day)
+        {
+            return SQLJmSupport.GetAppointmentsInRange(h.Context.m_uci, day, day.AddDays(1).AddSeconds(-1))
+                .Where(a => ((JobContext)a.Tag).m_jvc.m_Name == job && !a.AllDayEvent && a.Visible && !(a.Tag is HistoricalEvent))
+                .Select(a => a.StartDateTime).OrderBy(t => t).ToArray();
+        }
+
+        private static Appointment Run(ConsoleHarness h, string job, DateTime at)
+        {
+            return SQLJmSupport.GetAppointmentsInRange(h.Context.m_uci, at.Date, at.Date.AddDays(1).AddSeconds(-1))
+                .First(a => ((JobContext)a.Tag).m_jvc.m_Name == job && !a.AllDayEvent && a.Visible && a.StartDateTime == at);
+        }
+
+        private static void ShowDay(ConsoleHarness h, DateTime day)
+        {
+            h.Context.m_uci.ActiveDay = h.Context.m_uci.GetDay(day, true);
+            h.Click("Day");
+        }
+
+        /// <summary>Raises the day view's event as the view raises it.</summary>
+        private static void Raise(ConsoleHarness h, string name, EventArgs e)
+        {
+            ((Delegate)typeof(UltraDayView).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(h.Context.m_dayView))
+                .DynamicInvoke(h.Context.m_dayView, e);
+        }
+
+        /// <summary>
+        /// A drag of the run to a new start in the day view (a copy with Ctrl), as the view raises it
+        /// on the release: BeforeAppointmentMoved, and unless cancelled the run moved and AfterAppointmentMoved.
+        /// </summary>
+        private static bool Drag(ConsoleHarness h, Appointment run, DateTime to, bool copy)
+        {
+            AppointmentMoveEventArgs e = new AppointmentMoveEventArgs();
+            foreach (object[] p in new[] { new object[] { "Appointment", run }, new object[] { "OldStart", run.StartDateTime },
+                new object[] { "OldOwner", run.Owner }, new object[] { "NewOwner", run.Owner }, new object[] { "Copy", copy } })
+            {
+                typeof(AppointmentMoveEventArgs).GetProperty((string)p[0]).SetValue(e, p[1]);
+            }
+            Raise(h, "BeforeAppointmentMoved", e);
+            if (e.Cancel) return false;
+            run.StartDateTime = to;
+            Raise(h, "AfterAppointmentMoved", e);
+            return true;
+        }
+
+        [Fact]
+        public void MoveTwoRunsOfOneDayOfAnEveryTwoHoursJob()
+        {
+            string prod = Prod();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(prod, "sa", "Pr0d-sa!2026")))
+            {
+                const string PURGE = "Purge staging tables";
+                DateTime day = DateTime.Today.AddDays(2);
+                ShowDay(h, day);
+                // The first move splits the schedule: the day's runs become one-time schedules, which move as well.
+                foreach (int hour in new[] { 10, 12 })
+                {
+                    Assert.True(Drag(h, Run(h, PURGE, day.AddHours(hour)), day.AddHours(hour + 0.5), false), "the run at " + hour + ":00 moves");
+                    ConsoleHarness.WaitFor(() => !Runs(h, PURGE, day).Contains(day.AddHours(hour))
+                        && ((JobContext)Run(h, PURGE, day.AddHours(hour + 0.5)).Tag).m_jobSchedule.FrequencyType == FrequencyTypes.OneTime, "the run at " + hour + ":30");
+                }
+                double[] hours = { 0, 2, 4, 6, 8, 10.5, 12.5, 14, 16, 18, 20, 22 };
+                Assert.Equal(hours.Concat(new double[] { 2 }).OrderBy(x => x).Select(x => day.AddHours(x)), Runs(h, PURGE, day));
+                Assert.Equal(hours.Select(x => TimeSpan.FromHours(x)), OnServer(prod).Jobs[PURGE].JobSchedules.Cast<JobSchedule>()
+                    .Where(js => js.FrequencyTypes == FrequencyTypes.OneTime && js.ActiveStartDate == day).Select(js => js.ActiveStartTimeOfDay).OrderBy(t => t));
+            }
+        }
+
+        [Fact]
+        public void CopyAndDeleteOneRun()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                string refresh = "Refresh SalesDev from production";
+                // The next Mon/Wed/Fri 07:30 run and the one after it.
+                DateTime day = Enumerable.Range(1, 7).Select(i => DateTime.Today.AddDays(i))
+                    .First(d => d.DayOfWeek == DayOfWeek.Monday || d.DayOfWeek == DayOfWeek.Wednesday || d.DayOfWeek == DayOfWeek.Friday);
+                DateTime next = day.AddDays(day.DayOfWeek == DayOfWeek.Friday ? 3 : 2);
+                ShowDay(h, day);
+                // A Ctrl-drag to 10:00 adds a one-time schedule; the run itself stays.
+                Assert.True(Drag(h, Run(h, refresh, day.AddHours(7.5)), day.AddHours(10), true));
+                ConsoleHarness.WaitFor(() => Runs(h, refresh, day).SequenceEqual(new[] { day.AddHours(7.5), day.AddHours(10) }), "the copied run");
+                Assert.Contains(OnServer(dev).Jobs[refresh].JobSchedules.Cast<JobSchedule>(),
+                    js => js.FrequencyTypes == FrequencyTypes.OneTime && js.ActiveStartDate == day && js.ActiveStartTimeOfDay == TimeSpan.FromHours(10));
+
+                // Delete on the 07:30 run, confirmed: the copy and the next day's run stay.
+                h.Answering(() => Raise(h, "BeforeAppointmentsDeleted", new CancelableAppointmentEventArgs(Run(h, refresh, day.AddHours(7.5)))), ConsoleHarness.Yes);
+                ConsoleHarness.WaitFor(() => Runs(h, refresh, day).SequenceEqual(new[] { day.AddHours(10) }), "the run deleted");
+                ShowDay(h, next);
+                Assert.Equal(new[] { next.AddHours(7.5) }, Runs(h, refresh, next));
+                Assert.True(OnServer(dev).Jobs[refresh].JobSchedules["Mon, Wed, Fri at 07:30"].ActiveStartDate > day);
+            }
+        }
+
+        [Fact]
+        public void ConfigureTheAutoHideOfFastSchedules()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                DateTime day = DateTime.Today.AddDays(1);
+                Func<int> hourly = () => SQLJmSupport.GetAppointmentsInRange(h.Context.m_uci, day, day.AddDays(1).AddSeconds(-1))
+                    .Count(a => a.Tag is SubDayContext && ((JobContext)a.Tag).m_jvc.m_Name == "Nightly schema build");
+                ShowDay(h, day);
+                Assert.True(hourly() > 0);
+                // Hourly runs are hidden once the limit is over an hour; Cancel keeps the value.
+                Action<string, string> configure = (minutes, button) => h.Click("Configure", null, f =>
+                {
+                    ConsoleHarness.Find<Control>(f, "umeAutoHide").Text = minutes;
+                    if (button == "bnOK") Drive.Click(f, "bnOK_Click"); else f.DialogResult = DialogResult.Cancel;
+                });
+                configure("90", "bnOK");
+                Assert.Equal(90, h.Context.m_settings.m_vs.m_hideRecurringFasterThanMin);
+                configure("10", "Cancel");
+                Assert.Equal(90, h.Context.m_settings.m_vs.m_hideRecurringFasterThanMin);
+                ShowDay(h, day);
+                Assert.Equal(0, hourly());
+            }
+        }
+
+        [Fact]
+        public void UncheckAndCheckAJobInTheTree()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobViewConfiguration refresh = h.Server(dev).FindJobViewConfiguration("Refresh SalesDev from production");
+                int shown = InCalendar(h, refresh).Count(a => a.Visible);
+                Assert.True(shown > 0);
+                h.Node(refresh).CheckedState = CheckState.Unchecked;
+                Assert.Empty(InCalendar(h, refresh).Where(a => a.Visible));
+                h.Node(refresh).CheckedState = CheckState.Checked;
+                Assert.Equal(shown, InCalendar(h, refresh).Count(a => a.Visible));
+            }
+        }
+
+        [Fact]
+        public void PrintTheRunsOfEveryDayOfTheRange()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                DateTime first = DateTime.Today.AddDays(1);
+                SQLjm.Printing.PrintSettingsDlg dlg = null;
+                h.Click("Print", null, f =>
+                {
+                    if (!(f is SQLjm.Printing.PrintSettingsDlg))
+                    {
+                        f.Close();
+                        return;
+                    }
+                    dlg = (SQLjm.Printing.PrintSettingsDlg)f;
+                    ConsoleHarness.Find<DateTimePicker>(f, "dtStartDate").Value = first;
+                    ConsoleHarness.Find<DateTimePicker>(f, "dtEndDate").Value = first.AddDays(1);
+                    // Preview, in the dialog's own loop; this answer closes the preview too.
+                    f.BeginInvoke((Action)delegate
+                    {
+                        Drive.Click(f, "btnPrintPreview_Click");
+                        f.Close();
+                    });
+                });
+                // The hourly runs of each day of the range, the last day's included.
+                UltraCalendarInfo report = Drive.Get<UltraSchedulePrintDocument>(dlg, "uspdJobs").CalendarInfo;
+                Assert.Equal(new[] { first, first.AddDays(1) }.SelectMany(d => Enumerable.Range(9, 8).Select(x => d.AddHours(x))),
+                    report.Appointments.Cast<Appointment>().Where(a => a.Subject == "Nightly schema build").Select(a => a.StartDateTime).OrderBy(t => t));
             }
         }
     }

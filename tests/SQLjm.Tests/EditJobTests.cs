@@ -272,31 +272,6 @@ namespace SQLjm.Tests
         }
 
         [Fact]
-        public void MovingAStepKeepsEveryGoToStepOnItsTarget()
-        {
-            string srv = Drive.Dev(m_servers);
-            Job j = JumpingJob(srv);
-            EditJobDlg dlg = new EditJobDlg(j);
-            Drive.Run(dlg, delegate
-            {
-                Drive.Tab(dlg, "tpSteps");
-                ListView steps = Drive.Get<ListView>(dlg, "lvSteps");
-                Drive.Select(steps, 0);
-                Drive.Click(dlg, "bnStepDown_Click");
-                Assert.Equal(new[] { "B", "A", "C" }, steps.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
-                Assert.True(steps.Items[1].Selected);
-                Drive.Click(dlg, "bnOK_Click");
-            });
-
-            // Step IDs are places: A is now step 2, and every jump follows its target there.
-            Assert.Equal("Jumps||True\n"
-                + "1 B TransactSql PRINT 'B' GoToNextStep0 GoToStep2\n"
-                + "2 A TransactSql PRINT 'A' GoToNextStep0 GoToStep3\n"
-                + "3 C TransactSql PRINT 'C' GoToStep2 QuitWithFailure0\n",
-                Drive.Describe(Drive.OnServer(srv).Jobs["Jumps"]));
-        }
-
-        [Fact]
         public void CancelLeavesTheJobAsItWas()
         {
             string srv = Drive.Dev(m_servers);
@@ -311,17 +286,13 @@ namespace SQLjm.Tests
                 Drive.Get<TextBox>(dlg, "uteDescription").Text = "changed";
                 Drive.Tab(dlg, "tpSteps");
                 ListView steps = Drive.Get<ListView>(dlg, "lvSteps");
-                Drive.Select(steps, 1);
-                Drive.Click(dlg, "bnStepUp_Click");
                 Drive.Select(steps, 2);
                 Drive.Click(dlg, "bnStepDelete_Click");
-                Assert.Equal(new[] { "B", "A" }, steps.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+                Assert.Equal(new[] { "A", "B" }, steps.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
                 Drive.Tab(dlg, "tpSchedules");
                 EditJobSchedulesUC page = Drive.Get<EditJobSchedulesUC>(dlg, "m_schedulesUC");
                 Drive.Select(Drive.Get<DataGridView>(page, "ugSchedules"), "Name", "Mon, Wed, Fri at 07:30");
                 Drive.Click(page, "bnDelete_Click");
-                // Step names are swapped on the server at once.
-                Assert.NotEqual(before, Drive.Describe(Drive.OnServer(srv).Jobs["Jumps"]));
                 dlg.Close();
             });
             Assert.Equal(before, Drive.Describe(Drive.OnServer(srv).Jobs["Jumps"]));

@@ -5,7 +5,8 @@ namespace Utility
 {
 	/// <summary>
 	/// Selects combo box items by their key and reads the selected item back. When no item has
-	/// the key, nothing is selected; the Selected functions answer null when nothing is.
+	/// the key, the selection stays as it was (a default the caller set, or none); the Selected
+	/// functions answer null when nothing is selected.
 	/// </summary>
 	public class WinFormFunctions
 	{
@@ -21,7 +22,6 @@ namespace Utility
 					return;
 				}
 			}
-			combo.SelectedIndex = -1;
 		}
 
 		public static void SelectIntString(ComboBox combo, int value)

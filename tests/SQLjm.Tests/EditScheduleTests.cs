@@ -89,6 +89,24 @@ namespace SQLjm.Tests
         }
 
         [Fact]
+        public void OneTimeScheduleEditedIntoARecurringOne()
+        {
+            // Saved as the server keeps a one-time schedule, without sub-day values.
+            JobSchedule js = New("Once", FrequencyTypes.OneTime, FrequencyTypes.Unknown, null, dlg => { });
+            Assert.Equal(FrequencySubDayTypes.Unknown, js.FrequencySubDayTypes);
+            EditScheduleDlg edit = new EditScheduleDlg(new ControlledJobSchedule(js));
+            Drive.Run(edit, delegate
+            {
+                Drive.Pick(Drive.Get<ComboBox>(edit, "comboScheduleType"), (int)FrequencyTypes.Unknown);
+                Drive.Click(edit, "bnOK_Click");
+                Assert.Equal(DialogResult.OK, edit.DialogResult);
+            });
+            js.Alter();
+            Assert.Equal(FrequencyTypes.Daily, Saved(js.ID).FrequencyTypes);
+            Assert.Equal(FrequencySubDayTypes.Hour, Saved(js.ID).FrequencySubDayTypes);
+        }
+
+        [Fact]
         public void AgentStartScheduleDisabled()
         {
             JobSchedule s = New("At start", FrequencyTypes.AutoStart, FrequencyTypes.Unknown, null,

@@ -521,7 +521,8 @@ namespace SQLjm.Tests
                 ConsoleHarness.WaitFor(() => runs().SequenceEqual(new[] { at.AddDays(1).AddHours(-11) }), "the run on its new day");
             }
         }
-            /// <summary>The day's visible runs of the job (not its all-day entry), as the day view shows them after Day.</summary>
+
+        /// <summary>The day's visible runs of the job (not its all-day entry), as the day view shows them after Day.</summary>
         private static DateTime[] Runs(ConsoleHarness h, string job, DateTime day)
         {
             return SQLJmSupport.GetAppointmentsInRange(h.Context.m_uci, day, day.AddDays(1).AddSeconds(-1))
@@ -629,14 +630,14 @@ namespace SQLjm.Tests
                 ShowDay(h, day);
                 Assert.True(hourly() > 0);
                 // Hourly runs are hidden once the limit is over an hour; Cancel keeps the value.
-                Action<string, string> configure = (minutes, button) => h.Click("Configure", null, f =>
+                Action<string, bool> configure = (minutes, ok) => h.Click("Configure", null, f =>
                 {
                     ConsoleHarness.Find<Control>(f, "umeAutoHide").Text = minutes;
-                    if (button == "bnOK") Drive.Click(f, "bnOK_Click"); else f.DialogResult = DialogResult.Cancel;
+                    if (ok) Drive.Click(f, "bnOK_Click"); else f.DialogResult = DialogResult.Cancel;
                 });
-                configure("90", "bnOK");
+                configure("90", true);
                 Assert.Equal(90, h.Context.m_settings.m_vs.m_hideRecurringFasterThanMin);
-                configure("10", "Cancel");
+                configure("10", false);
                 Assert.Equal(90, h.Context.m_settings.m_vs.m_hideRecurringFasterThanMin);
                 ShowDay(h, day);
                 Assert.Equal(0, hourly());

@@ -476,23 +476,17 @@ namespace SQLjm.Tests
             string dev = Dev();
             using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
             {
-                UltraCalendarInfo uci = h.Context.m_uci;
-                JobViewConfiguration refresh = h.Server(dev).FindJobViewConfiguration("Refresh SalesDev from production");
-                Func<DateTime, DateTime[]> runs = d0 => SQLJmSupport.GetAppointmentsInRange(uci, d0, d0.AddDays(1).AddSeconds(-1))
-                    .Where(a => ((JobContext)a.Tag).m_jvc.m_Name == refresh.m_Name && !a.AllDayEvent && a.Visible).Select(a => a.StartDateTime).ToArray();
                 // The next Mon/Wed/Fri 07:30 run, moved as the day view moves it to 10:00 the same day.
-                DateTime day = Enumerable.Range(1, 7).Select(i => DateTime.Today.AddDays(i))
-                    .First(d => d.DayOfWeek == DayOfWeek.Monday || d.DayOfWeek == DayOfWeek.Wednesday || d.DayOfWeek == DayOfWeek.Friday);
-                DateTime next = day.AddDays(day.DayOfWeek == DayOfWeek.Friday ? 3 : 2);
-                Appointment run = SQLJmSupport.GetAppointmentsInRange(uci, day, day.AddDays(1).AddSeconds(-1))
-                    .Single(a => ((JobContext)a.Tag).m_jvc == refresh && a.StartDateTime == day.AddHours(7.5));
+                DateTime day = RefreshDay(DateTime.Today);
+                DateTime next = RefreshDay(day);
+                Appointment run = Run(h, REFRESH, day.AddHours(7.5));
                 run.StartDateTime = day.AddHours(10);
-                h.Context.m_jam.AppointmentMoved(day.AddHours(7.5), run, uci);
+                h.Context.m_jam.AppointmentMoved(day.AddHours(7.5), run, h.Context.m_uci);
 
                 // That day's run is at 10:00 on the server and in the calendar; the others stay at 07:30.
-                ConsoleHarness.WaitFor(() => runs(day).SequenceEqual(new[] { day.AddHours(10) }) && runs(next).SequenceEqual(new[] { next.AddHours(7.5) }),
-                    "the run at its new time");
-                Assert.Contains(OnServer(dev).Jobs[refresh.m_Name].JobSchedules.Cast<JobSchedule>(),
+                ConsoleHarness.WaitFor(() => Runs(h, REFRESH, day).SequenceEqual(new[] { day.AddHours(10) })
+                    && Runs(h, REFRESH, next).SequenceEqual(new[] { next.AddHours(7.5) }), "the run at its new time");
+                Assert.Contains(OnServer(dev).Jobs[REFRESH].JobSchedules.Cast<JobSchedule>(),
                     js => js.FrequencyTypes == FrequencyTypes.OneTime && js.ActiveStartDate.Date.Add(js.ActiveStartTimeOfDay) == day.AddHours(10));
             }
         }
@@ -522,11 +516,20 @@ namespace SQLjm.Tests
             }
         }
 
-        /// <summary>The day's visible runs of the job (not its all-day entry), as the day view shows them after Day.</summary>
+        private const string REFRESH = "Refresh SalesDev from production";
+
+        /// <summary>The first day after the given one with a run of REFRESH (Mon, Wed and Fri at 07:30).</summary>
+        private static DateTime RefreshDay(DateTime after)
+        {
+            return Enumerable.Range(1, 7).Select(i => after.AddDays(i))
+                .First(d => d.DayOfWeek == DayOfWeek.Monday || d.DayOfWeek == DayOfWeek.Wednesday || d.DayOfWeek == DayOfWeek.Friday);
+        }
+
+        /// <summary>The day's visible runs of the job (not its all-day entry), as the day view shows them.</summary>
         private static DateTime[] Runs(ConsoleHarness h, string job, DateTime day)
         {
             return SQLJmSupport.GetAppointmentsInRange(h.Context.m_uci, day, day.AddDays(1).AddSeconds(-1))
-                .Where(a => ((JobContext)a.Tag).m_jvc.m_Name == job && !a.AllDayEvent && a.Visible && !(a.Tag is HistoricalEvent))
+                .Where(a => ((JobContext)a.Tag).m_jvc.m_Name == job && !a.AllDayEvent && a.Visible)
                 .Select(a => a.StartDateTime).OrderBy(t => t).ToArray();
         }
 
@@ -556,11 +559,12 @@ namespace SQLjm.Tests
         private static bool Drag(ConsoleHarness h, Appointment run, DateTime to, bool copy)
         {
             AppointmentMoveEventArgs e = new AppointmentMoveEventArgs();
-            foreach (object[] p in new[] { new object[] { "Appointment", run }, new object[] { "OldStart", run.StartDateTime },
-                new object[] { "OldOwner", run.Owner }, new object[] { "NewOwner", run.Owner }, new object[] { "Copy", copy } })
-            {
-                typeof(AppointmentMoveEventArgs).GetProperty((string)p[0]).SetValue(e, p[1]);
-            }
+            Action<string, object> set = (name, value) => typeof(AppointmentMoveEventArgs).GetProperty(name).SetValue(e, value);
+            set("Appointment", run);
+            set("OldStart", run.StartDateTime);
+            set("OldOwner", run.Owner);
+            set("NewOwner", run.Owner);
+            set("Copy", copy);
             Raise(h, "BeforeAppointmentMoved", e);
             if (e.Cancel) return false;
             run.StartDateTime = to;
@@ -597,24 +601,21 @@ namespace SQLjm.Tests
             string dev = Dev();
             using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
             {
-                string refresh = "Refresh SalesDev from production";
-                // The next Mon/Wed/Fri 07:30 run and the one after it.
-                DateTime day = Enumerable.Range(1, 7).Select(i => DateTime.Today.AddDays(i))
-                    .First(d => d.DayOfWeek == DayOfWeek.Monday || d.DayOfWeek == DayOfWeek.Wednesday || d.DayOfWeek == DayOfWeek.Friday);
-                DateTime next = day.AddDays(day.DayOfWeek == DayOfWeek.Friday ? 3 : 2);
+                DateTime day = RefreshDay(DateTime.Today);
+                DateTime next = RefreshDay(day);
                 ShowDay(h, day);
                 // A Ctrl-drag to 10:00 adds a one-time schedule; the run itself stays.
-                Assert.True(Drag(h, Run(h, refresh, day.AddHours(7.5)), day.AddHours(10), true));
-                ConsoleHarness.WaitFor(() => Runs(h, refresh, day).SequenceEqual(new[] { day.AddHours(7.5), day.AddHours(10) }), "the copied run");
-                Assert.Contains(OnServer(dev).Jobs[refresh].JobSchedules.Cast<JobSchedule>(),
+                Assert.True(Drag(h, Run(h, REFRESH, day.AddHours(7.5)), day.AddHours(10), true));
+                ConsoleHarness.WaitFor(() => Runs(h, REFRESH, day).SequenceEqual(new[] { day.AddHours(7.5), day.AddHours(10) }), "the copied run");
+                Assert.Contains(OnServer(dev).Jobs[REFRESH].JobSchedules.Cast<JobSchedule>(),
                     js => js.FrequencyTypes == FrequencyTypes.OneTime && js.ActiveStartDate == day && js.ActiveStartTimeOfDay == TimeSpan.FromHours(10));
 
                 // Delete on the 07:30 run, confirmed: the copy and the next day's run stay.
-                h.Answering(() => Raise(h, "BeforeAppointmentsDeleted", new CancelableAppointmentEventArgs(Run(h, refresh, day.AddHours(7.5)))), ConsoleHarness.Yes);
-                ConsoleHarness.WaitFor(() => Runs(h, refresh, day).SequenceEqual(new[] { day.AddHours(10) }), "the run deleted");
+                h.Answering(() => Raise(h, "BeforeAppointmentsDeleted", new CancelableAppointmentEventArgs(Run(h, REFRESH, day.AddHours(7.5)))), ConsoleHarness.Yes);
+                ConsoleHarness.WaitFor(() => Runs(h, REFRESH, day).SequenceEqual(new[] { day.AddHours(10) }), "the run deleted");
                 ShowDay(h, next);
-                Assert.Equal(new[] { next.AddHours(7.5) }, Runs(h, refresh, next));
-                Assert.True(OnServer(dev).Jobs[refresh].JobSchedules["Mon, Wed, Fri at 07:30"].ActiveStartDate > day);
+                Assert.Equal(new[] { next.AddHours(7.5) }, Runs(h, REFRESH, next));
+                Assert.True(OnServer(dev).Jobs[REFRESH].JobSchedules["Mon, Wed, Fri at 07:30"].ActiveStartDate > day);
             }
         }
 

@@ -179,8 +179,8 @@ namespace SQLjm
 		/// <param name="js">Control JobSchedule object to copy</param>
 		public ControlledJobSchedule(ControlledJobSchedule js)
 		{
-			// The ID and the property bag are not copied, so a copy keeps ID at zero and compares
-			// unequal to its source in Equals even when every other field matches.
+			// The property bag is not copied; the ID is, so a copy compares equal to its source
+			// in Equals until a field is changed.
 			FrequencySubDayType = js.FrequencySubDayType;
 			FrequencySubDayInterval = js.FrequencySubDayInterval;
 			ActiveStartDate = js.ActiveStartDate;
@@ -194,6 +194,7 @@ namespace SQLjm
 			FrequencyRelativeInterval = js.FrequencyRelativeInterval;
 			m_jobSchedule = js.m_jobSchedule;
 			Name = js.Name;
+			ID = js.ID;
 		}
 
 		/// <summary>
@@ -202,8 +203,8 @@ namespace SQLjm
 		/// <param name="js">ControlledJobSchedule to copy</param>
 		public void CopyFields(ControlledJobSchedule js)
 		{
-			// Like the copying constructor, this leaves ID and the property bag untouched, so the
-			// target keeps whatever ID it had before.
+			// Unlike the copying constructor, this leaves ID untouched, so the target keeps
+			// whatever ID it had before; the property bag is not copied either.
 			FrequencySubDayType = js.FrequencySubDayType;
 			FrequencySubDayInterval = js.FrequencySubDayInterval;
 			ActiveStartDate = js.ActiveStartDate;
@@ -369,11 +370,10 @@ namespace SQLjm
 			if (server.Information.Version.Major > 8)
 			{
 				// The original is found again by this wrapper's Name under the target job; if it
-				// is not there, origSchedule is null and the next line throws outside any try
-				// block.
+				// is not there, there is nothing to share and the copy stays with that job alone.
 				JobSchedule origSchedule = job.JobSchedules[Name];
 
-				if (origSchedule.JobCount > 0)
+				if (origSchedule != null && origSchedule.JobCount > 0)
 				{
 					Guid[] jobGuids = origSchedule.EnumJobReferences();
 					JobServer js = null;

@@ -96,6 +96,7 @@ namespace SQLjm.Misc_Dialogs
 				return false;
 
 			m_statusWnd = null;
+			m_statusText = "";
 
 			ms_oThread = new Thread(new ThreadStart(ShowForm));			
 			ms_oThread.Name = "StatusForm.ShowForm";

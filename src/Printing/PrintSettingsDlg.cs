@@ -114,8 +114,9 @@
                     if (((JobContext)ta.Tag).m_contextType == JobContextTypes.SubDayEvent || !ta.Visible)
                         continue;
 
-                    // Retrieve the owner from the source (this) UCI for use with the target UCI
-                    Owner o = target.Owners[ta.OwnerKey];
+                    // Retrieve the owner from the source (this) UCI for use with the target UCI;
+                    // the unassigned owner is not copied above, so its appointments take the target's
+                    Owner o = target.Owners.Exists(ta.OwnerKey) ? target.Owners[ta.OwnerKey] : target.Owners.UnassignedOwner;
 
                     // Clone the Appointment
                     Appointment ca = SQLJmSupport.CloneAppointment(ta);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinTree;
@@ -661,6 +662,30 @@ namespace SQLjm.Tests
             }
         }
 
+        /// <summary>The report calendar of the Print dialog's preview of the days from first to last.</summary>
+        private static UltraCalendarInfo Print(ConsoleHarness h, DateTime first, DateTime last)
+        {
+            SQLjm.Printing.PrintSettingsDlg dlg = null;
+            h.Click("Print", null, f =>
+            {
+                if (!(f is SQLjm.Printing.PrintSettingsDlg))
+                {
+                    f.Close();
+                    return;
+                }
+                dlg = (SQLjm.Printing.PrintSettingsDlg)f;
+                ConsoleHarness.Find<DateTimePicker>(f, "dtStartDate").Value = first;
+                ConsoleHarness.Find<DateTimePicker>(f, "dtEndDate").Value = last;
+                // Preview, in the dialog's own loop; this answer closes the preview too.
+                f.BeginInvoke((Action)delegate
+                {
+                    Drive.Click(f, "btnPrintPreview_Click");
+                    f.Close();
+                });
+            });
+            return Drive.Get<UltraSchedulePrintDocument>(dlg, "uspdJobs").CalendarInfo;
+        }
+
         [Fact]
         public void PrintTheRunsOfEveryDayOfTheRange()
         {
@@ -668,29 +693,36 @@ namespace SQLjm.Tests
             using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
             {
                 DateTime first = DateTime.Today.AddDays(1);
-                SQLjm.Printing.PrintSettingsDlg dlg = null;
-                h.Click("Print", null, f =>
-                {
-                    if (!(f is SQLjm.Printing.PrintSettingsDlg))
-                    {
-                        f.Close();
-                        return;
-                    }
-                    dlg = (SQLjm.Printing.PrintSettingsDlg)f;
-                    ConsoleHarness.Find<DateTimePicker>(f, "dtStartDate").Value = first;
-                    ConsoleHarness.Find<DateTimePicker>(f, "dtEndDate").Value = first.AddDays(1);
-                    // Preview, in the dialog's own loop; this answer closes the preview too.
-                    f.BeginInvoke((Action)delegate
-                    {
-                        Drive.Click(f, "btnPrintPreview_Click");
-                        f.Close();
-                    });
-                });
+                UltraCalendarInfo report = Print(h, first, first.AddDays(1));
                 // The hourly runs of each day of the range, the last day's included.
-                UltraCalendarInfo report = Drive.Get<UltraSchedulePrintDocument>(dlg, "uspdJobs").CalendarInfo;
                 Assert.Equal(new[] { first, first.AddDays(1) }.SelectMany(d => Enumerable.Range(9, 8).Select(x => d.AddHours(x))),
                     report.Appointments.Cast<Appointment>().Where(a => a.Subject == "Nightly schema build").Select(a => a.StartDateTime).OrderBy(t => t));
             }
+        }
+
+        [Fact]
+        public void PrintAScheduleOfEveryThirtySeconds()
+        {
+            string dev = Dev();
+            JobSchedule js = new JobSchedule(OnServer(dev).Jobs["Smoke test"], "Every 30 seconds");
+            js.FrequencyTypes = FrequencyTypes.Daily;
+            js.FrequencyInterval = 1;
+            js.FrequencySubDayTypes = FrequencySubDayTypes.Second;
+            js.FrequencySubDayInterval = 30;
+            js.ActiveStartDate = DateTime.Today.AddDays(-1);
+            js.ActiveEndTimeOfDay = new TimeSpan(23, 59, 59);
+            js.Create();
+            // Today's report, bounded: one that never ends building fails.
+            Appointment[] report = null;
+            Assert.True(Task.Run(() =>
+            {
+                using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+                {
+                    report = Print(h, DateTime.Today, DateTime.Today).Appointments.Cast<Appointment>().ToArray();
+                }
+            }).Wait(120000), "today's report within 2 minutes");
+            // Too fast to draw, as in the day view: its all-day entry alone.
+            Assert.Equal(new[] { "Recurring: Smoke test" }, report.Select(a => a.Subject).Where(n => n.EndsWith("Smoke test")));
         }
     }
 }

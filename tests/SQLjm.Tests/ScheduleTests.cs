@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Infragistics.Win.UltraWinSchedule;
+using Microsoft.SqlServer.Management.Common;
+using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Xunit;
 
@@ -181,6 +184,38 @@ namespace SQLjm.Tests
                 m_c.m_settings.m_vs.m_hideRecurringFasterThanMin = 15;
                 m_c.m_jam.InitializeDayAppointments(dv, day, m_c.m_uci);
                 Assert.Equal(9, InCalendar(day, 1).Count(r => !r.AllDayEvent));
+
+                // Every 30 seconds today, with nothing hidden by the setting: too fast for any slot,
+                // it shows its all-day entry alone. Bounded, as a day that never ends showing fails.
+                JobSchedule seconds = Schedule(FrequencyTypes.Daily, 1, 0, T.AddDays(-3), TimeSpan.Zero);
+                seconds.FrequencySubDayTypes = FrequencySubDayTypes.Second;
+                seconds.FrequencySubDayInterval = 30;
+                seconds.ActiveEndTimeOfDay = new TimeSpan(23, 59, 59);
+                ulong id = ((JobContext)Show(seconds).Tag).m_jobContextID;
+                m_c.m_settings.m_vs.m_hideRecurringFasterThanMin = 0;
+                Assert.True(Task.Run(() => m_c.m_jam.InitializeDayAppointments(dv, T, m_c.m_uci)).Wait(30000), "today shown within 30 s");
+                Assert.DoesNotContain(InCalendar(T, 1), r => r.Tag is SubDayContext && ((SubDayContext)r.Tag).m_parent.m_jobContextID == id);
+            }
+        }
+
+        [Fact]
+        public void CopyAScheduleToAJobWithoutIt()
+        {
+            // The schema build's hourly schedule copied to the smoke test, which has no schedule of
+            // that name: the copy is made there alone and returned.
+            JobServer server = m_jvc.m_parent.m_server.JobServer;
+            ControlledJobSchedule copy = new ControlledJobSchedule(server.Jobs["Nightly schema build"].JobSchedules["Hourly, working hours"])
+                .Copy(m_jvc, "Hourly copy");
+            try
+            {
+                Assert.Equal("Hourly copy", copy.Name);
+                JobScheduleCollection after = new Server(new ServerConnection("SQLDEV02")).JobServer.Jobs["Smoke test"].JobSchedules;
+                Assert.Equal(new[] { "Hourly copy" }, after.Cast<JobSchedule>().Select(js => js.Name));
+                Assert.Equal(1, after[0].JobCount);
+            }
+            finally
+            {
+                copy?.Drop();
             }
         }
 

@@ -50,6 +50,7 @@ namespace SQLjm.Job_Editing_Dialogs
             {
                 this.seEditor.LoadFile(ofd.FileName);
             }
+            ofd.Dispose();
 		}
 
 		private void bnSelectAll_Click(object sender, EventArgs e)

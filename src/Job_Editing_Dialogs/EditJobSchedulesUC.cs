@@ -55,8 +55,8 @@ namespace SQLjm.Job_Editing_Dialogs
 				{
 					jobSchedule.Alter();
 					// A picked shared schedule is first saved, then attached to the job by its ID.
-					// Removing it from the grid before OK only takes it off this list, so the
-					// server is never touched.
+					// Removing it from the grid before OK takes it off this list and the alter list,
+					// so the server is never touched.
 					m_job.AddSharedSchedule(jobSchedule.ID);
 				}
 			}
@@ -229,6 +229,7 @@ namespace SQLjm.Job_Editing_Dialogs
 					if(m_jobSchedulesToAdd.Contains(js))
 					{
 						m_jobSchedulesToAdd.Remove(js);
+						m_jobSchedulesToAlter.Remove(js);
 					}
 					else
 					{

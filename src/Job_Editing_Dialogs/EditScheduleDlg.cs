@@ -339,12 +339,10 @@ namespace SQLjm.Job_Editing_Dialogs
             // duration
             dtDurationEndDate.Enabled = rbEndDate.Checked;
 
-            if (bRecurring)
-            {
-                // Both pickers carry the same loaded date, so this compares times of day. For
-                // example, 08:00 to 17:00 enables OK and 17:00 to 08:00 disables it.
-                bnOK.Enabled = (dtDailyStartTime.Value < dtDailyEndTime.Value);
-            }
+            // Both pickers carry the same loaded date, so this compares times of day. For
+            // example, 08:00 to 17:00 enables OK and 17:00 to 08:00 disables it. Types other than
+            // recurring have no such window.
+            bnOK.Enabled = !bRecurring || (dtDailyStartTime.Value < dtDailyEndTime.Value);
 
             if (rbDailyOnce.Checked)
             {
@@ -497,6 +495,7 @@ namespace SQLjm.Job_Editing_Dialogs
             infoDlg.m_title = "Jobs";
             infoDlg.m_prompt = "Jobs using this schedule:";
             infoDlg.ShowDialog();
+            infoDlg.Dispose();
         }
 
         /// <summary>

@@ -137,16 +137,19 @@ namespace SQLjm.Job_Editing_Dialogs
         private void bnViewLogToTable_Click(object sender, EventArgs e)
         {
             string txt = "";
-            string sql = SQLjm.Properties.Resources.ViewJobStepLogTSQL;
+            // This step's log, found by the job's and the step's ids.
+            string sql = "SELECT log FROM msdb.dbo.sysjobstepslogs WHERE step_uid IN (SELECT step_uid FROM msdb.dbo.sysjobsteps WHERE job_id = @job_id AND step_id = @step_id) ORDER BY log_id";
             Microsoft.SqlServer.Management.Smo.Server svr = (Microsoft.SqlServer.Management.Smo.Server)m_jobStep.Parent.Parent.Parent;
             SqlConnection conn = svr.ConnectionContext.SqlConnectionObject;
-            conn.Open();
             using (SqlCommand cmd = new SqlCommand(sql, conn))
             {
                 cmd.CommandType = System.Data.CommandType.Text;
+                cmd.Parameters.Add("@job_id", System.Data.SqlDbType.UniqueIdentifier).Value = m_jobStep.Parent.JobID;
+                cmd.Parameters.Add("@step_id", System.Data.SqlDbType.Int).Value = m_jobStep.ID;
 
                 try
                 {
+                    conn.Open();
                     using (SqlDataReader rdr = cmd.ExecuteReader())
                     {
                         while (rdr.Read())

@@ -218,8 +218,8 @@ namespace SQLjm.Job_Editing_Dialogs
         }
 
         /// <summary>
-        /// Reads the step log with the query stored in resources, writes it to a temp file and
-        /// opens that file in Notepad.
+        /// Reads this step's log, found by the job's and the step's ids, writes it to a temp file
+        /// and opens that file in Notepad.
         /// </summary>
         private void bnViewLogToTable_Click(object sender, EventArgs e)
         {
@@ -227,19 +227,21 @@ namespace SQLjm.Job_Editing_Dialogs
             string allText;
             string newFileName;
 
-            query = SQLjm.Properties.Resources.ViewJobStepLogTSQL;
+            query = "SELECT log FROM msdb.dbo.sysjobstepslogs WHERE step_uid IN (SELECT step_uid FROM msdb.dbo.sysjobsteps WHERE job_id = @job_id AND step_id = @step_id) ORDER BY log_id";
             allText = "";
 
             Server s = m_jobStep.Parent.Parent.Parent;
             SqlConnection con = s.ConnectionContext.SqlConnectionObject;
-            con.Open();
             using (SqlCommand cmd = new SqlCommand(query, con))
             {
                 cmd.CommandType = CommandType.Text;
-                // A read error is logged, and the text gathered up to then is still written and
-                // shown.
+                cmd.Parameters.Add("@job_id", SqlDbType.UniqueIdentifier).Value = m_jobStep.Parent.JobID;
+                cmd.Parameters.Add("@step_id", SqlDbType.Int).Value = m_jobStep.ID;
+                // A connection or read error is logged, and the text gathered up to then is still
+                // written and shown.
                 try
                 {
+                    con.Open();
                     using (SqlDataReader reader = cmd.ExecuteReader())
                     {
                         while (reader.Read())

@@ -69,6 +69,7 @@ namespace SQLjm.Job_Editing_Dialogs
             {
                 this.seTSQL.LoadFile(dlg.FileName);
             }
+            dlg.Dispose();
         }
 
         private void bnSelectAll_Click(object sender, EventArgs e)

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.Agent;
@@ -84,6 +86,11 @@ namespace SQLjm.Tests
                 Drive.Pick(Drive.Get<ComboBox>(a, "comboFailureAction"), (int)StepCompletionAction.QuitWithSuccess);
                 Drive.Get<TextBox>(a, "umeRetryAttemps").Text = "3";
                 Drive.Get<TextBox>(a, "umeRetryInterval").Text = "5";
+                // Append checked, then log-to-table unchecked: neither is saved.
+                TransactSQLAdvancedUC options = Drive.Get<TransactSQLAdvancedUC>(a, "m_transactSQLAdvancedUC");
+                Drive.Get<CheckBox>(options, "cbLogToTable").Checked = true;
+                Drive.Get<CheckBox>(options, "cbAppendToTable").Checked = true;
+                Drive.Get<CheckBox>(options, "cbLogToTable").Checked = false;
             });
             // What the job dialog's OK does with a new step.
             step.Alter();
@@ -98,6 +105,60 @@ namespace SQLjm.Tests
             Assert.Equal(StepCompletionAction.QuitWithSuccess, s.OnFailAction);
             Assert.Equal(3, s.RetryAttempts);
             Assert.Equal(5, s.RetryInterval);
+            Assert.Equal((JobStepFlags)0, s.JobStepFlags & (JobStepFlags.LogToTableWithOverwrite | JobStepFlags.AppendToTableLog));
+        }
+
+        /// <summary>
+        /// The View button of a step's table log opens that step's log in Notepad, here a script
+        /// on PATH that copies the file it is given.
+        /// </summary>
+        [Fact]
+        public void ViewTheTableLogOfAStep()
+        {
+            Job j = Drive.OnServer(m_srv).Jobs["Smoke test"];
+            JobStep ping = j.JobSteps.Cast<JobStep>().Single();
+            ping.Command = "echo pinged";
+            ping.OnSuccessAction = StepCompletionAction.GoToNextStep;
+            ping.JobStepFlags = JobStepFlags.LogToTableWithOverwrite;
+            ping.Alter();
+            JobStep say = NewStep(j);
+            say.Command = "PRINT 'said'";
+            say.JobStepFlags = JobStepFlags.LogToTableWithOverwrite;
+            say.Alter();
+            j.Start();
+            ConsoleHarness.WaitFor(() => Drive.OnServer(m_srv).Jobs["Smoke test"].CurrentRunStatus == JobExecutionStatus.Idle, "the job's run");
+
+            string dir = Path.Combine(Path.GetTempPath(), "notepad-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "notepad.exe"), "#!/bin/sh\ncp \"$1\" \"" + dir + "/shown.txt\"\n");
+            Process.Start("chmod", "+x " + Path.Combine(dir, "notepad.exe")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try
+            {
+                Assert.Equal("pinged", Shown(ping, "m_operatingSystemCommandAdvancedUC", dir));
+                Assert.Equal("said [SQLSTATE 01000] (Message 0)", Shown(say, "m_transactSQLAdvancedUC", dir));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>The text shown by the View button of the step's table log.</summary>
+        private static string Shown(JobStep step, string page, string dir)
+        {
+            string shown = Path.Combine(dir, "shown.txt");
+            File.Delete(shown);
+            EditJobStepDlg dlg = new EditJobStepDlg(step, new List<JobStep>());
+            Drive.Run(dlg, delegate
+            {
+                Drive.Tab(dlg, "tpAdvanced");
+                Drive.Click(Drive.Get<Control>(Drive.Get<EditJobStepAdvancedUC>(dlg, "m_advancedUC"), page), "bnViewLogToTable_Click");
+            });
+            ConsoleHarness.WaitFor(() => File.Exists(shown), "Notepad", 10);
+            return File.ReadAllText(shown).Trim();
         }
 
         [Fact]
@@ -145,6 +206,10 @@ namespace SQLjm.Tests
                 step.Alter();
                 JobStep s = Saved(REFRESH, step.ID);
                 Assert.Equal((AgentSubSystem)type, s.SubSystem);
+                // Opened again and saved, the step keeps its type.
+                EditStep(s, new List<JobStep>(), g => { }, a => { });
+                s.Alter();
+                Assert.Equal((AgentSubSystem)type, Saved(REFRESH, s.ID).SubSystem);
                 s.Drop();
             }
         }
@@ -268,6 +333,35 @@ namespace SQLjm.Tests
             // The pages left alone save what they loaded.
             Assert.Equal(before, General(saved));
             Assert.Equal(2, Drive.OnServer(m_srv).SharedSchedules.Cast<JobSchedule>().Single(s => s.ID == 2).JobCount);
+        }
+
+        [Fact]
+        public void RemoveAPickedScheduleAfterEditingIt()
+        {
+            Job j = Drive.OnServer(m_srv).Jobs[REFRESH];
+            JobSchedule shared = j.Parent.SharedSchedules.Cast<JobSchedule>().Single(s => s.ID == 2);
+            EditJobDlg dlg = new EditJobDlg(j);
+            Drive.Run(dlg, delegate
+            {
+                Drive.Tab(dlg, "tpSchedules");
+                EditJobSchedulesUC page = Drive.Get<EditJobSchedulesUC>(dlg, "m_schedulesUC");
+                // What Pick leaves, then what Edit does with the schedule dialog's OK.
+                Drive.Get<List<JobSchedule>>(page, "m_jobSchedulesToAdd").Add(shared);
+                page.LoadSettings();
+                EditScheduleDlg edit = new EditScheduleDlg(new ControlledJobSchedule(shared));
+                Drive.Run(edit, delegate
+                {
+                    Drive.Get<CheckBox>(edit, "cbEnabled").Checked = false;
+                    Drive.Click(edit, "bnOK_Click");
+                });
+                Drive.Get<List<JobSchedule>>(page, "m_jobSchedulesToAlter").Add(shared);
+                Drive.Select(Drive.Get<DataGridView>(page, "ugSchedules"), "Name", "Hourly, working hours");
+                Drive.Click(page, "bnDelete_Click");
+                Drive.Click(dlg, "bnOK_Click");
+            });
+            JobServer saved = Drive.OnServer(m_srv);
+            Assert.Equal(new[] { 3, 6 }, saved.Jobs[REFRESH].JobSchedules.Cast<JobSchedule>().Select(s => s.ID).OrderBy(i => i));
+            Assert.True(saved.SharedSchedules.Cast<JobSchedule>().Single(s => s.ID == 2).IsEnabled);
         }
     }
 }

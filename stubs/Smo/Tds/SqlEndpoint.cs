@@ -587,13 +587,20 @@ namespace Microsoft.SqlServer.Management.Smo.Tds
             return id == 10 ? "sp_executesql" : "sp_procid" + id;
         }
 
-        /// <summary>Reads a TYPE_INFO and the value after it; the program's parameters are all nvarchar(n).</summary>
+        /// <summary>Reads a TYPE_INFO and the value after it; the program's parameters are nvarchar(n), int and uniqueidentifier.</summary>
         public object Value()
         {
             int type = Byte();
+            if (type == 0x24 || type == 0x26)
+            {
+                // GUIDN and INTN: the type's length, then the value's length (0 for NULL) and bytes.
+                Byte();
+                byte[] v = Take(Byte());
+                return v.Length == 0 ? DBNull.Value : type == 0x24 ? (object)new Guid(v) : BitConverter.ToInt32(v, 0);
+            }
             if (type != 0xE7 || Short() == 0xFFFF)
             {
-                throw new SqlStatementException(8016, 16, "The stand-in reads only nvarchar(n) parameters, not TDS type 0x" + type.ToString("X2") + ".");
+                throw new SqlStatementException(8016, 16, "The stand-in reads only nvarchar(n), int and uniqueidentifier parameters, not TDS type 0x" + type.ToString("X2") + ".");
             }
             Take(5);
             int len = Short();

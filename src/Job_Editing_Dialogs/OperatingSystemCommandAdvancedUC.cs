@@ -48,9 +48,10 @@ namespace SQLjm.Job_Editing_Dialogs
         public override void LoadSettings()
         {
             this.uteOutputFile.Text = m_jobStep.OutputFileName;
-            // Each test is true when that one flag bit is set on the step.
+            // Each test is true when that one flag bit is set on the step. Appending to the table
+            // implies logging to it.
             this.cbAppendToOutputFile.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToLogFile) > 0);
-            this.cbLogToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.LogToTableWithOverwrite) > 0);
+            this.cbLogToTable.Checked = ((m_jobStep.JobStepFlags & (JobStepFlags.LogToTableWithOverwrite | JobStepFlags.AppendToTableLog)) > 0);
             this.cbAppendToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToTableLog) > 0);
             this.cbIncludeStepOutputnHistory.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendAllCmdExecOutputToJobHistory) > 0);
 

@@ -166,6 +166,8 @@ namespace SQLjm.Tests
         {
             Job j = Drive.OnServer(m_srv).Jobs[REFRESH];
             JobStep step = NewStep(j);
+            // Appending to the table log alone, as another tool may set it, is kept.
+            step.JobStepFlags = JobStepFlags.AppendToTableLog;
             EditStep(step, new List<JobStep>(), g =>
             {
                 // Typed first as T-SQL, then switched: the command is the one typed on the CmdExec page.
@@ -184,6 +186,7 @@ namespace SQLjm.Tests
             Assert.Equal("sh /opt/export.sh", s.Command);
             Assert.Equal(3, s.CommandExecutionSuccessCode);
             Assert.Equal(StepCompletionAction.GoToNextStep, s.OnSuccessAction);
+            Assert.Equal(JobStepFlags.AppendToTableLog, s.JobStepFlags & JobStepFlags.AppendToTableLog);
         }
 
         [Fact]

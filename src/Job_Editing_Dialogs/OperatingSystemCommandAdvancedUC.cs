@@ -48,9 +48,10 @@ namespace SQLjm.Job_Editing_Dialogs
         public override void LoadSettings()
         {
             this.uteOutputFile.Text = m_jobStep.OutputFileName;
-            // Each test is true when that one flag bit is set on the step.
+            // Each test is true when that one flag bit is set on the step. Appending to the table
+            // implies logging to it.
             this.cbAppendToOutputFile.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToLogFile) > 0);
-            this.cbLogToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.LogToTableWithOverwrite) > 0);
+            this.cbLogToTable.Checked = ((m_jobStep.JobStepFlags & (JobStepFlags.LogToTableWithOverwrite | JobStepFlags.AppendToTableLog)) > 0);
             this.cbAppendToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToTableLog) > 0);
             this.cbIncludeStepOutputnHistory.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendAllCmdExecOutputToJobHistory) > 0);
 
@@ -137,16 +138,19 @@ namespace SQLjm.Job_Editing_Dialogs
         private void bnViewLogToTable_Click(object sender, EventArgs e)
         {
             string txt = "";
-            string sql = SQLjm.Properties.Resources.ViewJobStepLogTSQL;
+            // This step's log, found by the job's and the step's ids.
+            string sql = "SELECT log FROM msdb.dbo.sysjobstepslogs WHERE step_uid IN (SELECT step_uid FROM msdb.dbo.sysjobsteps WHERE job_id = @job_id AND step_id = @step_id) ORDER BY log_id";
             Microsoft.SqlServer.Management.Smo.Server svr = (Microsoft.SqlServer.Management.Smo.Server)m_jobStep.Parent.Parent.Parent;
             SqlConnection conn = svr.ConnectionContext.SqlConnectionObject;
-            conn.Open();
             using (SqlCommand cmd = new SqlCommand(sql, conn))
             {
                 cmd.CommandType = System.Data.CommandType.Text;
+                cmd.Parameters.Add("@job_id", System.Data.SqlDbType.UniqueIdentifier).Value = m_jobStep.Parent.JobID;
+                cmd.Parameters.Add("@step_id", System.Data.SqlDbType.Int).Value = m_jobStep.ID;
 
                 try
                 {
+                    conn.Open();
                     using (SqlDataReader rdr = cmd.ExecuteReader())
                     {
                         while (rdr.Read())

@@ -67,12 +67,21 @@ namespace SQLjm.Job_Editing_Dialogs
 
         private void bnOK_Click(object sender, EventArgs e)
         {
-            // The general page writes the type first, then the advanced page follows it.
-            m_generalUC.SaveSettings();
-            if (m_loadedPages.Contains(m_advancedUC))
+            try
             {
-                ShowAdvancedType();
-                m_advancedUC.SaveSettings();
+                // The general page writes the type first, then the advanced page follows it.
+                m_generalUC.SaveSettings();
+                if (m_loadedPages.Contains(m_advancedUC))
+                {
+                    ShowAdvancedType();
+                    m_advancedUC.SaveSettings();
+                }
+            }
+            catch (Exception exc)
+            {
+                // The page has logged it; the dialog stays open.
+                MessageBox.Show(SQLJmSupport.InnerMost(exc).Message, "Unable to save the step", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
             DialogResult = DialogResult.OK;
             Close();

@@ -56,8 +56,8 @@ namespace SQLjm.Job_Editing_Dialogs {
 
         public override void SaveSettings() {
 
-            // Failures are logged and swallowed. Steps already applied, such as the rename, stay
-            // applied.
+            // Failures are logged and rethrown to the caller. Steps already applied, such as the
+            // rename, stay applied.
             try {
                 m_jobStep.Rename(uteStepName.Text.Trim());
                 m_jobStep.SubSystem = (AgentSubSystem)WinFormFunctions.SelectedIntObject(this.comboType).m_iValue;
@@ -67,6 +67,7 @@ namespace SQLjm.Job_Editing_Dialogs {
             }
             catch (Exception exc) {
                 Utility.SQLjmLog.Log.Error(exc);
+                throw;
             }
         }
 

@@ -108,6 +108,21 @@ namespace SQLjm.Tests
             Assert.Equal((JobStepFlags)0, s.JobStepFlags & (JobStepFlags.LogToTableWithOverwrite | JobStepFlags.AppendToTableLog));
         }
 
+        [Fact]
+        public void StepNameAlreadyTaken()
+        {
+            JobStep step = NewStep(Drive.OnServer(m_srv).Jobs[REFRESH]);
+            EditJobStepDlg dlg = new EditJobStepDlg(step, new List<JobStep>());
+            // The rename fails on the server: OK says why and keeps the dialog open.
+            Exception box = Assert.ThrowsAny<Exception>(() => Drive.Run(dlg, delegate
+            {
+                Drive.Get<TextBox>(Drive.Get<EditJobStepGeneralUC>(dlg, "m_generalUC"), "uteStepName").Text = "Restore";
+                Drive.Click(dlg, "bnOK_Click");
+                Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+            }));
+            Assert.Contains("Unable to save the step", box.Message);
+        }
+
         /// <summary>
         /// The View button of a step's table log opens that step's log in Notepad, here a script
         /// on PATH that copies the file it is given.

@@ -143,10 +143,11 @@ namespace SQLjm.Job_Editing_Dialogs
         {
             try
             {
+                // A name typed into the box selects no item, so the box's text is what is saved.
                 if (uceDatabaseName.SelectedIndex == 0)
                     m_alert.DatabaseName = "";
                 else
-                    m_alert.DatabaseName = uceDatabaseName.SelectedItem.DisplayText;
+                    m_alert.DatabaseName = uceDatabaseName.Text;
 
                 // The value for the chosen mode is written and the other trigger is cleared, as
                 // an alert fires on a severity or an error number, not both.
@@ -161,9 +162,10 @@ namespace SQLjm.Job_Editing_Dialogs
             }
             catch (Exception e)
             {
-                // Errors are logged and not rethrown. Properties assigned before the failure keep
-                // their new values.
+                // Errors are logged and rethrown, so the dialog shows them and stays open.
+                // Properties assigned before the failure keep their new values.
                 Log.Error(e);
+                throw;
             }
         }
 

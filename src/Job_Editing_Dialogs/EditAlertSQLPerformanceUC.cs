@@ -93,6 +93,10 @@ namespace SQLjm.Job_Editing_Dialogs
         private void uceCounter_ValueChanged(object sender, EventArgs e)
         {
             uceInstance.Items.Clear();
+            // Clearing the counter list for another object leaves no counter selected: the
+            // remembered counter is kept for uceObject_ValueChanged to reselect.
+            if (uceCounter.SelectedItem == null)
+                return;
             m_counterStr = uceCounter.SelectedItem.DisplayText;
             foreach (DataRow counter in m_counters.Rows)
             {
@@ -192,9 +196,10 @@ namespace SQLjm.Job_Editing_Dialogs
             }
             catch (Exception e)
             {
-                // Errors are only logged. If anything before the assignment throws, the alert
-                // keeps its previous condition.
+                // Errors are logged and rethrown, so the dialog shows them and stays open. If
+                // anything before the assignment throws, the alert keeps its previous condition.
                 Log.Error(e);
+                throw;
             }
         }
 

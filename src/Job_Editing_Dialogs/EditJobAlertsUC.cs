@@ -138,6 +138,9 @@ namespace SQLjm.Job_Editing_Dialogs
 			foreach (DataRow dr in dt.Rows)
 			{
 				string alertName	= (string) dr["Name"];
+				// An alert deleted on this page stays on the server until OnOK, but not in the list.
+				if (m_alertsToDrop.Contains(m_job.Parent.Alerts[alertName]))
+					continue;
 				bool enabled		= (bool) dr["IsEnabled"];
 				AlertType type		= (AlertType) dr["AlertType"];
 				string typeName = "";
@@ -263,6 +266,8 @@ namespace SQLjm.Job_Editing_Dialogs
 					DataRow dr = (DataRow) row.Cells["Alert"].Value;
 					Alert al = m_job.Parent.Alerts[(string) dr["Name"]];
 					m_alertsToDrop.Add(al);
+					// An edited alert that is then deleted is dropped only, not altered after it.
+					m_alertsToAlter.RemoveAll(delegate(Alert x) { return x == al; });
 				}
 				// Removes the rows from the grid only, without a prompt. The server drop happens
 				// in OnOK.
@@ -294,7 +299,8 @@ namespace SQLjm.Job_Editing_Dialogs
 		{
 			Infragistics.Win.UltraWinGrid.UltraGridPrintDocument	udPrintDocument;
 			Infragistics.Win.Printing.UltraPrintPreviewDialog		prevDialog;
-			// Created in components so that Dispose releases them.
+			// Created in components, and disposed once the preview closes so that each click
+			// does not leave another pair there.
 			udPrintDocument = new Infragistics.Win.UltraWinGrid.UltraGridPrintDocument(this.components);
 			prevDialog		= new Infragistics.Win.Printing.UltraPrintPreviewDialog(this.components);
 
@@ -308,6 +314,8 @@ namespace SQLjm.Job_Editing_Dialogs
 			prevDialog.Document.DocumentName = "Job alerts";
 			prevDialog.Text = "text";
 			prevDialog.ShowDialog(this);
+			prevDialog.Dispose();
+			udPrintDocument.Dispose();
 		} // ubnPrintGrid_Click
 
 		#endregion

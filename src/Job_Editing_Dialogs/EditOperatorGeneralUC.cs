@@ -51,8 +51,8 @@ namespace SQLjm.Job_Editing_Dialogs
 
         public override void SaveSettings()
         {
-            // Any failure is only logged. Values assigned before the failing step stay on
-            // m_operator, and the caller gets no signal.
+            // Any failure is logged and rethrown, so the dialog shows it and stays open. Values
+            // assigned before the failing step stay on m_operator.
             try
             {
                 m_operator.Enabled = uceEnabled.Checked; 
@@ -102,6 +102,7 @@ namespace SQLjm.Job_Editing_Dialogs
             catch (Exception ex)
             {
                 SQLjmLog.Log.Error(ex);
+                throw;
             }
         }
 

@@ -208,6 +208,62 @@ namespace SQLjm.Tests
         }
 
         [Fact]
+        public void EventAlertOnATypedDatabase()
+        {
+            Alert al = Drive.OnServer(m_srv).Alerts["Deadlocks"];
+            EditAlertDlg dlg = new EditAlertDlg(al, false);
+            Drive.Run(dlg, delegate
+            {
+                Control page = (Control)Drive.Get<ComboBox>(dlg, "comboType").SelectedItem;
+                // Typed: a name that is in no item leaves no item selected.
+                ComboBox database = Drive.Get<ComboBox>(page, "uceDatabaseName");
+                database.SelectedIndex = -1;
+                database.Text = "SalesArchive";
+                Drive.Get<TextBox>(page, "uneErrorNumber").Text = "1222";
+                Drive.Click(dlg, "bnOK_Click");
+            });
+            al.Alter();
+            Alert saved = Drive.OnServer(m_srv).Alerts["Deadlocks"];
+            Assert.Equal(new object[] { "SalesArchive", 1222 }, new object[] { saved.DatabaseName, saved.MessageID });
+        }
+
+        [Fact]
+        public void DeleteAnEditedAlert()
+        {
+            Job j = Drive.OnServer(m_srv).Jobs[REFRESH];
+            EditJobDlg dlg = new EditJobDlg(j);
+            Drive.Run(dlg, delegate
+            {
+                Drive.Tab(dlg, "tpAlerts");
+                EditJobAlertsUC page = Drive.Get<EditJobAlertsUC>(dlg, "m_alertsUC");
+                DataGridView grid = Drive.Get<DataGridView>(page, "ugSteps");
+                // Edited (what the alert dialog's OK leaves), then deleted.
+                Drive.Get<List<Alert>>(page, "m_alertsToAlter").Add(j.Parent.Alerts["Deadlocks"]);
+                Drive.Select(grid, "Name", "Deadlocks");
+                Drive.Click(page, "bnDelete_Click");
+                // Reloaded from the server, as after another alert is added, the list leaves it out.
+                page.LoadSettings();
+                Assert.Equal(0, grid.Rows.Count);
+                Drive.Click(dlg, "bnOK_Click");
+            });
+            Assert.False(Drive.OnServer(m_srv).Alerts.Contains("Deadlocks"));
+        }
+
+        [Fact]
+        public void NewAlertThatCannotBeCreated()
+        {
+            // Named by its alias, the instance's counters are not under the "SQLServer" category
+            // that Add gives the placeholder condition, so its Create fails each time.
+            EditJobDlg dlg = new EditJobDlg(Drive.OnServer("qa").Jobs["Reports snapshot"]);
+            Exception e = Record.Exception(() => Drive.Run(dlg, delegate
+            {
+                Drive.Tab(dlg, "tpAlerts");
+                Drive.Click(Drive.Get<EditJobAlertsUC>(dlg, "m_alertsUC"), "bnAdd_Click");
+            }));
+            Assert.Contains("Unable to add the alert", e.Message);
+        }
+
+        [Fact]
         public void EditOperator()
         {
             Operator op = Drive.OnServer(m_srv).Operators["Developers"];
@@ -231,6 +287,24 @@ namespace SQLjm.Tests
             Assert.Equal(TimeSpan.FromHours(8), saved.WeekdayPagerStartTime);
             // The job that e-mails it follows the new name.
             Assert.Equal("Dev team", Drive.OnServer(m_srv).Jobs[REFRESH].OperatorToEmail);
+        }
+
+        [Fact]
+        public void OperatorRenamedToATakenName()
+        {
+            // As the job dialog's New makes it, then given the existing operator's name.
+            Operator op = new Operator(Drive.OnServer(m_srv), "New Operator");
+            op.Enabled = true;
+            op.Create();
+            EditOperatorDlg dlg = new EditOperatorDlg(op);
+            Exception e = Record.Exception(() => Drive.Run(dlg, delegate
+            {
+                Drive.Get<TextBox>(Drive.Get<EditOperatorGeneralUC>(dlg, "m_generalUC"), "uteName").Text = "Developers";
+                Drive.Click(dlg, "bnOK_Click");
+                Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+            }));
+            // The failure is shown, and the dialog stays open.
+            Assert.Contains("Unable to save the operator", e.Message);
         }
 
         private static string General(Job x)

@@ -12,7 +12,7 @@ namespace SQLjm
 {
     /// <summary>
     /// Cached run history for one job, indexed by instance ID, with daily and duration statistics.
-    /// Readers and writers use m_editingHistory with a 250 ms wait.
+    /// Readers wait up to 250 ms for m_editingHistory; writers wait until they hold it.
     /// </summary>
     public class JobHistory
     {
@@ -101,13 +101,8 @@ namespace SQLjm
             }
 
             bool ret = false;
-            // If the wait times out, the history is still edited without the lock, and the mutex
-            // is released only when it was actually acquired.
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
-            {
-                Trace.WriteLine("RefreshJobHistory: History Wait failed.");
-            }
+            // The history is edited only under the lock, however long a reader holds it.
+            m_editingHistory.WaitOne();
             foreach (DataRow dr in dt.Rows)
             {
                 JobHistoryEntry jhe = new JobHistoryEntry(dr);
@@ -152,52 +147,40 @@ namespace SQLjm
                 }
                 if (daysWithRuns > 0)
                 {
-                    // The last day's count is added here because the loop never flushed it. The
-                    // division is integer division, so 7 runs over 2 days gives 3, not 3.5.
-                    m_averagePerDay = (sumRunDays + jobCount) / daysWithRuns;
+                    // The last day's count is added here because the loop never flushed it. 7 runs
+                    // over 2 days give 3.5.
+                    m_averagePerDay = (float)(sumRunDays + jobCount) / daysWithRuns;
                 }
                 else
                 {
                     m_averagePerDay = 0;
                 }
             }
-            if (changedHistory)
-            {
-                m_editingHistory.ReleaseMutex();
-            }
+            m_editingHistory.ReleaseMutex();
             return ret;
         }
 
         public bool AddHistoricRecord(JobHistoryEntry jhe)
         {
-            // A duplicate check is made before the lock. The list is not re-sorted, so
-            // CalulateDailyAverage should follow a batch of additions.
+            // The duplicate check and the add are made under the lock. The list is not re-sorted,
+            // so CalulateDailyAverage should follow a batch of additions.
+            m_editingHistory.WaitOne();
             if (FindInstance(jhe.InstanceID) != null)
             {
+                m_editingHistory.ReleaseMutex();
                 return false;
-            }
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
-            {
-                Trace.WriteLine("AddHistoryicRecord: History Wait failed.");
             }
 
             m_jobHistory.Add(jhe);
             m_jobEntryMap[jhe.InstanceID] = jhe;
-            if (changedHistory)
-            {
-                m_editingHistory.ReleaseMutex();
-            }
+            m_editingHistory.ReleaseMutex();
             return true;
         }
 
         public void CalulateDailyAverage()
         {
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
-            {
-                Trace.WriteLine("CalculateDailyAverage: History Wait failed.");
-            }
+            // The sort edits the list, so it waits for the lock as the other writers do.
+            m_editingHistory.WaitOne();
             m_jobHistory.Sort(SortJobHistoryEntryTime);
 
             m_averagePerDay = 0;
@@ -226,21 +209,18 @@ namespace SQLjm
                 }
                 // The lock is released before the average is stored; only the count loop is
                 // guarded.
-                if (changedHistory)
-                {
-                    m_editingHistory.ReleaseMutex();
-                }
+                m_editingHistory.ReleaseMutex();
 
                 if (daysWithRuns > 0)
                 {
-                    m_averagePerDay = (sumRunDays + jobCount) / daysWithRuns;
+                    m_averagePerDay = (float)(sumRunDays + jobCount) / daysWithRuns;
                 }
                 else
                 {
                     m_averagePerDay = 0;
                 }
             }
-            else if (changedHistory)
+            else
             {
                 m_editingHistory.ReleaseMutex();
             }
@@ -347,11 +327,13 @@ namespace SQLjm
         {
             DateTime d = new DateTime(0);
             JobHistoryEntry ret = null;
-            // If the wait times out, this falls back to the last list element, which may be a step
-            // row, and throws when the list is empty. It returns null when there is no step 0
-            // entry.
-            if (!m_editingHistory.WaitOne(250, true))
-                return m_jobHistory[m_jobHistory.Count - 1];
+            // If the wait times out, the list is searched without the lock. It returns null when
+            // there is no step 0 entry.
+            bool changedHistory = m_editingHistory.WaitOne(250, true);
+            if (!changedHistory)
+            {
+                Trace.WriteLine("LastExecutionEntry: History Wait failed.");
+            }
             foreach (JobHistoryEntry jhe in m_jobHistory)
             {
                 if (jhe.RunDate > d && jhe.StepID == 0)
@@ -360,7 +342,10 @@ namespace SQLjm
                     ret = jhe;
                 }
             }
-            m_editingHistory.ReleaseMutex();
+            if (changedHistory)
+            {
+                m_editingHistory.ReleaseMutex();
+            }
             return ret;
         }
 

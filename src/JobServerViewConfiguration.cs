@@ -137,8 +137,12 @@ namespace SQLjm
 				// are re-owned with null until a constructor or caller sets an owner.
 				jvc.m_currentlyRunningAppt.Owner = m_jobOwner;
 			}
-            // m_login is serialized, but it is null for servers built from a Server object.
-            // Deserializing such a server throws here.
+            // m_login is serialized, but it is null for servers built from a Server object. Such a
+            // server is reached again by its name with Windows authentication.
+            if (null == m_login)
+            {
+                m_login = new SQLServerLogin(m_Name);
+            }
             m_sRealName = m_login.GetRealName();
 			m_bFullHistoryLoaded = false;
 		}
@@ -210,11 +214,12 @@ namespace SQLjm
 				}
 				// Create a dictionary to help search for history entries for specific jobs
 				Dictionary<Guid, JobViewConfiguration> jvd = new Dictionary<Guid, JobViewConfiguration>();
-				foreach (JobViewConfiguration jvc in m_jobViews)
+				foreach (JobViewConfiguration jvc in m_jobViews.ToArray())
 				{
 					jvd[jvc.m_jobID] = jvc;
 				}
 				// Now go pull the history
+				bool bLoaded = false;
 				using (SqlCommand cmd = new SqlCommand("Use msdb\nselect top 2000 * from sysjobhistory\nORDER BY dbo.sysjobhistory.run_date DESC", sqlconn))
 				{
 					cmd.CommandType = CommandType.Text;
@@ -227,15 +232,15 @@ namespace SQLjm
                             {
                                 JobHistoryEntry jhe = new JobHistoryEntry(reader);
                                 // Resolve the operator id's into a useable format for display purposes.
+                                // An id that is not in the table, such as a deleted operator's,
+                                // shows no name, as id 0 does.
+                                string name;
                                 int id = (int)reader["operator_id_emailed"];
-                                // The operator table is indexed directly, so an id that is not in
-                                // the table throws. That ends the whole history read, because the
-                                // catch surrounds the loop and not each row.
-                                jhe.OperatorEmailed = operatorTable[id];
+                                jhe.OperatorEmailed = operatorTable.TryGetValue(id, out name) ? name : "";
                                 id = (int)reader["operator_id_netsent"];
-                                jhe.OperatorNetsent = operatorTable[id];
+                                jhe.OperatorNetsent = operatorTable.TryGetValue(id, out name) ? name : "";
                                 id = (int)reader["operator_id_paged"];
-                                jhe.OperatorPaged = operatorTable[id];
+                                jhe.OperatorPaged = operatorTable.TryGetValue(id, out name) ? name : "";
                                 // Append it to the associated job.
                                 if (jvd.ContainsKey(jhe.JobID))
                                 {
@@ -246,6 +251,7 @@ namespace SQLjm
 							}
 						}
                         SQLjmLog.Log.Info("Select sysjobhistory Complete For " + m_server.Name);
+                        bLoaded = true;
 					}
 					catch (Exception exc)
 					{
@@ -259,14 +265,13 @@ namespace SQLjm
 					sqlconn.Close();
 				}
 				// Construct the averages from the history information
-				foreach (JobViewConfiguration jvc in m_jobViews)
+				foreach (JobViewConfiguration jvc in m_jobViews.ToArray())
 				{
 					jvc.CalulateDailyAverage();
 				}
-				// This flag is set even when either query failed and was only logged. The refresh
-				// thread will then take the incremental path from now on and never retry the full
-				// load.
-				m_bFullHistoryLoaded = true;
+				// The flag is set only when the history query succeeded. After a failure the refresh
+				// thread retries the full load on its next pass.
+				m_bFullHistoryLoaded = bLoaded;
 			}
 		}
 
@@ -291,10 +296,9 @@ namespace SQLjm
 		/// </summary>
 		public void PauseRefreshingAndWait()
 		{
-			PauseRefreshing();
-			// This polls every 100 ms until the pass ends. It never returns while m_bRefreshing
-			// stays true, and nothing here clears the hold afterwards.
-			while(m_bRefreshing)
+			// This polls every 100 ms until the hold is set, which happens once a running pass has
+			// ended. The caller clears the hold with ReleasePausedRefreshing.
+			while(!PauseRefreshing())
 			{
 				Thread.Sleep(100);
 			}
@@ -410,7 +414,7 @@ namespace SQLjm
 		/// <returns></returns>
 		public JobViewConfiguration FindJobViewConfiguration(string jobName)
 		{
-			foreach (JobViewConfiguration jvc in m_jobViews)
+			foreach (JobViewConfiguration jvc in m_jobViews.ToArray())
 			{
 				if (jvc.m_Name == jobName)
 				{
@@ -448,7 +452,7 @@ namespace SQLjm
 			// RefreshJobs setting ServiceSuccess gets the server out of this state.
 			if (JobStatus.ServiceUnknown == m_status)
 			{
-				foreach (JobViewConfiguration jvc in m_jobViews)
+				foreach (JobViewConfiguration jvc in m_jobViews.ToArray())
 				{
 					jvc.AgentStatusUnknown();
 				}
@@ -620,7 +624,7 @@ namespace SQLjm
 				// The first pass after a full load always returns true, which makes the refresh
 				// thread redo its pass after a short wait. Shared schedule cleanup only runs on
 				// later passes.
-				foreach (JobViewConfiguration jvc in m_jobViews)
+				foreach (JobViewConfiguration jvc in m_jobViews.ToArray())
 				{
 					jvc.HandleHistoryChanges(settings);
 					// UpdateStatus runs once per job, so the server status follows each job's
@@ -718,7 +722,7 @@ namespace SQLjm
 				// job view list of the server.
 				ld.AddToRight(j);
 			}
-			foreach (JobViewConfiguration jvc in this.m_jobViews)
+			foreach (JobViewConfiguration jvc in this.m_jobViews.ToArray())
 			{
 				ld.AddToLeft(jvc);
 			}
@@ -744,7 +748,7 @@ namespace SQLjm
 			bool rv = ld.ChangesDetected;
 			// Ok now we have a list of jobs for this server that matches those in the job server
 			// all that is left to do is refresh the status of those jobs
-			foreach (JobViewConfiguration jvc in m_jobViews)
+			foreach (JobViewConfiguration jvc in m_jobViews.ToArray())
 			{
 				try
 				{

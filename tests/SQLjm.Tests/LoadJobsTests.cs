@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Infragistics.Win.UltraWinSchedule;
@@ -71,6 +72,20 @@ namespace SQLjm.Tests
         }
 
         [Fact]
+        public void PastRunsLoadWhenTheOperatorTheyNotifiedIsGone()
+        {
+            // A copy of SQLQA03\REPORTS whose job outcomes e-mailed an operator since deleted.
+            string folder = Environment.GetEnvironmentVariable("SQLJM_SERVERS");
+            File.WriteAllText(Path.Combine(folder, "ORPHANS.xml"), File.ReadAllText(Path.Combine(folder, "SQLQA03_REPORTS.xml"))
+                .Replace("name=\"SQLQA03\\REPORTS\" aliases=\"qa\"", "name=\"ORPHANS\"").Replace("stepID=\"0\"", "operatorEmailed=\"4\" stepID=\"0\""));
+            JobServerViewConfiguration jsvc = ServersFixture.Register(ServersFixture.NewContext(), new SQLServerLogin("ORPHANS"));
+            List<JobHistoryEntry> runs = jsvc.FindJobViewConfiguration("Reports snapshot").GetCompleteJobHistory().m_jobHistory
+                .Where(h => h.StepID == 0).ToList();
+            Assert.Equal(3, runs.Count);
+            Assert.All(runs, h => Assert.Equal("", h.OperatorEmailed));
+        }
+
+        [Fact]
         public void BusyJobsShowOneSummaryADay()
         {
             SQLjmContext c = ServersFixture.NewContext();
@@ -121,6 +136,40 @@ namespace SQLjm.Tests
             }
             finally
             {
+                jsvc.StopLoading();
+            }
+        }
+
+        [Fact]
+        public void PauseAskedDuringAPassHoldsTheNextOne()
+        {
+            SQLjmContext c = ServersFixture.NewContext();
+            JobServerViewConfiguration jsvc = ServersFixture.Register(c, new SQLServerLogin("SQLDEV02"), false);
+            try
+            {
+                // The jobs' histories are held elsewhere for 2 s, so the pass reading them is slow.
+                ManualResetEvent held = new ManualResetEvent(false);
+                new Thread(delegate()
+                {
+                    JobHistory[] hs = jsvc.m_jobViews.Select(j => j.GetCompleteJobHistory()).ToArray();
+                    Array.ForEach(hs, h => h.m_editingHistory.WaitOne());
+                    held.Set();
+                    Thread.Sleep(2000);
+                    Array.ForEach(hs, h => h.m_editingHistory.ReleaseMutex());
+                }).Start();
+                held.WaitOne();
+                jsvc.RefreshNow();
+                Assert.True(SpinWait.SpinUntil(jsvc.IsRefreshing, 2000), "no pass started");
+                jsvc.PauseRefreshingAndWait();
+                int passes = jsvc.m_iRefreshCount;
+                jsvc.RefreshNow();
+                Thread.Sleep(1500);
+                Assert.True(jsvc.IsPaused());
+                Assert.Equal(passes, jsvc.m_iRefreshCount);
+            }
+            finally
+            {
+                jsvc.ReleasePausedRefreshing();
                 jsvc.StopLoading();
             }
         }

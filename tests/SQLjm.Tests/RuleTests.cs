@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Threading;
 using Infragistics.Win.UltraWinSchedule;
 using Microsoft.SqlServer.Management.Smo.Agent;
 using Utility;
@@ -69,6 +70,46 @@ namespace SQLjm.Tests
             Assert.Equal(1, jvc2.GetCompleteJobHistory().m_averagePerDay);
             Assert.Equal(new TimeSpan(0, 2, 30), jvc2.AverageExecutionTime());
             Assert.Equal(new TimeSpan(1, 35, 2), jvc2.MaxExecutionTime());
+        }
+
+        [Fact]
+        public void HistoryHeldLongByAnotherThread()
+        {
+            Job job = new JobServerViewConfiguration(new SQLServerLogin("SQLPROD01"), new UltraCalendarInfo().Owners.Add("p"))
+                .m_server.JobServer.Jobs["Index maintenance"];
+            JobHistory h = new JobHistory(job);
+            int[] seen = new int[2];
+            // Another thread holds the history for a second, longer than the 250 ms wait.
+            Func<Thread> hold = delegate
+            {
+                ManualResetEvent held = new ManualResetEvent(false);
+                Thread t = new Thread(delegate()
+                {
+                    h.m_editingHistory.WaitOne();
+                    held.Set();
+                    seen[0] = h.m_jobHistory.Count;
+                    Thread.Sleep(1000);
+                    seen[1] = h.m_jobHistory.Count;
+                    h.m_editingHistory.ReleaseMutex();
+                });
+                t.Start();
+                held.WaitOne();
+                return t;
+            };
+
+            // The refresh waits for it instead of changing the history under it.
+            Thread holder = hold();
+            Assert.True(h.RefreshJobHistory());
+            holder.Join();
+            Assert.Equal(new[] { 0, 0 }, seen);
+            Assert.Equal(job.EnumHistory().Rows.Count, h.m_jobHistory.Count);
+
+            // The last run read meanwhile is the last whole-job run, not the step row after it.
+            holder = hold();
+            JobHistoryEntry last = h.LastExecutionEntry();
+            holder.Join();
+            Assert.Equal(0, last.StepID);
+            Assert.Equal(new DateTime(2026, 12, 12, 2, 0, 0), last.RunDate);
         }
     }
 }

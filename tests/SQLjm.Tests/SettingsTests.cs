@@ -1,5 +1,6 @@
 using System.Linq;
 using Infragistics.Win.UltraWinSchedule;
+using Microsoft.SqlServer.Management.Common;
 using Microsoft.Win32;
 using Xunit;
 
@@ -41,6 +42,9 @@ namespace SQLjm.Tests
                 ServersFixture.Register(c, new SQLServerLogin("qa"));
                 JobServerViewConfiguration prod = ServersFixture.Register(c, new SQLServerLogin("SQLPROD01", "sa", "Pr0d-sa!2026"));
                 prod.FindJobViewConfiguration("Export orders").Hide(c.m_settings);
+                // A server loaded from a connection has no login of its own.
+                c.m_jam.LoadJobs(new ServerConnection("SQLDEV02"), c.m_uci);
+                c.m_jam.m_servers[2].StopLoading();
                 VisualSettings vs = c.m_settings.m_vs;
                 vs.m_bShowAll = false;
                 vs.m_bFailed = true;
@@ -63,7 +67,7 @@ namespace SQLjm.Tests
                 Assert.Equal(900, r.m_settings.m_mainFormWidth);
                 Assert.Equal(450, r.m_settings.m_navPanelFormHeigth);
                 Assert.Equal(12, r.m_settings.m_serverRefreshRate);
-                Assert.Equal(new[] { "qa|SQLQA03\\REPORTS", "SQLPROD01|SQLPROD01" },
+                Assert.Equal(new[] { "qa|SQLQA03\\REPORTS", "SQLPROD01|SQLPROD01", "SQLDEV02|SQLDEV02" },
                     r.m_settings.GetRegisteredServersPairList().Select(p => p.m_str1 + "|" + p.m_str2).ToArray());
                 JobServerViewConfiguration qa = r.m_settings.m_serverConfigurations[0];
                 prod = r.m_settings.m_serverConfigurations[1];
@@ -86,10 +90,11 @@ namespace SQLjm.Tests
                 Assert.False(export.IsWatched());
                 Assert.All(export.m_appts, a => Assert.False(a.Visible));
                 Assert.True(prod.FindJobViewConfiguration("Index maintenance").IsWatched());
+                Assert.Equal(3, r.m_settings.m_serverConfigurations[2].m_jobViews.Count);
 
                 // Unregistering is by name, whatever the case.
                 r.m_settings.UnregisterServer("sqlprod01");
-                Assert.Equal(new[] { "qa" }, r.m_settings.GetRegisteredServersList().ToArray());
+                Assert.Equal(new[] { "qa", "SQLDEV02" }, r.m_settings.GetRegisteredServersList().ToArray());
 
                 // Nothing saved, or something unreadable: Load says so and the defaults stay.
                 SetSaved(null);

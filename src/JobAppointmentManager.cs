@@ -1000,17 +1000,22 @@ namespace SQLjm
             // to someone trying to modify something stale.
             jc.m_jvc.m_parent.PauseRefreshingAndWait();
 
-            // Recurring and one time appointments are moved on separate paths.
-            if (jc.m_contextType != JobContextTypes.OneTimeEvent)
+            try
             {
-                RecurringAppointmentMoved2(jc, fromDateTime, movedAppt, uci);
+                // Recurring and one time appointments are moved on separate paths.
+                if (jc.m_contextType != JobContextTypes.OneTimeEvent)
+                {
+                    RecurringAppointmentMoved2(jc, fromDateTime, movedAppt, uci);
+                }
+                else
+                {
+                    OneTimeAppointmentMoved(jc, movedAppt);
+                }
             }
-            else
+            finally
             {
-                OneTimeAppointmentMoved(jc, movedAppt);
+                jc.m_jvc.m_parent.ReleasePausedRefreshing();
             }
-
-            jc.m_jvc.m_parent.ReleasePausedRefreshing();
 
             // #8407 we are already in the "user space" thread, using a diffirent thread to refresh is asking
             // for trouble.
@@ -1045,36 +1050,42 @@ namespace SQLjm
             // to someone trying to modify something stale that the user is viewing.
             jc.m_jvc.m_parent.PauseRefreshingAndWait();
 
-            // Basically setup up a date based schedule based on the one we dropped.
-            TimeSpan avg = jc.m_jvc.AverageExecutionTime();
-            ControlledJobSchedule sched3 = jc.m_jobSchedule.Copy(jc.m_jvc, 
-                GenerateInteralSqlJMObjectName(jc.m_jvc.m_parent, jc.m_jobSchedule.Name, jc.m_jobSchedule));
-
-            sched3.ActiveStartDate = movedAppt.StartDateTime;
-            sched3.ActiveEndDate = movedAppt.StartDateTime;
-            sched3.ActiveStartTimeOfDay = movedAppt.StartDateTime.TimeOfDay;
-            sched3.ActiveEndTimeOfDay = movedAppt.StartDateTime.TimeOfDay.Add(avg);
-            sched3.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
-            sched3.ApplyAndAlter();
-
-            // find appointments on the same server job starting an the date that our appointment started on, and
-            // give them this job context.  So that they are valid for the pending response.
-            Appointment[] appointments2 = SQLJmSupport.GetAppointmentsInRange(
-                uci,
-                fromDateTime,
-                fromDateTime);
-
-            foreach (Appointment appt2 in appointments2)
+            try
             {
-                if (appt2.Tag == null)
+                // Basically setup up a date based schedule based on the one we dropped.
+                TimeSpan avg = jc.m_jvc.AverageExecutionTime();
+                ControlledJobSchedule sched3 = jc.m_jobSchedule.Copy(jc.m_jvc, 
+                    GenerateInteralSqlJMObjectName(jc.m_jvc.m_parent, jc.m_jobSchedule.Name, jc.m_jobSchedule));
+
+                sched3.ActiveStartDate = movedAppt.StartDateTime;
+                sched3.ActiveEndDate = movedAppt.StartDateTime;
+                sched3.ActiveStartTimeOfDay = movedAppt.StartDateTime.TimeOfDay;
+                sched3.ActiveEndTimeOfDay = movedAppt.StartDateTime.TimeOfDay.Add(avg);
+                sched3.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
+                sched3.ApplyAndAlter();
+
+                // find appointments on the same server job starting an the date that our appointment started on, and
+                // give them this job context.  So that they are valid for the pending response.
+                Appointment[] appointments2 = SQLJmSupport.GetAppointmentsInRange(
+                    uci,
+                    fromDateTime,
+                    fromDateTime);
+
+                foreach (Appointment appt2 in appointments2)
                 {
-                    appt2.Tag = jc;
+                    if (appt2.Tag == null)
+                    {
+                        appt2.Tag = jc;
+                    }
                 }
+            }
+            finally
+            {
+                jc.m_jvc.m_parent.ReleasePausedRefreshing();
             }
 
             // #8407 we are already in the "user space" thread, using a diffirent thread to refresh is asking
             // for trouble.
-            jc.m_jvc.m_parent.ReleasePausedRefreshing();
             jc.m_jvc.m_parent.RefreshNow();
         }
 
@@ -1204,9 +1215,15 @@ namespace SQLjm
             Utility.SQLjmLog.Log.Info("Delete instance of " + appt.Subject + " at " + appt.StartDateTime.ToString());
 
             jc.m_jvc.m_parent.PauseRefreshingAndWait();
-            DeleteRecurringAppointmentInstance(jc, appt, uci);
-            appt.IsRemoved = true;
-            jc.m_jvc.m_parent.ReleasePausedRefreshing();
+            try
+            {
+                DeleteRecurringAppointmentInstance(jc, appt, uci);
+                appt.IsRemoved = true;
+            }
+            finally
+            {
+                jc.m_jvc.m_parent.ReleasePausedRefreshing();
+            }
             jc.m_jvc.m_parent.RefreshNow();
         }
 
@@ -1221,8 +1238,14 @@ namespace SQLjm
 
             Utility.SQLjmLog.Log.Info("Delete Job: " + appt.Subject);
             jc.m_jvc.m_parent.PauseRefreshingAndWait();
-            jc.m_jvc.Drop(uci);
-            jc.m_jvc.m_parent.ReleasePausedRefreshing();
+            try
+            {
+                jc.m_jvc.Drop(uci);
+            }
+            finally
+            {
+                jc.m_jvc.m_parent.ReleasePausedRefreshing();
+            }
             jc.m_jvc.m_parent.RefreshNow();
         }
 

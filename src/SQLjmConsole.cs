@@ -1429,11 +1429,16 @@ namespace SQLjm
                         // runs only after the release, so the reload happens once the job is gone.
                         jvc.m_parent.PauseRefreshingAndWait();
 
-                        jvc.Drop(m_context.m_uci);
-                        
-                        jvc.m_parent.RemoveJob(jvc);
+                        try
+                        {
+                            jvc.Drop(m_context.m_uci);
 
-                        jvc.m_parent.ReleasePausedRefreshing();
+                            jvc.m_parent.RemoveJob(jvc);
+                        }
+                        finally
+                        {
+                            jvc.m_parent.ReleasePausedRefreshing();
+                        }
 
                         jvc.m_parent.RefreshNow();
 

@@ -275,6 +275,29 @@ namespace SQLjm.Tests
             }
         }
 
+        /// <summary>
+        /// Runs a change with the server out of reach, as on a network failure: it fails. Once the
+        /// server is back, the view follows the server again (a job added there shows).
+        /// </summary>
+        private void Unreachable(ConsoleHarness h, string server, Action change)
+        {
+            // a pause asked for while a pass reads the jobs holds nothing
+            ConsoleHarness.WaitFor(() => !h.Server(server).IsRefreshing(), "the pass ending");
+            string file = Path.Combine(m_servers.Folder, server + ".xml");
+            File.Move(file, file + ".away");
+            try
+            {
+                Assert.ThrowsAny<Exception>(change);
+            }
+            finally
+            {
+                File.Move(file + ".away", file);
+            }
+            string added = "Added " + Interlocked.Increment(ref ms_copies);
+            new Job(OnServer(server), added).Create();
+            ConsoleHarness.WaitFor(() => h.Server(server).FindJobViewConfiguration(added) != null, "the refresh going on", 20);
+        }
+
         [Fact]
         public void DeleteAJob()
         {
@@ -292,6 +315,13 @@ namespace SQLjm.Tests
                 ConsoleHarness.WaitFor(() => InCalendar(h, refresh).All(a => !a.Visible), "the deleted job's runs gone");
                 // Its schedules were its own: they went with it.
                 Assert.Equal(new[] { 2, 4, 5 }, OnServer(dev).SharedSchedules.Cast<JobSchedule>().Select(s => s.ID).OrderBy(x => x));
+
+                // A delete that fails, from the calendar or the tree, leaves refreshing on.
+                JobViewConfiguration nightly = jsvc.FindJobViewConfiguration("Nightly schema build");
+                Appointment run = InCalendar(h, nightly).First();
+                Unreachable(h, dev, () => h.Context.m_jam.DeleteJob(run, h.Context.m_uci));
+                h.Menu(h.Node(nightly));
+                Unreachable(h, dev, () => h.Click("cmDeleteJob", null, ConsoleHarness.Yes));
             }
         }
 
@@ -385,6 +415,9 @@ namespace SQLjm.Tests
                 h.Click("1 Hour");
                 Assert.Equal(TimeSlotInterval.SixtyMinutes, h.Context.m_dayView.TimeSlotInterval);
                 Assert.Equal(new[] { "1 Hour" }, keys.Where(k => Checked(h, k)));
+                // also with the root of the tree selected
+                h.Click("15 Minute", h.Tree.Nodes[0]);
+                Assert.Equal(TimeSlotInterval.FifteenMinutes, h.Context.m_dayView.TimeSlotInterval);
             }
         }
 
@@ -488,6 +521,11 @@ namespace SQLjm.Tests
                     && Runs(h, REFRESH, next).SequenceEqual(new[] { next.AddHours(7.5) }), "the run at its new time");
                 Assert.Contains(OnServer(dev).Jobs[REFRESH].JobSchedules.Cast<JobSchedule>(),
                     js => js.FrequencyTypes == FrequencyTypes.OneTime && js.ActiveStartDate.Date.Add(js.ActiveStartTimeOfDay) == day.AddHours(10));
+
+                // A move that fails leaves refreshing on.
+                run = Run(h, REFRESH, next.AddHours(7.5));
+                run.StartDateTime = next.AddHours(10);
+                Unreachable(h, dev, () => h.Context.m_jam.AppointmentMoved(next.AddHours(7.5), run, h.Context.m_uci));
             }
         }
 
@@ -616,6 +654,12 @@ namespace SQLjm.Tests
                 ShowDay(h, next);
                 Assert.Equal(new[] { next.AddHours(7.5) }, Runs(h, REFRESH, next));
                 Assert.True(OnServer(dev).Jobs[REFRESH].JobSchedules["Mon, Wed, Fri at 07:30"].ActiveStartDate > day);
+
+                // A delete or a copy that fails leaves refreshing on.
+                Unreachable(h, dev, () => h.Context.m_jam.DeleteAppointmentInstance(Run(h, REFRESH, next.AddHours(7.5)), h.Context.m_uci));
+                Appointment run = Run(h, REFRESH, next.AddHours(7.5));
+                run.StartDateTime = next.AddHours(10);
+                Unreachable(h, dev, () => h.Context.m_jam.CopyAppointmentInstance(next.AddHours(7.5), run, h.Context.m_uci));
             }
         }
 

@@ -194,7 +194,7 @@ namespace SQLjm.User_Controls
                 Utility.SQLjmLog.Log.Error("Moving a run failed");
                 Utility.SQLjmLog.Log.Error(ex);
                 MessageBox.Show(SQLJmSupport.InnerMost(ex).Message, "Melretro SQL job manager");
-                // the manager pauses the refresh without a finally
+                // a copy to another server can fail between its pauses and its own catch
                 jsvcSource.ReleasePausedRefreshing();
                 jsvcTarget.ReleasePausedRefreshing();
                 // the server keeps its schedule, so the calendar shows it again
@@ -267,7 +267,6 @@ namespace SQLjm.User_Controls
             {
                 Utility.SQLjmLog.Log.Error(ex);
                 MessageBox.Show(SQLJmSupport.InnerMost(ex).Message, "Melretro SQL job manager");
-                jc.m_jvc.m_parent.ReleasePausedRefreshing();
             }
         }
 
@@ -296,7 +295,6 @@ namespace SQLjm.User_Controls
             {
                 Utility.SQLjmLog.Log.Error(ex);
                 MessageBox.Show(SQLJmSupport.InnerMost(ex).Message, "Melretro SQL job manager");
-                jc.m_jvc.m_parent.ReleasePausedRefreshing();
             }
         }
 

@@ -1715,9 +1715,8 @@ namespace SQLjm
 
                 cj.Stop();
 
-                // Cancelled is set first, so UpdateStatus sees a change from the previous state
-                // and then replaces it with the server's real result.
-                m_status = JobStatus.Cancelled;
+                // The status stays Running, so UpdateStatus sees the run end, hides the running
+                // appointment and takes the server's real result.
                 m_parent.RefreshNow();
                 UpdateStatus();
                 m_parent.InvokePassComplete();

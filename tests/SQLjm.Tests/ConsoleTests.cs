@@ -231,6 +231,10 @@ namespace SQLjm.Tests
                 h.Menu(h.Node(refresh));
                 h.Click("cmStart");
                 Assert.Equal(JobStatus.Running, refresh.GetStatus());
+                // The running bar shows from the run's start.
+                Appointment running = refresh.m_currentlyRunningAppt;
+                Assert.True(running.Visible);
+                Assert.True(DateTime.Now - running.StartDateTime < TimeSpan.FromMinutes(1));
                 h.Menu(h.Node(refresh));
                 Assert.DoesNotContain("cmStart", h.Shown());
                 // Not confirmed: the job keeps running.
@@ -241,6 +245,7 @@ namespace SQLjm.Tests
                 ConsoleHarness.WaitFor(() => Outcomes(refresh).Length == before + 1 && Equals(h.Node(refresh).DataKey, (int)JobStatus.Cancelled),
                     "the cancelled run's history");
                 Assert.Equal(3, Outcomes(refresh).OrderBy(e => e.InstanceID).Last().RunStatus);
+                Assert.False(running.Visible);
             }
         }
 

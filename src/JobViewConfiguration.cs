@@ -192,37 +192,42 @@ namespace SQLjm
 
             m_parent.PauseRefreshingAndWait();
 
-            Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
-            // The dialog works on a freshly loaded Job, not the cached m_job. Only on OK does that
-            // instance replace m_job.
-            Job cj = s.JobServer.Jobs[m_job.Name];
-
-            SQLjm.Job_Editing_Dialogs.RenameJobDlg renameJobDlg = new SQLjm.Job_Editing_Dialogs.RenameJobDlg(cj);
-
-            if (renameJobDlg.ShowDialog() == DialogResult.OK)
+            try
             {
-                saveToDb = true;
+                Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
+                // The dialog works on a freshly loaded Job, not the cached m_job. Only on OK does
+                // that instance replace m_job.
+                Job cj = s.JobServer.Jobs[m_job.Name];
 
-                try
+                SQLjm.Job_Editing_Dialogs.RenameJobDlg renameJobDlg = new SQLjm.Job_Editing_Dialogs.RenameJobDlg(cj);
+
+                if (renameJobDlg.ShowDialog() == DialogResult.OK)
                 {
-                    m_job = cj;
-                    m_jobName = m_job.Name;
-                    m_jobDescription = m_job.Description;
-                    m_jobOwner = m_job.OwnerLoginName;
-                    m_jobID = m_job.JobID;
-                    m_Name = m_jobName;
-                    // Every appointment subject follows the new name, including the running
-                    // placeholder.
-                    UpdateAppointmentsFields();
-                    m_parent.InvokePassComplete();
-                }
-                catch (Exception e)
-                {
-                    MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    saveToDb = true;
+
+                    try
+                    {
+                        m_job = cj;
+                        m_jobName = m_job.Name;
+                        m_jobDescription = m_job.Description;
+                        m_jobOwner = m_job.OwnerLoginName;
+                        m_jobID = m_job.JobID;
+                        m_Name = m_jobName;
+                        // Every appointment subject follows the new name, including the running
+                        // placeholder.
+                        UpdateAppointmentsFields();
+                        m_parent.InvokePassComplete();
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    }
                 }
             }
-
-            m_parent.ReleasePausedRefreshing();
+            finally
+            {
+                m_parent.ReleasePausedRefreshing();
+            }
 
             return saveToDb;
         }
@@ -233,37 +238,42 @@ namespace SQLjm
 
             m_parent.PauseRefreshingAndWait();
 
-            Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
-            Job cj = s.JobServer.Jobs[m_job.Name];
-
-            SQLjm.Job_Editing_Dialogs.EditJobDlg editJobDlg = new SQLjm.Job_Editing_Dialogs.EditJobDlg(cj);
-
-            if (editJobDlg.ShowDialog() == DialogResult.OK)
+            try
             {
-                saveToDb = true;
+                Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
+                Job cj = s.JobServer.Jobs[m_job.Name];
 
-                try
-                {
-                    m_job = cj;
-                    m_jobName = m_job.Name;
-                    m_jobDescription = m_job.Description;
-                    m_jobOwner = m_job.OwnerLoginName;
-                    m_jobID = m_job.JobID;
-                    m_Name = m_jobName;
-                    UpdateAppointmentsFields();
-                    m_parent.InvokePassComplete();
+                SQLjm.Job_Editing_Dialogs.EditJobDlg editJobDlg = new SQLjm.Job_Editing_Dialogs.EditJobDlg(cj);
 
-                    // Edit also forces an immediate refresh so changed schedules show up. Rename
-                    // only recomputes the view.
-                    m_parent.RefreshNow();
-                }
-                catch (Exception e)
+                if (editJobDlg.ShowDialog() == DialogResult.OK)
                 {
-                    MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    saveToDb = true;
+
+                    try
+                    {
+                        m_job = cj;
+                        m_jobName = m_job.Name;
+                        m_jobDescription = m_job.Description;
+                        m_jobOwner = m_job.OwnerLoginName;
+                        m_jobID = m_job.JobID;
+                        m_Name = m_jobName;
+                        UpdateAppointmentsFields();
+                        m_parent.InvokePassComplete();
+
+                        // Edit also forces an immediate refresh so changed schedules show up.
+                        // Rename only recomputes the view.
+                        m_parent.RefreshNow();
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    }
                 }
             }
-
-            m_parent.ReleasePausedRefreshing();
+            finally
+            {
+                m_parent.ReleasePausedRefreshing();
+            }
 
             return saveToDb;
         }

@@ -250,6 +250,22 @@ namespace SQLjm.Tests
         }
 
         [Fact]
+        public void EditAJobDeletedOnTheServer()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobServerViewConfiguration jsvc = h.Server(dev);
+                JobViewConfiguration refresh = jsvc.FindJobViewConfiguration("Refresh SalesDev from production");
+                // Deleted by another user before the next pass: the edit fails, and refreshing goes on.
+                OnServer(dev).Jobs[refresh.m_Name].Drop();
+                h.Menu(h.Node(refresh));
+                Record.Exception(() => h.Click("cmProperties"));
+                Assert.False(jsvc.IsPaused());
+            }
+        }
+
+        [Fact]
         public void DisableAndEnableAJob()
         {
             string dev = Dev();

@@ -1589,10 +1589,8 @@ namespace SQLjm
                         // is ordered by date, or one day may yield several all-day builds.
                         if (entry.RunDate.Date != currentDay.Date)
                         {
-                            // A day that ends with only non-success, non-failure runs produces no
-                            // entry, because only successes and failures decide the flush. The
-                            // final day, in contrast, is flushed whenever it has any run.
-                            if (iSuccessfulCountLoc + iFailureCountLoc != 0)
+                            // A day is flushed whenever it has any run, as the final day is.
+                            if (iTotalCountLoc != 0)
                             {
                                 BuildAllDayHistoricAppointment(currentDay, iSuccessfulCountLoc, iFailureCountLoc, iTotalCountLoc, m_parent.m_jobOwner, settings);
                                 count++;
@@ -1753,9 +1751,10 @@ namespace SQLjm
             {
                 Utility.SQLjmLog.Log.Error("Exception caught in Enable");
                 Utility.SQLjmLog.Log.Error(e);
+                return;
             }
 
-            // Local status is updated even if Alter failed, because the exception is caught above.
+            // Local status is updated only once Alter succeeded.
             m_parent.PauseRefreshing();
 
             if (bEnable)

@@ -192,37 +192,42 @@ namespace SQLjm
 
             m_parent.PauseRefreshingAndWait();
 
-            Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
-            // The dialog works on a freshly loaded Job, not the cached m_job. Only on OK does that
-            // instance replace m_job.
-            Job cj = s.JobServer.Jobs[m_job.Name];
-
-            SQLjm.Job_Editing_Dialogs.RenameJobDlg renameJobDlg = new SQLjm.Job_Editing_Dialogs.RenameJobDlg(cj);
-
-            if (renameJobDlg.ShowDialog() == DialogResult.OK)
+            try
             {
-                saveToDb = true;
+                Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
+                // The dialog works on a freshly loaded Job, not the cached m_job. Only on OK does
+                // that instance replace m_job.
+                Job cj = s.JobServer.Jobs[m_job.Name];
 
-                try
+                SQLjm.Job_Editing_Dialogs.RenameJobDlg renameJobDlg = new SQLjm.Job_Editing_Dialogs.RenameJobDlg(cj);
+
+                if (renameJobDlg.ShowDialog() == DialogResult.OK)
                 {
-                    m_job = cj;
-                    m_jobName = m_job.Name;
-                    m_jobDescription = m_job.Description;
-                    m_jobOwner = m_job.OwnerLoginName;
-                    m_jobID = m_job.JobID;
-                    m_Name = m_jobName;
-                    // Every appointment subject follows the new name, including the running
-                    // placeholder.
-                    UpdateAppointmentsFields();
-                    m_parent.InvokePassComplete();
-                }
-                catch (Exception e)
-                {
-                    MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    saveToDb = true;
+
+                    try
+                    {
+                        m_job = cj;
+                        m_jobName = m_job.Name;
+                        m_jobDescription = m_job.Description;
+                        m_jobOwner = m_job.OwnerLoginName;
+                        m_jobID = m_job.JobID;
+                        m_Name = m_jobName;
+                        // Every appointment subject follows the new name, including the running
+                        // placeholder.
+                        UpdateAppointmentsFields();
+                        m_parent.InvokePassComplete();
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    }
                 }
             }
-
-            m_parent.ReleasePausedRefreshing();
+            finally
+            {
+                m_parent.ReleasePausedRefreshing();
+            }
 
             return saveToDb;
         }
@@ -233,37 +238,42 @@ namespace SQLjm
 
             m_parent.PauseRefreshingAndWait();
 
-            Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
-            Job cj = s.JobServer.Jobs[m_job.Name];
-
-            SQLjm.Job_Editing_Dialogs.EditJobDlg editJobDlg = new SQLjm.Job_Editing_Dialogs.EditJobDlg(cj);
-
-            if (editJobDlg.ShowDialog() == DialogResult.OK)
+            try
             {
-                saveToDb = true;
+                Microsoft.SqlServer.Management.Smo.Server s = new Microsoft.SqlServer.Management.Smo.Server(m_parent.m_login.GetServerConnection());
+                Job cj = s.JobServer.Jobs[m_job.Name];
 
-                try
-                {
-                    m_job = cj;
-                    m_jobName = m_job.Name;
-                    m_jobDescription = m_job.Description;
-                    m_jobOwner = m_job.OwnerLoginName;
-                    m_jobID = m_job.JobID;
-                    m_Name = m_jobName;
-                    UpdateAppointmentsFields();
-                    m_parent.InvokePassComplete();
+                SQLjm.Job_Editing_Dialogs.EditJobDlg editJobDlg = new SQLjm.Job_Editing_Dialogs.EditJobDlg(cj);
 
-                    // Edit also forces an immediate refresh so changed schedules show up. Rename
-                    // only recomputes the view.
-                    m_parent.RefreshNow();
-                }
-                catch (Exception e)
+                if (editJobDlg.ShowDialog() == DialogResult.OK)
                 {
-                    MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    saveToDb = true;
+
+                    try
+                    {
+                        m_job = cj;
+                        m_jobName = m_job.Name;
+                        m_jobDescription = m_job.Description;
+                        m_jobOwner = m_job.OwnerLoginName;
+                        m_jobID = m_job.JobID;
+                        m_Name = m_jobName;
+                        UpdateAppointmentsFields();
+                        m_parent.InvokePassComplete();
+
+                        // Edit also forces an immediate refresh so changed schedules show up.
+                        // Rename only recomputes the view.
+                        m_parent.RefreshNow();
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show((e.InnerException ?? e).ToString(), "Unable to save changes");
+                    }
                 }
             }
-
-            m_parent.ReleasePausedRefreshing();
+            finally
+            {
+                m_parent.ReleasePausedRefreshing();
+            }
 
             return saveToDb;
         }
@@ -1579,10 +1589,8 @@ namespace SQLjm
                         // is ordered by date, or one day may yield several all-day builds.
                         if (entry.RunDate.Date != currentDay.Date)
                         {
-                            // A day that ends with only non-success, non-failure runs produces no
-                            // entry, because only successes and failures decide the flush. The
-                            // final day, in contrast, is flushed whenever it has any run.
-                            if (iSuccessfulCountLoc + iFailureCountLoc != 0)
+                            // A day is flushed whenever it has any run, as the final day is.
+                            if (iTotalCountLoc != 0)
                             {
                                 BuildAllDayHistoricAppointment(currentDay, iSuccessfulCountLoc, iFailureCountLoc, iTotalCountLoc, m_parent.m_jobOwner, settings);
                                 count++;
@@ -1715,9 +1723,8 @@ namespace SQLjm
 
                 cj.Stop();
 
-                // Cancelled is set first, so UpdateStatus sees a change from the previous state
-                // and then replaces it with the server's real result.
-                m_status = JobStatus.Cancelled;
+                // The status stays Running, so UpdateStatus sees the run end, hides the running
+                // appointment and takes the server's real result.
                 m_parent.RefreshNow();
                 UpdateStatus();
                 m_parent.InvokePassComplete();
@@ -1744,9 +1751,10 @@ namespace SQLjm
             {
                 Utility.SQLjmLog.Log.Error("Exception caught in Enable");
                 Utility.SQLjmLog.Log.Error(e);
+                return;
             }
 
-            // Local status is updated even if Alter failed, because the exception is caught above.
+            // Local status is updated only once Alter succeeded.
             m_parent.PauseRefreshing();
 
             if (bEnable)

@@ -232,6 +232,10 @@ namespace SQLjm.Tests
                 h.Menu(h.Node(refresh));
                 h.Click("cmStart");
                 Assert.Equal(JobStatus.Running, refresh.GetStatus());
+                // The running bar shows from the run's start.
+                Appointment running = refresh.m_currentlyRunningAppt;
+                Assert.True(running.Visible);
+                Assert.True(DateTime.Now - running.StartDateTime < TimeSpan.FromMinutes(1));
                 h.Menu(h.Node(refresh));
                 Assert.DoesNotContain("cmStart", h.Shown());
                 // Not confirmed: the job keeps running.
@@ -242,6 +246,23 @@ namespace SQLjm.Tests
                 ConsoleHarness.WaitFor(() => Outcomes(refresh).Length == before + 1 && Equals(h.Node(refresh).DataKey, (int)JobStatus.Cancelled),
                     "the cancelled run's history");
                 Assert.Equal(3, Outcomes(refresh).OrderBy(e => e.InstanceID).Last().RunStatus);
+                Assert.False(running.Visible);
+            }
+        }
+
+        [Fact]
+        public void EditAJobDeletedOnTheServer()
+        {
+            string dev = Dev();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(dev)))
+            {
+                JobServerViewConfiguration jsvc = h.Server(dev);
+                JobViewConfiguration refresh = jsvc.FindJobViewConfiguration("Refresh SalesDev from production");
+                // Deleted by another user before the next pass: the edit fails, and refreshing goes on.
+                OnServer(dev).Jobs[refresh.m_Name].Drop();
+                h.Menu(h.Node(refresh));
+                Record.Exception(() => h.Click("cmProperties"));
+                Assert.False(jsvc.IsPaused());
             }
         }
 

@@ -201,16 +201,18 @@ namespace SQLjm.Job_Editing_Dialogs
             string sqlText = Properties.Resources.ViewJobStepLogTSQL;
             Server server = m_jobStep.Parent.Parent.Parent;
             SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
-            // The shared connection must be closed on entry, since Open on an open SqlConnection
-            // throws. It is closed again below.
-            sqlConn.Open();
-
             // read through the output from the log
             using (SqlCommand sqlCmd = new SqlCommand(sqlText, sqlConn))
             {
                 sqlCmd.CommandType = CommandType.Text;
+                // This step's log, found by the job's and the step's ids.
+                sqlCmd.Parameters.Add("@job_id", SqlDbType.UniqueIdentifier).Value = m_jobStep.Parent.JobID;
+                sqlCmd.Parameters.Add("@step_id", SqlDbType.Int).Value = m_jobStep.ID;
                 try
                 {
+                    // The shared connection must be closed on entry, since Open on an open
+                    // SqlConnection throws. It is closed again below.
+                    sqlConn.Open();
                     using (SqlDataReader sqlReader = sqlCmd.ExecuteReader())
                     {
                         while (sqlReader.Read())

@@ -139,7 +139,7 @@ namespace SQLjm.Job_Editing_Dialogs
         {
             string txt = "";
             // This step's log, found by the job's and the step's ids.
-            string sql = "SELECT log FROM msdb.dbo.sysjobstepslogs WHERE step_uid IN (SELECT step_uid FROM msdb.dbo.sysjobsteps WHERE job_id = @job_id AND step_id = @step_id) ORDER BY log_id";
+            string sql = SQLjm.Properties.Resources.ViewJobStepLogTSQL;
             Microsoft.SqlServer.Management.Smo.Server svr = (Microsoft.SqlServer.Management.Smo.Server)m_jobStep.Parent.Parent.Parent;
             SqlConnection conn = svr.ConnectionContext.SqlConnectionObject;
             using (SqlCommand cmd = new SqlCommand(sql, conn))

@@ -227,7 +227,7 @@ namespace SQLjm.Job_Editing_Dialogs
             string allText;
             string newFileName;
 
-            query = "SELECT log FROM msdb.dbo.sysjobstepslogs WHERE step_uid IN (SELECT step_uid FROM msdb.dbo.sysjobsteps WHERE job_id = @job_id AND step_id = @step_id) ORDER BY log_id";
+            query = SQLjm.Properties.Resources.ViewJobStepLogTSQL;
             allText = "";
 
             Server s = m_jobStep.Parent.Parent.Parent;

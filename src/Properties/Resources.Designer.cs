@@ -92,7 +92,7 @@ namespace SQLjm.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to SELECT log FROM msdb.dbo.sysjobstepslogs ORDER BY log_id.
+        ///   Looks up a localized string similar to SELECT log FROM msdb.dbo.sysjobstepslogs WHERE step_uid IN (SELECT step_uid FROM msdb.dbo.sysjobsteps WHERE job_id = @job_id AND step_id = @step_id) ORDER BY log_id.
         /// </summary>
         internal static string ViewJobStepLogTSQL {
             get {

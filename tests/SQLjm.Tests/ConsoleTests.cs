@@ -303,7 +303,7 @@ namespace SQLjm.Tests
         /// </summary>
         private void Unreachable(ConsoleHarness h, string server, Action change)
         {
-            // a pause asked for while a pass reads the jobs holds nothing
+            // the change starts between passes, as a user's click mostly does
             ConsoleHarness.WaitFor(() => !h.Server(server).IsRefreshing(), "the pass ending");
             string file = Path.Combine(m_servers.Folder, server + ".xml");
             File.Move(file, file + ".away");

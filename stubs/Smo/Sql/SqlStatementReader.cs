@@ -48,9 +48,9 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
         private static readonly Regex s_operators = new Regex(@"\GSELECT\s+\*\s+FROM\s+" + Msdb("sysoperators"), Opt);
         private static readonly Regex s_history = new Regex(@"\GSELECT\s+TOP\s+(\d+)\s+\*\s+FROM\s+" + Msdb("sysjobhistory") +
             @"\s+ORDER\s+BY\s+(?:dbo\.sysjobhistory\.)?run_date\s+DESC", Opt);
-        // The log of all steps, or of one step found by job_id and step_id.
-        private static readonly Regex s_stepLogs = new Regex(@"\GSELECT\s+log\s+FROM\s+" + Msdb("sysjobstepslogs") + @"(?:\s+WHERE\s+step_uid\s+IN\s*\(\s*SELECT\s+step_uid\s+FROM\s+(?:msdb\.dbo\.)?sysjobsteps\s+WHERE\s+job_id\s*=\s*"
-            + Arg + @"\s+AND\s+step_id\s*=\s*" + Arg + @"\s*\))?\s+ORDER\s+BY\s+log_id", Opt);
+        // The log of one step, found by job_id and step_id.
+        private static readonly Regex s_stepLogs = new Regex(@"\GSELECT\s+log\s+FROM\s+" + Msdb("sysjobstepslogs") + @"\s+WHERE\s+step_uid\s+IN\s*\(\s*SELECT\s+step_uid\s+FROM\s+(?:msdb\.dbo\.)?sysjobsteps\s+WHERE\s+job_id\s*=\s*"
+            + Arg + @"\s+AND\s+step_id\s*=\s*" + Arg + @"\s*\)\s+ORDER\s+BY\s+log_id", Opt);
         private static readonly Regex s_service = new Regex(@"\GEXEC\s+" + Master + @"xp_servicecontrol\s+" + Arg + @"\s*,\s*" + Arg, Opt);
         private static readonly Regex s_dirTree = new Regex(@"\GEXEC\s+" + Master + @"xp_dirtree\s+" + Arg + @"\s*,\s*" + Arg + @"\s*,\s*" + Arg, Opt);
         private static readonly Regex s_bulk = new Regex(@"\GSELECT\s+BulkColumn\s+FROM\s+OPENROWSET\s*\(\s*BULK\s+" + Arg + @"\s*,\s*SINGLE_CLOB\s*\)\s*AS\s+\w+", Opt);
@@ -161,7 +161,7 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
                         break;
                     case 3:
                         InMsdb(m, db, "sysjobstepslogs");
-                        r.Table = StepLogs(st, m.Groups[1].Success ? new[] { Value(m.Groups[1].Value, pars), Value(m.Groups[2].Value, pars) } : null);
+                        r.Table = StepLogs(st, Value(m.Groups[1].Value, pars), Value(m.Groups[2].Value, pars));
                         break;
                     case 4:
                         r.Table = ServiceControl(st, Value(m.Groups[1].Value, pars) as string, Value(m.Groups[2].Value, pars) as string);
@@ -304,15 +304,15 @@ namespace Microsoft.SqlServer.Management.Smo.Sql
             return t;
         }
 
-        /// <summary>ids: null for all steps, else the job_id and step_id of one (NULL matches none).</summary>
-        private static DataTable StepLogs(ServerState st, object[] ids)
+        /// <summary>The log of the step with this job_id and step_id (NULL matches none).</summary>
+        private static DataTable StepLogs(ServerState st, object jobId, object stepId)
         {
             DataTable t = Table("log", typeof(string));
             lock (st.Sync)
             {
                 // sysjobstepslogs holds one row per step that logged to the table, in the order they were written.
                 var logs = from j in st.Jobs from s in j.Steps where (s.Log.Length > 0 || s.LogDate > DateTime.MinValue)
-                           && (ids == null || string.Equals(j.JobID.ToString(), Convert.ToString(ids[0]), StringComparison.OrdinalIgnoreCase) && s.ID == Convert.ToInt32(ids[1]))
+                           && string.Equals(j.JobID.ToString(), Convert.ToString(jobId), StringComparison.OrdinalIgnoreCase) && s.ID == Convert.ToInt32(stepId)
                            orderby s.LogDate select s.Log;
                 foreach (string log in logs)
                 {

@@ -40,7 +40,7 @@ namespace SQLjm
 
         #region Windows Form Designer generated code
 
-        private System.Windows.Forms.Panel Form1_Fill_Panel;
+        private System.Windows.Forms.Panel SQLjmConsole_Fill_Panel;
         private DevComponents.DotNetBar.PanelEx pnNav;
         private UltraTree utJobs;
         private DevComponents.DotNetBar.PanelEx panelEx2;
@@ -246,7 +246,7 @@ namespace SQLjm
             this.panelEx2 = new DevComponents.DotNetBar.PanelEx();
             this.ultraLabel1 = new Infragistics.Win.Misc.UltraLabel();
             this.outlookCalendarPane1 = new UltraWinSchedule_Outlook_CS.OutlookCalendarPane();
-            this.Form1_Fill_Panel = new System.Windows.Forms.Panel();
+            this.SQLjmConsole_Fill_Panel = new System.Windows.Forms.Panel();
             this.ucPanel = new DevComponents.DotNetBar.PanelEx();
             this.splitter1 = new System.Windows.Forms.Splitter();
             this._SQLjmConsole_Toolbars_Dock_Area_Left = new Infragistics.Win.UltraWinToolbars.UltraToolbarsDockArea();
@@ -258,7 +258,7 @@ namespace SQLjm
             this.pnNav.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.utJobs)).BeginInit();
             this.panelEx2.SuspendLayout();
-            this.Form1_Fill_Panel.SuspendLayout();
+            this.SQLjmConsole_Fill_Panel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.utm_Menus)).BeginInit();
             this.SuspendLayout();
             // 
@@ -359,17 +359,17 @@ namespace SQLjm
             this.outlookCalendarPane1.Size = new System.Drawing.Size(159, 145);
             this.outlookCalendarPane1.TabIndex = 0;
             // 
-            // Form1_Fill_Panel
+            // SQLjmConsole_Fill_Panel
             // 
-            this.Form1_Fill_Panel.Controls.Add(this.ucPanel);
-            this.Form1_Fill_Panel.Controls.Add(this.splitter1);
-            this.Form1_Fill_Panel.Controls.Add(this.pnNav);
-            this.Form1_Fill_Panel.Cursor = System.Windows.Forms.Cursors.Default;
-            this.Form1_Fill_Panel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.Form1_Fill_Panel.Location = new System.Drawing.Point(4, 181);
-            this.Form1_Fill_Panel.Name = "Form1_Fill_Panel";
-            this.Form1_Fill_Panel.Size = new System.Drawing.Size(819, 402);
-            this.Form1_Fill_Panel.TabIndex = 0;
+            this.SQLjmConsole_Fill_Panel.Controls.Add(this.ucPanel);
+            this.SQLjmConsole_Fill_Panel.Controls.Add(this.splitter1);
+            this.SQLjmConsole_Fill_Panel.Controls.Add(this.pnNav);
+            this.SQLjmConsole_Fill_Panel.Cursor = System.Windows.Forms.Cursors.Default;
+            this.SQLjmConsole_Fill_Panel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.SQLjmConsole_Fill_Panel.Location = new System.Drawing.Point(4, 181);
+            this.SQLjmConsole_Fill_Panel.Name = "SQLjmConsole_Fill_Panel";
+            this.SQLjmConsole_Fill_Panel.Size = new System.Drawing.Size(819, 402);
+            this.SQLjmConsole_Fill_Panel.TabIndex = 0;
             // 
             // ucPanel
             // 
@@ -831,7 +831,7 @@ namespace SQLjm
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(827, 587);
-            this.Controls.Add(this.Form1_Fill_Panel);
+            this.Controls.Add(this.SQLjmConsole_Fill_Panel);
             this.Controls.Add(this._SQLjmConsole_Toolbars_Dock_Area_Left);
             this.Controls.Add(this._SQLjmConsole_Toolbars_Dock_Area_Right);
             this.Controls.Add(this._SQLjmConsole_Toolbars_Dock_Area_Top);
@@ -846,7 +846,7 @@ namespace SQLjm
             this.pnNav.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.utJobs)).EndInit();
             this.panelEx2.ResumeLayout(false);
-            this.Form1_Fill_Panel.ResumeLayout(false);
+            this.SQLjmConsole_Fill_Panel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.utm_Menus)).EndInit();
             this.ResumeLayout(false);
 

@@ -396,9 +396,7 @@ namespace SQLjm
 			}
 
 			// create new wrapper and return it
-			ControlledJobSchedule controlledJS = new ControlledJobSchedule(newJS);
-
-			return controlledJS;
+			return new ControlledJobSchedule(newJS);
 		}
 
 		/// <summary>
@@ -533,7 +531,6 @@ namespace SQLjm
 			// Takes the last digit to choose the suffix, for example 22 gives 2 and so "22nd".
 			Int32 imod = iday % 10;
 			string sday = "";
-			string sres;
 
 			// 11th, 12th and 13th
 			if( iday % 100 >= 11 && iday % 100 <= 13 )
@@ -576,9 +573,7 @@ namespace SQLjm
 				}
 			}
 
-			sres = iday.ToString() + sday;
-
-			return sres;
+			return iday.ToString() + sday;
 		}
 
 		/// <summary>
@@ -881,9 +876,7 @@ namespace SQLjm
 
             // The three parts are joined with single spaces, so an unknown frequency type gives
             // text that starts with a space.
-            string text = freqType + " " + sub + " " + activeDate;
-
-            return text;
+            return freqType + " " + sub + " " + activeDate;
         }
     }
 }

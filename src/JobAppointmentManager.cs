@@ -1719,9 +1719,7 @@ namespace SQLjm
             sched3.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
             sched3.ApplyAndAlter();
 
-            Appointment appt = jvc.HandleJobSchedule(sched3.m_jobSchedule, m_context.m_settings);
-
-            return appt;
+            return jvc.HandleJobSchedule(sched3.m_jobSchedule, m_context.m_settings);
         }
 
         //#7166 Watcher 3.04

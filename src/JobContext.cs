@@ -529,8 +529,7 @@ namespace SQLjm
 		{
 			get
 			{
-				string starting = string.Format("Multiple Executions: {0} ({1} of {2} successful)", m_jvc.m_Name, m_iSuccessfulCount, m_iTotalCount );
-				return starting;
+				return string.Format("Multiple Executions: {0} ({1} of {2} successful)", m_jvc.m_Name, m_iSuccessfulCount, m_iTotalCount );
 			}
 			
 			set {}

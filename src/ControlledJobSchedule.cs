@@ -852,7 +852,7 @@ namespace SQLjm
 
             // An odd sub-day type value is taken as a single run at the start time; even values
             // are read as repeats across the start and end times.
-            if(((int)js.FrequencySubDayType & 1) == 0)
+            if((js.FrequencySubDayType & FrequencySubDayTypes.Once) == 0)
             {
                 // The enum name is used directly as the unit, for example an interval of 15 with
                 // Minute gives "every 15 Minute(s) between".

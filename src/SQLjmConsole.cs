@@ -840,7 +840,7 @@ namespace SQLjm
 
             // The range runs Monday plus 4 days, so Monday through Friday; weekend days are never
             // part of a work week.
-            sDR.Add(date, date.AddDays((double)4));
+            sDR.Add(date, date.AddDays(4));
         }
 
         /// <summary>

@@ -332,9 +332,9 @@ namespace SQLjm
                 return;
             }
 
-            UltraTreeNode linodeTree = utJobs.Nodes[0];
+            UltraTreeNode rootNode = utJobs.Nodes[0];
 
-            foreach(UltraTreeNode nserv in linodeTree.Nodes)
+            foreach(UltraTreeNode nserv in rootNode.Nodes)
             {
                 JobServerViewConfiguration jvcTreeServer = (JobServerViewConfiguration)nserv.Tag;
 
@@ -1116,27 +1116,27 @@ namespace SQLjm
                                 // Check if server is already registered:
 
                                 // get the real server name for the admittedly obscure serverName that the user input
-                                string input = sl.GetRealName();
+                                string realName = sl.GetRealName();
 
                                 // check to see if the real server name is already registrered
-                                TwoStrings newEntry = null;
+                                TwoStrings knownEntry = null;
                                 // Duplicates are found by the resolved server name, so two
                                 // spellings of one server are caught.
                                 foreach(TwoStrings ts in registeredServerTS)
                                 {
-                                    if(ts.m_str2 == input)
+                                    if(ts.m_str2 == realName)
                                     {
                                         // the server is already known
-                                        newEntry = ts;
+                                        knownEntry = ts;
                                         break;
                                     }
                                 }
 
                                 // A blank resolved name never counts as a duplicate and goes on to
                                 // registration.
-                                if (newEntry != null && input.Length > 0)
+                                if (knownEntry != null && realName.Length > 0)
                                 {
-                                    System.Windows.Forms.MessageBox.Show("This server is already registered. Resolved name: " + input, "Server already registered.", MessageBoxButtons.OK);
+                                    System.Windows.Forms.MessageBox.Show("This server is already registered. Resolved name: " + realName, "Server already registered.", MessageBoxButtons.OK);
                                 }
                                 else
                                 {
@@ -2117,16 +2117,16 @@ namespace SQLjm
 
             // Sometimes, the unregister works so fast that it pulls in the sync from the end of the refresh cylcle
             // this will cause errant behavior including re-adding the server to the calendar and pulling in the jobs.
-            DateTime lastUpdateTin = DateTime.MinValue;
+            DateTime lastUpdateTime = DateTime.MinValue;
 
             if (m_lastForcedUpdate.ContainsKey(jsvc))
             {
-                lastUpdateTin = m_lastForcedUpdate[jsvc];
+                lastUpdateTime = m_lastForcedUpdate[jsvc];
             }
 
             // A server with no entry measures from DateTime.MinValue, so its first sync always
             // passes the 2-second test.
-            TimeSpan sinceLastUpdate = DateTime.Now - lastUpdateTin;
+            TimeSpan sinceLastUpdate = DateTime.Now - lastUpdateTime;
 
             // Syncs for one server closer than 2 seconds apart are dropped. For example, a sync at
             // t = 0 s runs, one at t = 1.5 s returns here, and one at t = 2.1 s runs again. This
@@ -2567,16 +2567,16 @@ namespace SQLjm
 
                 // DataKey holds the (int)JobStatus written by UpdateTreeStatus. It indexes
                 // m_toolTips directly.
-                int nodeType = (int)ultNode.DataKey;
+                int statusIndex = (int)ultNode.DataKey;
 
                 // Any status value past the end of the tooltip list shows no tooltip instead of
                 // throwing.
-                if (nodeType >= m_toolTips.Count)
+                if (statusIndex >= m_toolTips.Count)
                 {
                     return;
                 }
 
-                string tipTxt = m_toolTips[nodeType];
+                string tipTxt = m_toolTips[statusIndex];
 
                 UltraToolTipInfo tipInfo = new UltraToolTipInfo(
                     tipTxt,
@@ -2584,7 +2584,7 @@ namespace SQLjm
                     "Details:",
                     DefaultableBoolean.True);
 
-                Trace.WriteLine("Tooltip: " + tipTxt + "  " + nodeType.ToString());
+                Trace.WriteLine("Tooltip: " + tipTxt + "  " + statusIndex.ToString());
                 tipInfo.Appearance.BackColor = m_context.m_settings.m_vs.m_toolTipBackground1;
                 tipInfo.Appearance.BackColor2 = m_context.m_settings.m_vs.m_toolTipBackground2;
                 tipInfo.Appearance.BackGradientStyle = m_context.m_settings.m_vs.m_toolTipGradientStyle;

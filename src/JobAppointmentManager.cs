@@ -98,33 +98,33 @@ namespace SQLjm
 
             // Get the appointments in the day
             Appointment[] appts = SQLJmSupport.GetAppointmentsInRange(uci, day.Date, day.Date.AddDays(1).AddSeconds(-1));
-            List<Appointment> appts2 = new List<Appointment>();
+            List<Appointment> timedAppts = new List<Appointment>();
             foreach (Appointment a in appts)
             {
                 if (!a.AllDayEvent)
                 {
-                    appts2.Add(a);
+                    timedAppts.Add(a);
                 }
             }
 
             // #9218 Watcher 3.1.1
             System.Diagnostics.Trace.WriteLine("IndentifyConflicts. Date: " + day.Date.ToString() +
-                " All Appt count: " + appts2.Count);
+                " All Appt count: " + timedAppts.Count);
             
             // Each pass takes every appointment on the first remaining appointment's server and
             // removes them, so the loop ends after one pass per server and conflicts are only
             // compared within one server.
-            while (appts2.Count > 0)
+            while (timedAppts.Count > 0)
             {
 
                 List<Appointment> aSameServer = new List<Appointment>();
                 // Every appointment in the day is assumed to carry a JobContext in Tag; a null Tag
                 // throws here.
-                JobContext jc = (JobContext)appts2[0].Tag;
+                JobContext jc = (JobContext)timedAppts[0].Tag;
                 string servername = jc.m_jvc.m_parent.m_Name;
 
                 // Build a list of the appointments that are on the same server.
-                foreach (Appointment a2 in appts2)
+                foreach (Appointment a2 in timedAppts)
                 {
                     jc = (JobContext)a2.Tag;
                     if (servername == jc.m_jvc.m_parent.m_Name)
@@ -138,7 +138,7 @@ namespace SQLjm
                 // so we dont infinitly loop.
                 foreach (Appointment a3 in aSameServer)
                 {
-                    appts2.Remove(a3);
+                    timedAppts.Remove(a3);
                 }
 
                 // Sort the new list by starttime.
@@ -480,19 +480,19 @@ namespace SQLjm
 
             // loop for the days that have been initialized so that we can
             // update the time indicator.
-            Appointment[] appointments2;
-            JobContext jc2;
+            Appointment[] dayAppointments;
+            JobContext dayContext;
             foreach (DateTime day in m_daysInitialized)
             {
-                appointments2 = SQLJmSupport.GetAppointmentsInRange(
+                dayAppointments = SQLJmSupport.GetAppointmentsInRange(
                     uci,
                     day,
                     day.AddDays(1).AddSeconds(-1));
 
-                foreach (Appointment appt2 in appointments2)
+                foreach (Appointment dayAppt in dayAppointments)
                 {
-                    jc2 = (JobContext)appt2.Tag;
-                    jc2.m_jvc.TimeUpdate(uci, appt2);
+                    dayContext = (JobContext)dayAppt.Tag;
+                    dayContext.m_jvc.TimeUpdate(uci, dayAppt);
                 }
             }
         }
@@ -1054,28 +1054,28 @@ namespace SQLjm
             {
                 // Basically setup up a date based schedule based on the one we dropped.
                 TimeSpan avg = jc.m_jvc.AverageExecutionTime();
-                ControlledJobSchedule sched3 = jc.m_jobSchedule.Copy(jc.m_jvc, 
+                ControlledJobSchedule oneTimeSched = jc.m_jobSchedule.Copy(jc.m_jvc, 
                     GenerateInteralSqlJMObjectName(jc.m_jvc.m_parent, jc.m_jobSchedule.Name, jc.m_jobSchedule));
 
-                sched3.ActiveStartDate = movedAppt.StartDateTime;
-                sched3.ActiveEndDate = movedAppt.StartDateTime;
-                sched3.ActiveStartTimeOfDay = movedAppt.StartDateTime.TimeOfDay;
-                sched3.ActiveEndTimeOfDay = movedAppt.StartDateTime.TimeOfDay.Add(avg);
-                sched3.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
-                sched3.ApplyAndAlter();
+                oneTimeSched.ActiveStartDate = movedAppt.StartDateTime;
+                oneTimeSched.ActiveEndDate = movedAppt.StartDateTime;
+                oneTimeSched.ActiveStartTimeOfDay = movedAppt.StartDateTime.TimeOfDay;
+                oneTimeSched.ActiveEndTimeOfDay = movedAppt.StartDateTime.TimeOfDay.Add(avg);
+                oneTimeSched.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
+                oneTimeSched.ApplyAndAlter();
 
                 // find appointments on the same server job starting an the date that our appointment started on, and
                 // give them this job context.  So that they are valid for the pending response.
-                Appointment[] appointments2 = SQLJmSupport.GetAppointmentsInRange(
+                Appointment[] fromAppointments = SQLJmSupport.GetAppointmentsInRange(
                     uci,
                     fromDateTime,
                     fromDateTime);
 
-                foreach (Appointment appt2 in appointments2)
+                foreach (Appointment fromAppt in fromAppointments)
                 {
-                    if (appt2.Tag == null)
+                    if (fromAppt.Tag == null)
                     {
-                        appt2.Tag = jc;
+                        fromAppt.Tag = jc;
                     }
                 }
             }
@@ -1710,16 +1710,16 @@ namespace SQLjm
             }
 
             // Basically setup up a date based schedule based on the one we copied earlier.
-            ControlledJobSchedule sched3 = new ControlledJobSchedule(sched);
+            ControlledJobSchedule oneTimeSched = new ControlledJobSchedule(sched);
             TimeSpan avg = jc.m_jvc.AverageExecutionTime();
-            sched3.ActiveStartDate = movedAppt.StartDateTime;
-            sched3.ActiveEndDate = movedAppt.StartDateTime;
-            sched3.ActiveStartTimeOfDay = movedAppt.StartDateTime.TimeOfDay;
-            sched3.ActiveEndTimeOfDay = movedAppt.StartDateTime.TimeOfDay.Add(avg);
-            sched3.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
-            sched3.ApplyAndAlter();
+            oneTimeSched.ActiveStartDate = movedAppt.StartDateTime;
+            oneTimeSched.ActiveEndDate = movedAppt.StartDateTime;
+            oneTimeSched.ActiveStartTimeOfDay = movedAppt.StartDateTime.TimeOfDay;
+            oneTimeSched.ActiveEndTimeOfDay = movedAppt.StartDateTime.TimeOfDay.Add(avg);
+            oneTimeSched.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
+            oneTimeSched.ApplyAndAlter();
 
-            return jvc.HandleJobSchedule(sched3.m_jobSchedule, m_context.m_settings);
+            return jvc.HandleJobSchedule(oneTimeSched.m_jobSchedule, m_context.m_settings);
         }
 
         //#7166 Watcher 3.04

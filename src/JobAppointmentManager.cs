@@ -1487,11 +1487,11 @@ namespace SQLjm
             string name = sourceJob.Name;
             // The suffix starts at 0, so if "Backup" exists the next tries are "Backup0",
             // "Backup1" and so on.
-            int randomSuffix = 0;
+            int suffix = 0;
             while (jsvc.m_server.JobServer.Jobs.Contains(name))
             {
-                name = sourceJob.Name + randomSuffix.ToString();
-                randomSuffix += 1;
+                name = sourceJob.Name + suffix.ToString();
+                suffix += 1;
             }
 
             // Create the new job with a copy of its properties
@@ -1510,9 +1510,9 @@ namespace SQLjm
                 try {
                     if (sourceJob.OperatorToEmail != null && sourceJob.OperatorToEmail.Trim().Length > 0)
                         targetJob.OperatorToEmail = CopyOperator(targetJobServer, sourceJob.Parent.Operators[sourceJob.OperatorToEmail]).Name;
-                } catch (Exception email) {
+                } catch (Exception emailEx) {
                     Utility.SQLjmLog.Log.Error("Exception caught calling CopyOperator for OperatorToEmail");
-                    Utility.SQLjmLog.Log.Error(email);
+                    Utility.SQLjmLog.Log.Error(emailEx);
                     targetJob.OperatorToEmail = "";
                 }
 
@@ -1520,9 +1520,9 @@ namespace SQLjm
                 try {
                     if (sourceJob.OperatorToNetSend != null && sourceJob.OperatorToNetSend.Trim().Length > 0)
                         targetJob.OperatorToNetSend = CopyOperator(targetJobServer, sourceJob.Parent.Operators[sourceJob.OperatorToNetSend]).Name;
-                } catch (Exception email2) {
+                } catch (Exception netSendEx) {
                     Utility.SQLjmLog.Log.Error("Exception caught calling CopyOperator for OperatorToNetSend");
-                    Utility.SQLjmLog.Log.Error(email2);
+                    Utility.SQLjmLog.Log.Error(netSendEx);
                     targetJob.OperatorToNetSend = "";
                 }
 
@@ -1530,9 +1530,9 @@ namespace SQLjm
                 try {
                     if (sourceJob.OperatorToPage != null && sourceJob.OperatorToPage.Trim().Length > 0)
                         targetJob.OperatorToPage = CopyOperator(targetJobServer, sourceJob.Parent.Operators[sourceJob.OperatorToPage]).Name;
-                } catch (Exception email3) {
+                } catch (Exception pageEx) {
                     Utility.SQLjmLog.Log.Error("Exception caught calling CopyOperator for OperatorToPage");
-                    Utility.SQLjmLog.Log.Error(email3);
+                    Utility.SQLjmLog.Log.Error(pageEx);
                     targetJob.OperatorToPage = "";
                 }
                 // A failed owner login copy leaves the owner empty rather than stopping the job
@@ -1540,9 +1540,9 @@ namespace SQLjm
                 try {
                     if (sourceJob.OwnerLoginName != null && sourceJob.OwnerLoginName.Trim().Length > 0)
                         targetJob.OwnerLoginName = CopyLogin(targetServer, sourceJob.Parent.Parent.Logins[sourceJob.OwnerLoginName]).Name;
-                } catch (Exception email4) {
+                } catch (Exception loginEx) {
                     Utility.SQLjmLog.Log.Error("Exception caught calling CopyLogin");
-                    Utility.SQLjmLog.Log.Error(email4);
+                    Utility.SQLjmLog.Log.Error(loginEx);
                     targetJob.OwnerLoginName = "";
                 }
 
@@ -1571,11 +1571,11 @@ namespace SQLjm
                 {
                     // Loop  over the steps in the source and find the job schedules, copy over the proxy accounts
                     // if they do not already exist.
-                    foreach (JobStep stepAF in sourceJob.JobSteps)
+                    foreach (JobStep proxyStep in sourceJob.JobSteps)
                     {
-                        if (stepAF.ProxyName != null && stepAF.ProxyName.Trim().Length > 0)
+                        if (proxyStep.ProxyName != null && proxyStep.ProxyName.Trim().Length > 0)
                         {
-                            Microsoft.SqlServer.Management.Smo.Agent.ProxyAccount pa = sourceJobServer.ProxyAccounts[stepAF.ProxyName];
+                            Microsoft.SqlServer.Management.Smo.Agent.ProxyAccount pa = sourceJobServer.ProxyAccounts[proxyStep.ProxyName];
                             CopyProxyAccount(targetJobServer, pa);
                         }
                     }

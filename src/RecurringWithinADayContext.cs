@@ -107,7 +107,7 @@ namespace SQLjm
                 // day, so startTime is expected to be midnight.
                 Appointment[] appts = SQLJmSupport.GetAppointmentsInRange(uci, startTime, startTime.AddDays(1).AddSeconds(-1));
                 { 
-                List<Appointment> noClue = new List<Appointment>();
+                List<Appointment> foundOnDay = new List<Appointment>();
                 foreach (Appointment appt in appts)
                 {
                     JobContext context = (JobContext)appt.Tag;
@@ -115,16 +115,16 @@ namespace SQLjm
                     // one here throws.
                     if (context.m_contextType == JobContextTypes.SubDayEvent && ((SubDayContext)context).m_parent.m_jobContextID == this.m_jobContextID)
                     {
-                        noClue.Add(appt);
+                        foundOnDay.Add(appt);
                     }
                 }
                 // The sweep runs only when the calendar holds a different number of this context's
                 // sub-day appointments than were just removed from the list. Matches that were
                 // already removed above are passed to RemoveAppointment again.
-                if (noClue.Count != toRemove.Count)
+                if (foundOnDay.Count != toRemove.Count)
                 {
                     Log.Info("Invoking orphan hack!");
-                    foreach (Appointment appt in noClue)
+                    foreach (Appointment appt in foundOnDay)
                     {
                         JobContext context = (JobContext)appt.Tag;
                         context.RemoveAppointment(uci, appt);

@@ -33,10 +33,10 @@ namespace SQLjm
                     JobContext context = (JobContext)a.Tag;
                     if (context != null)
                     {
-                        EditorWithTextUIElement senderUI = drawParams.Element.GetDescendant(typeof(Infragistics.Win.EditorWithTextUIElement)) as EditorWithTextUIElement;
-                        // senderUI is dereferenced without a check, so this assumes any tagged
+                        EditorWithTextUIElement editorUI = drawParams.Element.GetDescendant(typeof(Infragistics.Win.EditorWithTextUIElement)) as EditorWithTextUIElement;
+                        // editorUI is dereferenced without a check, so this assumes any tagged
                         // appointment element contains an editor text element.
-                        TextUIElement tui = senderUI.GetDescendant(typeof(TextUIElement)) as TextUIElement;
+                        TextUIElement tui = editorUI.GetDescendant(typeof(TextUIElement)) as TextUIElement;
                         if (tui != null)
                         {
                             tui.Text = context.Name;

@@ -336,12 +336,12 @@ namespace SQLjm
 
             foreach(UltraTreeNode nserv in rootNode.Nodes)
             {
-                JobServerViewConfiguration jvcTreeServer = (JobServerViewConfiguration)nserv.Tag;
+                JobServerViewConfiguration jsvcTreeServer = (JobServerViewConfiguration)nserv.Tag;
 
                 // Need to recompute server status based on job states
-                jvcTreeServer.RollupStatus();
+                jsvcTreeServer.RollupStatus();
 
-                JobStatus jstat = jvcTreeServer.GetStatus();
+                JobStatus jstat = jsvcTreeServer.GetStatus();
 
                 // The status value is both the image index and the tooltip key, so the image list
                 // and the tooltip list must follow JobStatus order.
@@ -356,7 +356,7 @@ namespace SQLjm
                 {
                     cl = Color.Red;
                 }
-                else if (!jvcTreeServer.IsHistoryLoaded())
+                else if (!jsvcTreeServer.IsHistoryLoaded())
                 {
                     cl = Color.Gray;
                 }

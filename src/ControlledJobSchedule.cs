@@ -396,9 +396,7 @@ namespace SQLjm
 			}
 
 			// create new wrapper and return it
-			ControlledJobSchedule controlledJS = new ControlledJobSchedule(newJS);
-
-			return controlledJS;
+			return new ControlledJobSchedule(newJS);
 		}
 
 		/// <summary>
@@ -533,7 +531,6 @@ namespace SQLjm
 			// Takes the last digit to choose the suffix, for example 22 gives 2 and so "22nd".
 			Int32 imod = iday % 10;
 			string sday = "";
-			string sres;
 
 			// 11th, 12th and 13th
 			if( iday % 100 >= 11 && iday % 100 <= 13 )
@@ -576,9 +573,7 @@ namespace SQLjm
 				}
 			}
 
-			sres = iday.ToString() + sday;
-
-			return sres;
+			return iday.ToString() + sday;
 		}
 
 		/// <summary>
@@ -857,7 +852,7 @@ namespace SQLjm
 
             // An odd sub-day type value is taken as a single run at the start time; even values
             // are read as repeats across the start and end times.
-            if(((int)js.FrequencySubDayType & 1) == 0)
+            if((js.FrequencySubDayType & FrequencySubDayTypes.Once) == 0)
             {
                 // The enum name is used directly as the unit, for example an interval of 15 with
                 // Minute gives "every 15 Minute(s) between".
@@ -881,9 +876,7 @@ namespace SQLjm
 
             // The three parts are joined with single spaces, so an unknown frequency type gives
             // text that starts with a space.
-            string text = freqType + " " + sub + " " + activeDate;
-
-            return text;
+            return freqType + " " + sub + " " + activeDate;
         }
     }
 }

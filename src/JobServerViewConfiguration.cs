@@ -587,9 +587,9 @@ namespace SQLjm
 				{
 					// The length check keeps Substring from throwing on names shorter than the
 					// prefix. Only schedules whose names start with this prefix are ever dropped.
-					if (js.Name.Length >= "SqlJmCreatedObject".Length)
+					if (js.Name.Length >= SQLjmConfiguration.SQLCREATEDOBJECTNAME.Length)
 					{
-						if (js.Name.Substring(0, "SqlJmCreatedObject".Length).CompareTo("SqlJmCreatedObject") == 0)
+						if (js.Name.Substring(0, SQLjmConfiguration.SQLCREATEDOBJECTNAME.Length).CompareTo(SQLjmConfiguration.SQLCREATEDOBJECTNAME) == 0)
 						{
 							// A matching schedule is removed if it is disabled or if no job uses
 							// it.

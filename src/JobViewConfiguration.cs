@@ -1315,7 +1315,7 @@ namespace SQLjm
             {
                 // Only schedules whose name starts with this prefix (case-sensitive, ordinal) are
                 // ever dropped. Schedules made by users are never touched.
-                string start = "SqlJmCreatedObject";
+                string start = SQLjmConfiguration.SQLCREATEDOBJECTNAME;
 
                 if (jobSch.Name.Length >= start.Length && jobSch.Name.Substring(0, start.Length).CompareTo(start) == 0)
                 {

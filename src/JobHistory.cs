@@ -238,7 +238,7 @@ namespace SQLjm
             foreach (JobHistoryEntry jhe in m_jobHistory)
             {
                 // Only successful whole-job runs (status 1, step 0) are averaged.
-                if (jhe.RunStatus == 1 && jhe.StepID == 0)
+                if (jhe.RunStatus == (int)JobStatus.Success && jhe.StepID == 0)
                 {
                     count++;
                     summedTime += jhe.RunDuration;

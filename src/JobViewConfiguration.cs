@@ -1243,7 +1243,7 @@ namespace SQLjm
             appt.Locked = true;
             appt.Owner = jobOwner;
 
-            if (r.RunStatus == 0)
+            if (r.RunStatus == (int)JobStatus.Failed)
             {
                 appt.BarColor = Color.Red;
                 appt.Appearance.AlphaLevel = 0;

@@ -734,12 +734,12 @@ namespace SQLjm
 			if (ld.ChangesDetected)
 			{
 				// unlink the removed entries from the list
-				foreach (JobViewConfiguration jvc in (List<object>)ld.m_toRemove)
+				foreach (JobViewConfiguration jvc in ld.m_toRemove)
 				{
 					this.m_jobViews.Remove(jvc);
 				}
 				// we have to create a jvc for each leftover job.
-				foreach (Job j in (List<object>)ld.m_toAdd)
+				foreach (Job j in ld.m_toAdd)
 				{
 					this.AddJob(j);
 				}

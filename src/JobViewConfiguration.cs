@@ -110,8 +110,7 @@ namespace SQLjm
 
             try
             {
-                Job currentJob = s.JobServer.Jobs[m_job.Name];
-                return currentJob;
+                return s.JobServer.Jobs[m_job.Name];
             }
             catch (Exception)
             {
@@ -1474,7 +1473,6 @@ namespace SQLjm
 
                 foreach (Appointment appt in ld.m_toRemove)
                 {
-                    JobContext jc = (JobContext)appt.Tag;
                     // Only the list entry goes away. The appointment stays in any calendar
                     // collection it was added to.
                     m_appts.Remove(appt);
@@ -1520,8 +1518,7 @@ namespace SQLjm
                 m_history = new JobHistory(m_job);
             }
 
-            bool didInsert = m_history.AddHistoricRecord(jhe);
-            return didInsert;
+            return m_history.AddHistoricRecord(jhe);
         }
 
         public void CalulateDailyAverage()

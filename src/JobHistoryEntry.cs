@@ -132,8 +132,7 @@ namespace SQLjm
         public string Status()
         {
             // Values outside JobStatus fall through to the final return.
-            JobStatus js = (JobStatus) RunStatus;
-            switch(js)
+            switch((JobStatus) RunStatus)
             {
                 case JobStatus.Failed: return "Failed";
                 case JobStatus.Success: return "Success";

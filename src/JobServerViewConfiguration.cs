@@ -514,9 +514,8 @@ namespace SQLjm
 		}
 		private void GetServerTime()
 		{
-			string name = m_server.Name;
 			// Only the host part of an "host\instance" name is passed to the remote-time lookup.
-			string[] names = name.Split('\\');
+			string[] names = m_server.Name.Split('\\');
 			// The fallback makes the offset zero, so GetRemoteTime returns local time whenever the
 			// remote lookup fails.
 			DateTime rt = DateTime.Now;  // if unable - use local time as remote
@@ -837,13 +836,11 @@ namespace SQLjm
 					{
 						// The rate is in seconds. After slow operations find changes, the wait is
 						// a tenth of it; a rate of 30 gives a 3000 ms wait instead of 30000 ms.
-						int sleeptime = settings.m_serverRefreshRate * 1000;
-						m_eStopRefreshing.WaitOne(sleeptime, false);
+						m_eStopRefreshing.WaitOne(settings.m_serverRefreshRate * 1000, false);
 					}
 					else
 					{
-						int sleeptime = settings.m_serverRefreshRate * 100;
-						m_eStopRefreshing.WaitOne(sleeptime, false);
+						m_eStopRefreshing.WaitOne(settings.m_serverRefreshRate * 100, false);
 					}
 				}
 			}

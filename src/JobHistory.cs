@@ -260,8 +260,8 @@ namespace SQLjm
         {
             // A sentinel returned unchanged when there are no step 0 entries.
             TimeSpan minTime = new TimeSpan(999999, 0, 0, 0, 0);
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
+            bool locked = m_editingHistory.WaitOne(250, true);
+            if (!locked)
             {
                 Trace.WriteLine("CalculateMinExecutionTime: History Wait failed.");
             }
@@ -272,7 +272,7 @@ namespace SQLjm
                     minTime = jhe.RunDuration;
                 }
             }
-            if (changedHistory)
+            if (locked)
             {
                 m_editingHistory.ReleaseMutex();
             }
@@ -281,8 +281,8 @@ namespace SQLjm
         public TimeSpan CalculateMaxExecutionTime()
         {
             TimeSpan maxTime = new TimeSpan(0, 0, 0, 0, 0);
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
+            bool locked = m_editingHistory.WaitOne(250, true);
+            if (!locked)
             {
                 Trace.WriteLine("CalculateMaxExecutionTime: History Wait failed.");
             }
@@ -293,7 +293,7 @@ namespace SQLjm
                     maxTime = jhe.RunDuration;
                 }
             }
-            if (changedHistory)
+            if (locked)
             {
                 m_editingHistory.ReleaseMutex();
             }
@@ -304,8 +304,8 @@ namespace SQLjm
         public DateTime LastExecution()
         {
             DateTime d = new DateTime(0);
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
+            bool locked = m_editingHistory.WaitOne(250, true);
+            if (!locked)
             {
                 Trace.WriteLine("LastExecution: History Wait failed.");
             }
@@ -316,7 +316,7 @@ namespace SQLjm
                     d = jhe.RunDate;
                 }
             }
-            if (changedHistory)
+            if (locked)
             {
                 m_editingHistory.ReleaseMutex();
             }
@@ -329,8 +329,8 @@ namespace SQLjm
             JobHistoryEntry ret = null;
             // If the wait times out, the list is searched without the lock. It returns null when
             // there is no step 0 entry.
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
+            bool locked = m_editingHistory.WaitOne(250, true);
+            if (!locked)
             {
                 Trace.WriteLine("LastExecutionEntry: History Wait failed.");
             }
@@ -342,7 +342,7 @@ namespace SQLjm
                     ret = jhe;
                 }
             }
-            if (changedHistory)
+            if (locked)
             {
                 m_editingHistory.ReleaseMutex();
             }
@@ -355,8 +355,8 @@ namespace SQLjm
             // Stays 9999999 when the day has fewer than two distinct run minutes.
             lowestInterval = 9999999;
             JobHistoryEntry previous = null;
-            bool changedHistory = m_editingHistory.WaitOne(250, true);
-            if (!changedHistory)
+            bool locked = m_editingHistory.WaitOne(250, true);
+            if (!locked)
             {
                 Trace.WriteLine("HistoryicalExecutionsForADay: History Wait failed.");
             }
@@ -384,7 +384,7 @@ namespace SQLjm
                     previous = dr;
                 }
             }
-            if (changedHistory)
+            if (locked)
             {
                 m_editingHistory.ReleaseMutex();
             }

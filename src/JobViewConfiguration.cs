@@ -1371,7 +1371,7 @@ namespace SQLjm
             // Pass 2 loop through to look for schedules that start at the same time and drop all but one...
 
             // These could exist because we poor folks who use job steps don't have as nice a job queue to keep us from overlapping.
-            List<ControlledJobSchedule> toKeep2 = new List<ControlledJobSchedule>();
+            List<ControlledJobSchedule> distinctToKeep = new List<ControlledJobSchedule>();
 
             // Among kept one-time schedules, the first per start date and time survives and any
             // later duplicate is dropped.
@@ -1379,7 +1379,7 @@ namespace SQLjm
             {
                 bool found = false;
 
-                foreach (ControlledJobSchedule cjs2 in toKeep2)
+                foreach (ControlledJobSchedule cjs2 in distinctToKeep)
                 {
                     if (cjs.ActiveStartDate == cjs2.ActiveStartDate && cjs.ActiveStartTimeOfDay == cjs2.ActiveStartTimeOfDay)
                     {
@@ -1394,7 +1394,7 @@ namespace SQLjm
                 }
                 else
                 {
-                    toKeep2.Add(cjs);
+                    distinctToKeep.Add(cjs);
                 }
             }
 

@@ -514,9 +514,8 @@ namespace SQLjm
 		}
 		private void GetServerTime()
 		{
-			string name = m_server.Name;
 			// Only the host part of an "host\instance" name is passed to the remote-time lookup.
-			string[] names = name.Split('\\');
+			string[] names = m_server.Name.Split('\\');
 			// The fallback makes the offset zero, so GetRemoteTime returns local time whenever the
 			// remote lookup fails.
 			DateTime rt = DateTime.Now;  // if unable - use local time as remote
@@ -587,9 +586,9 @@ namespace SQLjm
 				{
 					// The length check keeps Substring from throwing on names shorter than the
 					// prefix. Only schedules whose names start with this prefix are ever dropped.
-					if (js.Name.Length >= "SqlJmCreatedObject".Length)
+					if (js.Name.Length >= SQLjmConfiguration.SQLCREATEDOBJECTNAME.Length)
 					{
-						if (js.Name.Substring(0, "SqlJmCreatedObject".Length).CompareTo("SqlJmCreatedObject") == 0)
+						if (js.Name.Substring(0, SQLjmConfiguration.SQLCREATEDOBJECTNAME.Length).CompareTo(SQLjmConfiguration.SQLCREATEDOBJECTNAME) == 0)
 						{
 							// A matching schedule is removed if it is disabled or if no job uses
 							// it.
@@ -734,12 +733,12 @@ namespace SQLjm
 			if (ld.ChangesDetected)
 			{
 				// unlink the removed entries from the list
-				foreach (JobViewConfiguration jvc in (List<object>)ld.m_toRemove)
+				foreach (JobViewConfiguration jvc in ld.m_toRemove)
 				{
 					this.m_jobViews.Remove(jvc);
 				}
 				// we have to create a jvc for each leftover job.
-				foreach (Job j in (List<object>)ld.m_toAdd)
+				foreach (Job j in ld.m_toAdd)
 				{
 					this.AddJob(j);
 				}
@@ -837,13 +836,11 @@ namespace SQLjm
 					{
 						// The rate is in seconds. After slow operations find changes, the wait is
 						// a tenth of it; a rate of 30 gives a 3000 ms wait instead of 30000 ms.
-						int sleeptime = settings.m_serverRefreshRate * 1000;
-						m_eStopRefreshing.WaitOne(sleeptime, false);
+						m_eStopRefreshing.WaitOne(settings.m_serverRefreshRate * 1000, false);
 					}
 					else
 					{
-						int sleeptime = settings.m_serverRefreshRate * 100;
-						m_eStopRefreshing.WaitOne(sleeptime, false);
+						m_eStopRefreshing.WaitOne(settings.m_serverRefreshRate * 100, false);
 					}
 				}
 			}

@@ -110,8 +110,7 @@ namespace SQLjm
 
             try
             {
-                Job currentJob = s.JobServer.Jobs[m_job.Name];
-                return currentJob;
+                return s.JobServer.Jobs[m_job.Name];
             }
             catch (Exception)
             {
@@ -1243,7 +1242,7 @@ namespace SQLjm
             appt.Locked = true;
             appt.Owner = jobOwner;
 
-            if (r.RunStatus == 0)
+            if (r.RunStatus == (int)JobStatus.Failed)
             {
                 appt.BarColor = Color.Red;
                 appt.Appearance.AlphaLevel = 0;
@@ -1315,7 +1314,7 @@ namespace SQLjm
             {
                 // Only schedules whose name starts with this prefix (case-sensitive, ordinal) are
                 // ever dropped. Schedules made by users are never touched.
-                string start = "SqlJmCreatedObject";
+                string start = SQLjmConfiguration.SQLCREATEDOBJECTNAME;
 
                 if (jobSch.Name.Length >= start.Length && jobSch.Name.Substring(0, start.Length).CompareTo(start) == 0)
                 {
@@ -1372,7 +1371,7 @@ namespace SQLjm
             // Pass 2 loop through to look for schedules that start at the same time and drop all but one...
 
             // These could exist because we poor folks who use job steps don't have as nice a job queue to keep us from overlapping.
-            List<ControlledJobSchedule> toKeep2 = new List<ControlledJobSchedule>();
+            List<ControlledJobSchedule> distinctToKeep = new List<ControlledJobSchedule>();
 
             // Among kept one-time schedules, the first per start date and time survives and any
             // later duplicate is dropped.
@@ -1380,7 +1379,7 @@ namespace SQLjm
             {
                 bool found = false;
 
-                foreach (ControlledJobSchedule cjs2 in toKeep2)
+                foreach (ControlledJobSchedule cjs2 in distinctToKeep)
                 {
                     if (cjs.ActiveStartDate == cjs2.ActiveStartDate && cjs.ActiveStartTimeOfDay == cjs2.ActiveStartTimeOfDay)
                     {
@@ -1395,7 +1394,7 @@ namespace SQLjm
                 }
                 else
                 {
-                    toKeep2.Add(cjs);
+                    distinctToKeep.Add(cjs);
                 }
             }
 
@@ -1474,7 +1473,6 @@ namespace SQLjm
 
                 foreach (Appointment appt in ld.m_toRemove)
                 {
-                    JobContext jc = (JobContext)appt.Tag;
                     // Only the list entry goes away. The appointment stays in any calendar
                     // collection it was added to.
                     m_appts.Remove(appt);
@@ -1520,8 +1518,7 @@ namespace SQLjm
                 m_history = new JobHistory(m_job);
             }
 
-            bool didInsert = m_history.AddHistoricRecord(jhe);
-            return didInsert;
+            return m_history.AddHistoricRecord(jhe);
         }
 
         public void CalulateDailyAverage()

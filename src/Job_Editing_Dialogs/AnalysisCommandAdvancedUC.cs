@@ -190,7 +190,7 @@ namespace SQLjm.Job_Editing_Dialogs
             // SMO parents run JobStep, Job, JobServer, Server. The server's own connection is
             // reused rather than a new one opened.
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
 
             SQLViewFileDlg dlg = new SQLViewFileDlg(sqlConn, uteOutputFile.Text);
             dlg.ShowDialog();         
@@ -212,7 +212,7 @@ namespace SQLjm.Job_Editing_Dialogs
             string logText = "";
             string sqlText = Properties.Resources.ViewJobStepLogTSQL;
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
             // read through the output from the log
             using (SqlCommand sqlCmd = new SqlCommand(sqlText, sqlConn))
             {
@@ -279,7 +279,7 @@ namespace SQLjm.Job_Editing_Dialogs
         private void bnOutputFileBrowse_Click(object sender, EventArgs e)
         {
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
 
             SQLServerSelectFileDlg dlg = new SQLServerSelectFileDlg(sqlConn);
             if (dlg.ShowDialog() == DialogResult.OK)

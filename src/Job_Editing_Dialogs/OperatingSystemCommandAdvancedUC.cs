@@ -123,7 +123,7 @@ namespace SQLjm.Job_Editing_Dialogs
         private void bnViewOutputFile_Click(object sender, EventArgs e)
         {
             // In SMO the chain is JobStep, then Job, then JobServer, then Server.
-            Microsoft.SqlServer.Management.Smo.Server svr = (Microsoft.SqlServer.Management.Smo.Server)m_jobStep.Parent.Parent.Parent;
+            Microsoft.SqlServer.Management.Smo.Server svr = m_jobStep.Parent.Parent.Parent;
             SqlConnection conn = svr.ConnectionContext.SqlConnectionObject;
 
             Generic_SQL_Dialogs.SQLViewFileDlg dlg = new Generic_SQL_Dialogs.SQLViewFileDlg(conn, this.uteOutputFile.Text);
@@ -140,7 +140,7 @@ namespace SQLjm.Job_Editing_Dialogs
             string txt = "";
             // This step's log, found by the job's and the step's ids.
             string sql = SQLjm.Properties.Resources.ViewJobStepLogTSQL;
-            Microsoft.SqlServer.Management.Smo.Server svr = (Microsoft.SqlServer.Management.Smo.Server)m_jobStep.Parent.Parent.Parent;
+            Microsoft.SqlServer.Management.Smo.Server svr = m_jobStep.Parent.Parent.Parent;
             SqlConnection conn = svr.ConnectionContext.SqlConnectionObject;
             using (SqlCommand cmd = new SqlCommand(sql, conn))
             {
@@ -188,7 +188,7 @@ namespace SQLjm.Job_Editing_Dialogs
 
         private void bnOutputFileBrowse_Click(object sender, EventArgs e)
         {
-            Microsoft.SqlServer.Management.Smo.Server svr = (Microsoft.SqlServer.Management.Smo.Server)m_jobStep.Parent.Parent.Parent;
+            Microsoft.SqlServer.Management.Smo.Server svr = m_jobStep.Parent.Parent.Parent;
             SqlConnection conn = svr.ConnectionContext.SqlConnectionObject;
 
             Generic_SQL_Dialogs.SQLServerSelectFileDlg dlg = new Generic_SQL_Dialogs.SQLServerSelectFileDlg(conn);

@@ -24,7 +24,7 @@ namespace SQLjm.Job_Editing_Dialogs
         {
             // Cleared first so calling LoadSettings again does not duplicate the entries.
             this.comboDatabases.Items.Clear();
-            Microsoft.SqlServer.Management.Smo.Server svr = (Microsoft.SqlServer.Management.Smo.Server)m_jobStep.Parent.Parent.Parent;
+            Microsoft.SqlServer.Management.Smo.Server svr = m_jobStep.Parent.Parent.Parent;
             string sDBName = m_jobStep.DatabaseName;
 
             foreach (Microsoft.SqlServer.Management.Smo.Database db in svr.Databases)

@@ -79,24 +79,24 @@ namespace SQLjm.Job_Editing_Dialogs
             // load output file controls
             uteOutputFile.Text = m_jobStep.OutputFileName;
             // Bit 2 alone drives the append-to-file box.
-            cbAppendToOutputFile.Checked = (((int)m_jobStep.JobStepFlags & 2) > 0);
+            cbAppendToOutputFile.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToLogFile) > 0);
 
             // set the log to table and append to table checkboxes
-            if (((int)m_jobStep.JobStepFlags & 16) > 0)
+            if ((m_jobStep.JobStepFlags & JobStepFlags.AppendToTableLog) > 0)
             {
                 cbLogToTable.Checked = true;
                 cbAppendToTable.Checked = true;
             } // if-then
             // Bit 8 is tested after bit 16, so with both set (flags 24) log-to-table ends checked
             // and append unchecked. With neither bit set, both boxes keep their current state.
-            if ((((int)m_jobStep.JobStepFlags & 8) > 0)) 
+            if (((m_jobStep.JobStepFlags & JobStepFlags.LogToTableWithOverwrite) > 0)) 
             {
                 cbLogToTable.Checked = true;
                 cbAppendToTable.Checked = false;
             } // if-then
 
             // set the include step output in history checkbox
-            cbIncludeStepOutputnHistory.Checked = (((int)m_jobStep.JobStepFlags & 4) > 0);
+            cbIncludeStepOutputnHistory.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToJobHistory) > 0);
     	} // LoadSettings()
 
         /// <summary>

@@ -77,16 +77,16 @@ namespace SQLjm.Job_Editing_Dialogs
             // load output file controls
             uteOutputFile.Text = m_jobStep.OutputFileName;
             // Bit 2 alone drives the append-to-file box.
-            cbAppendToOutputFile.Checked = (((int)m_jobStep.JobStepFlags & 2) > 0);
+            cbAppendToOutputFile.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToLogFile) > 0);
 
             // log and append to table controls
-            cbLogToTable.Checked = (((int)m_jobStep.JobStepFlags & 8) > 0);
+            cbLogToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.LogToTableWithOverwrite) > 0);
             // Each box follows its own bit, so with bits 8 and 16 both set, both boxes are
             // checked.
-            cbAppendToTable.Checked = (((int)m_jobStep.JobStepFlags & 16) > 0);
+            cbAppendToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToTableLog) > 0);
 
             // The history box is read from bit 4 and saved through AppendToJobHistory.
-            cbIncludeStepOutputnHistory.Checked = (((int)m_jobStep.JobStepFlags & 4) > 0);
+            cbIncludeStepOutputnHistory.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToJobHistory) > 0);
 
             // initial grey out of items
             HandleGreyItems();

@@ -47,7 +47,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.ultraLabel1);
             this.Name = "ActiveScriptingAdvancedUC";
             this.Size = new System.Drawing.Size(507, 396);
-            this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+            this.Load += new System.EventHandler(this.ActiveScriptingAdvancedUC_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -49,9 +49,9 @@ namespace SQLjm.Job_Editing_Dialogs
         {
         } // SaveSettings()
 
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void ActiveScriptingAdvancedUC_Load(object sender, EventArgs e)
         {
-        } // EditJobStepGeneralUC_Load
+        } // ActiveScriptingAdvancedUC_Load
 
     } // ActiveScriptingAdvancedUC
 } // namespace

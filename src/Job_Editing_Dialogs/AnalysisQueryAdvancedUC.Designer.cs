@@ -140,7 +140,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.cbIncludeStepOutputnHistory);
             this.Name = "AnalysisQueryAdvancedUC";
             this.Size = new System.Drawing.Size(507, 396);
-            this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+            this.Load += new System.EventHandler(this.AnalysisQueryAdvancedUC_Load);
             ((System.ComponentModel.ISupportInitialize)(this.uteOutputFile)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

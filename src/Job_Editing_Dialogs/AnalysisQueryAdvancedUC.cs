@@ -151,10 +151,10 @@ namespace SQLjm.Job_Editing_Dialogs
         /// <summary>
         /// Perform UI grey item handling down here
         /// </summary>
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void AnalysisQueryAdvancedUC_Load(object sender, EventArgs e)
         {
             HandleGreyItems();
-        } // EditJobStepGeneralUC_Load
+        } // AnalysisQueryAdvancedUC_Load
 
         /// <summary>
         /// Override this function so that you can grey the items appropriately.

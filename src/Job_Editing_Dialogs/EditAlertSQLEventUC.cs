@@ -34,7 +34,7 @@ namespace SQLjm.Job_Editing_Dialogs
 
         #region --- Notification events ---
 
-        private void EditAlertGeneralUC_Load(object sender, EventArgs e)
+        private void EditAlertSQLEventUC_Load(object sender, EventArgs e)
         {
             HandleGreyItems();
         }
@@ -341,7 +341,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.niceline1);
             this.Name = "EditAlertSQLEventUC";
             this.Size = new System.Drawing.Size(507, 460);
-            this.Load += new System.EventHandler(this.EditAlertGeneralUC_Load);
+            this.Load += new System.EventHandler(this.EditAlertSQLEventUC_Load);
             ((System.ComponentModel.ISupportInitialize)(this.uceDatabaseName)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uceSeverity)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uteMessage)).EndInit();

@@ -64,7 +64,7 @@ namespace SQLjm.Job_Editing_Dialogs
 
         #region --- Notification events ---
 
-        private void EditAlertGeneralUC_Load(object sender, EventArgs e)
+        private void EditAlertSQLPerformanceUC_Load(object sender, EventArgs e)
         {
             
         }
@@ -357,7 +357,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.niceline1);
             this.Name = "EditAlertSQLPerformanceUC";
             this.Size = new System.Drawing.Size(507, 460);
-            this.Load += new System.EventHandler(this.EditAlertGeneralUC_Load);
+            this.Load += new System.EventHandler(this.EditAlertSQLPerformanceUC_Load);
             ((System.ComponentModel.ISupportInitialize)(this.uneValue)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uceAlertIf)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uceObject)).EndInit();

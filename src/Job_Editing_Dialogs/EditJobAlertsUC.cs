@@ -95,7 +95,7 @@ namespace SQLjm.Job_Editing_Dialogs
 				}
 			}
 		}
-		private void EditJobStepsUC_Load(object sender, System.EventArgs e)
+		private void EditJobAlertsUC_Load(object sender, System.EventArgs e)
 		{
 		}
 		#endregion
@@ -617,7 +617,7 @@ namespace SQLjm.Job_Editing_Dialogs
 			this.Controls.Add(this.ultraLabel1);
 			this.Name = "EditJobAlertsUC";
 			this.Size = new System.Drawing.Size(507, 530);
-			this.Load += new System.EventHandler(this.EditJobStepsUC_Load);
+			this.Load += new System.EventHandler(this.EditJobAlertsUC_Load);
 			((System.ComponentModel.ISupportInitialize)(this.udsSteps)).EndInit();
 			this.panelEx3.ResumeLayout(false);
 			this.panelEx3.PerformLayout();

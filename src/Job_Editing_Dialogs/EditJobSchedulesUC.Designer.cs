@@ -293,7 +293,7 @@ namespace SQLjm.Job_Editing_Dialogs
 			this.Controls.Add(this.panelEx3);
 			this.Name = "EditJobSchedulesUC";
 			this.Size = new System.Drawing.Size(507, 530);
-			this.Load += new System.EventHandler(this.EditJobStepsUC_Load);
+			this.Load += new System.EventHandler(this.EditJobSchedulesUC_Load);
 			((System.ComponentModel.ISupportInitialize)(this.udsSteps)).EndInit();
 			this.panelEx3.ResumeLayout(false);
 			this.panelEx3.PerformLayout();

@@ -98,7 +98,7 @@ namespace SQLjm.Job_Editing_Dialogs
 		#endregion
 
 		#region "EventHandler"
-		private void EditJobStepsUC_Load(object sender, EventArgs e)
+		private void EditJobSchedulesUC_Load(object sender, EventArgs e)
 		{
 
 		}

@@ -163,7 +163,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.panelEx1);
             this.Name = "EditJobStepAdvancedUC";
             this.Size = new System.Drawing.Size(507, 530);
-            this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+            this.Load += new System.EventHandler(this.EditJobStepAdvancedUC_Load);
             this.panelEx1.ResumeLayout(false);
             this.panelEx1.PerformLayout();
             this.ResumeLayout(false);

@@ -161,7 +161,7 @@ namespace SQLjm.Job_Editing_Dialogs
             }
         }
 
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void EditJobStepAdvancedUC_Load(object sender, EventArgs e)
         {
 
         }

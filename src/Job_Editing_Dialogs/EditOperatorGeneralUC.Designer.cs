@@ -384,7 +384,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.ultraLabel1);
             this.Name = "EditOperatorGeneralUC";
             this.Size = new System.Drawing.Size(507, 530);
-            this.Load += new System.EventHandler(this.EditAlertGeneralUC_Load);
+            this.Load += new System.EventHandler(this.EditOperatorGeneralUC_Load);
             ((System.ComponentModel.ISupportInitialize)(this.uteName)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uteEmail)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uteNetSend)).EndInit();

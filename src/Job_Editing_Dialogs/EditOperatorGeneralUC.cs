@@ -130,7 +130,7 @@ namespace SQLjm.Job_Editing_Dialogs
         /// Run on load and on every day-box change, so picker state follows the boxes, including
         /// changes made by LoadSettings.
         /// </summary>
-        private void EditAlertGeneralUC_Load(object sender, EventArgs e)
+        private void EditOperatorGeneralUC_Load(object sender, EventArgs e)
         {
             this.HandleGreyItems();
         }

@@ -45,7 +45,7 @@ namespace SQLjm.Job_Editing_Dialogs
         /// Empty, but InitializeComponent subscribes it to Load, so removing it means removing that
         /// subscription too.
         /// </summary>
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void MergeAgentAdvancedUC_Load(object sender, EventArgs e)
         {
 
         }
@@ -76,7 +76,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.ultraLabel1);
             this.Name = "MergeAgentAdvancedUC";
             this.Size = new System.Drawing.Size(507, 396);
-            this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+            this.Load += new System.EventHandler(this.MergeAgentAdvancedUC_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -54,7 +54,7 @@ namespace SQLjm.Job_Editing_Dialogs
 		}
 
 		#region Events
-		private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+		private void MergeAgentUC_Load(object sender, EventArgs e)
 		{
 
 		}
@@ -163,7 +163,7 @@ namespace SQLjm.Job_Editing_Dialogs
 			this.Controls.Add(this.bnPaste);
 			this.Name = "MergeAgentUC";
 			this.Size = new System.Drawing.Size(507, 396);
-			this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+			this.Load += new System.EventHandler(this.MergeAgentUC_Load);
 			this.ResumeLayout(false);
 			this.PerformLayout();
 

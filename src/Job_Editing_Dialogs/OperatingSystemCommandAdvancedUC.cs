@@ -106,7 +106,7 @@ namespace SQLjm.Job_Editing_Dialogs
             }
         }
 
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void OperatingSystemCommandAdvancedUC_Load(object sender, EventArgs e)
         {
             HandleGreyItems();
         }

@@ -72,7 +72,7 @@ namespace SQLjm.Job_Editing_Dialogs
 			}
 		}
 
-		private void EditJobStepGeneralUC_Load(object sender, System.EventArgs e)
+		private void OperatingSystemCommandUC_Load(object sender, System.EventArgs e)
 		{
 		}
 
@@ -263,7 +263,7 @@ namespace SQLjm.Job_Editing_Dialogs
 			this.Controls.Add(this.ultraLabel1);
 			this.Name = "OperatingSystemCommandUC";
 			this.Size = new System.Drawing.Size(507, 396);
-			this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+			this.Load += new System.EventHandler(this.OperatingSystemCommandUC_Load);
 			this.panelEx1.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.uneExitCode)).EndInit();
 			this.ResumeLayout(false);

@@ -79,7 +79,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.ultraLabel1);
             this.Name = "QueueReaderAgentAdvancedUC";
             this.Size = new System.Drawing.Size(507, 396);
-            this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+            this.Load += new System.EventHandler(this.QueueReaderAgentAdvancedUC_Load);
             ((System.ComponentModel.ISupportInitialize)(this.uteServer)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.uteDatabase)).EndInit();
             this.ResumeLayout(false);

@@ -39,7 +39,7 @@ namespace SQLjm.Job_Editing_Dialogs
             }
         }
 
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void QueueReaderAgentAdvancedUC_Load(object sender, EventArgs e)
         {
         }
     }

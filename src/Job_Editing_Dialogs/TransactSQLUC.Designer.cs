@@ -152,7 +152,7 @@ namespace SQLjm.Job_Editing_Dialogs
             this.Controls.Add(this.ultraLabel2);
             this.Name = "TransactSQLUC";
             this.Size = new System.Drawing.Size(507, 396);
-            this.Load += new System.EventHandler(this.EditJobStepGeneralUC_Load);
+            this.Load += new System.EventHandler(this.TransactSQLUC_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -55,7 +55,7 @@ namespace SQLjm.Job_Editing_Dialogs
             }
         }
 
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void TransactSQLUC_Load(object sender, EventArgs e)
         {
         }
 

@@ -86,8 +86,7 @@ namespace SQLjm.Job_Editing_Dialogs
                     uceCounter.Items.Add((string)counter[1]);
             }
 
-            int index = uceCounter.FindString(m_counterStr);
-            uceCounter.SelectedIndex = index;
+            uceCounter.SelectedIndex = uceCounter.FindString(m_counterStr);
         }
 
         private void uceCounter_ValueChanged(object sender, EventArgs e)
@@ -134,8 +133,7 @@ namespace SQLjm.Job_Editing_Dialogs
                 return;
             }
 
-            string pc = m_alert.PerformanceCondition;
-            string[] pcParts = pc.Split('|');
+            string[] pcParts = m_alert.PerformanceCondition.Split('|');
             m_objectStr      = pcParts[0];
             m_counterStr     = pcParts[1];
             m_instanceStr    = pcParts[2];
@@ -144,8 +142,7 @@ namespace SQLjm.Job_Editing_Dialogs
 
             // This selection fires the object/counter/instance cascade. m_counterStr and
             // m_instanceStr must already be assigned before this line.
-            int objectIndex = uceObject.FindString(m_objectStr);
-            uceObject.SelectedIndex = objectIndex;
+            uceObject.SelectedIndex = uceObject.FindString(m_objectStr);
 
             uneValue.Value = m_valStr;
 
@@ -191,8 +188,7 @@ namespace SQLjm.Job_Editing_Dialogs
 
                 // Object "Obj", counter "Cnt", instance "Inst", "rises above" and value 80 give
                 // "Obj|Cnt|Inst|>|80".
-                string pc = String.Format("{0}|{1}|{2}|{3}|{4}", m_objectStr, m_counterStr, m_instanceStr, m_ifStr, m_valStr);
-                m_alert.PerformanceCondition = pc;
+                m_alert.PerformanceCondition = String.Format("{0}|{1}|{2}|{3}|{4}", m_objectStr, m_counterStr, m_instanceStr, m_ifStr, m_valStr);
             }
             catch (Exception e)
             {

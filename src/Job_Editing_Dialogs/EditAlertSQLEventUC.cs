@@ -106,7 +106,7 @@ namespace SQLjm.Job_Editing_Dialogs
             {
                 // Reading this is only a probe. If it throws, the page shows defaults instead: all
                 // databases, error number 1 and no keyword.
-                string temp = m_alert.DatabaseName;
+                string databaseName = m_alert.DatabaseName;
             }
             catch (Exception)
             {

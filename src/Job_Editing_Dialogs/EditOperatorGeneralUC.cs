@@ -112,14 +112,13 @@ namespace SQLjm.Job_Editing_Dialogs
         /// </summary>
         public override void HandleGreyItems()
         {
-            bool b = false;
-            b = (uceMonday.Checked || 
+            bool bWorkday = (uceMonday.Checked || 
                  uceTuesday.Checked ||
                  uceWednesday.Checked ||
                  uceThursday.Checked ||
                  uceFriday.Checked);
-            dtWorkdayBegin.Enabled = b;
-            dtWorkdayEnd.Enabled   = b;
+            dtWorkdayBegin.Enabled = bWorkday;
+            dtWorkdayEnd.Enabled   = bWorkday;
             dtSaturdayBegin.Enabled = uceSaturday.Checked;
             dtSaturdayEnd.Enabled = uceSaturday.Checked;
             dtSundayBegin.Enabled = uceSunday.Checked;

@@ -425,10 +425,10 @@ namespace SQLjm.Job_Editing_Dialogs
             IntObject intObj = (IntObject)comboFrequency.SelectedItem;
 
             // Every item added in SetupControls carries one of the three frequency controls.
-            var dailyUC = (UserControlWithLoadAndSave)intObj.m_object;
-            if (dailyUC != null)
+            var newUC = (UserControlWithLoadAndSave)intObj.m_object;
+            if (newUC != null)
             {
-                SwitchView(dailyUC);
+                SwitchView(newUC);
             }
             HandleGreyItems();
         }

@@ -79,24 +79,24 @@ namespace SQLjm.Job_Editing_Dialogs
             // load output file controls
             uteOutputFile.Text = m_jobStep.OutputFileName;
             // Bit 2 alone drives the append-to-file box.
-            cbAppendToOutputFile.Checked = (((int)m_jobStep.JobStepFlags & 2) > 0);
+            cbAppendToOutputFile.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToLogFile) > 0);
 
             // set the log to table and append to table checkboxes
-            if (((int)m_jobStep.JobStepFlags & 16) > 0)
+            if ((m_jobStep.JobStepFlags & JobStepFlags.AppendToTableLog) > 0)
             {
                 cbLogToTable.Checked = true;
                 cbAppendToTable.Checked = true;
             } // if-then
             // Bit 8 is tested after bit 16, so with both set (flags 24) log-to-table ends checked
             // and append unchecked. With neither bit set, both boxes keep their current state.
-            if ((((int)m_jobStep.JobStepFlags & 8) > 0)) 
+            if (((m_jobStep.JobStepFlags & JobStepFlags.LogToTableWithOverwrite) > 0)) 
             {
                 cbLogToTable.Checked = true;
                 cbAppendToTable.Checked = false;
             } // if-then
 
             // set the include step output in history checkbox
-            cbIncludeStepOutputnHistory.Checked = (((int)m_jobStep.JobStepFlags & 4) > 0);
+            cbIncludeStepOutputnHistory.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToJobHistory) > 0);
     	} // LoadSettings()
 
         /// <summary>
@@ -163,10 +163,10 @@ namespace SQLjm.Job_Editing_Dialogs
         /// <summary>
         /// Perform UI grey item handling down here
         /// </summary>
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void AnalysisCommandAdvancedUC_Load(object sender, EventArgs e)
         {
             HandleGreyItems();
-        } // EditJobStepGeneralUC_Load
+        } // AnalysisCommandAdvancedUC_Load
 
         /// <summary>
         /// Override this function so that you can grey the items appropriately.
@@ -190,7 +190,7 @@ namespace SQLjm.Job_Editing_Dialogs
             // SMO parents run JobStep, Job, JobServer, Server. The server's own connection is
             // reused rather than a new one opened.
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
 
             SQLViewFileDlg dlg = new SQLViewFileDlg(sqlConn, uteOutputFile.Text);
             dlg.ShowDialog();         
@@ -212,7 +212,7 @@ namespace SQLjm.Job_Editing_Dialogs
             string logText = "";
             string sqlText = Properties.Resources.ViewJobStepLogTSQL;
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
             // read through the output from the log
             using (SqlCommand sqlCmd = new SqlCommand(sqlText, sqlConn))
             {
@@ -279,7 +279,7 @@ namespace SQLjm.Job_Editing_Dialogs
         private void bnOutputFileBrowse_Click(object sender, EventArgs e)
         {
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
 
             SQLServerSelectFileDlg dlg = new SQLServerSelectFileDlg(sqlConn);
             if (dlg.ShowDialog() == DialogResult.OK)

@@ -77,16 +77,16 @@ namespace SQLjm.Job_Editing_Dialogs
             // load output file controls
             uteOutputFile.Text = m_jobStep.OutputFileName;
             // Bit 2 alone drives the append-to-file box.
-            cbAppendToOutputFile.Checked = (((int)m_jobStep.JobStepFlags & 2) > 0);
+            cbAppendToOutputFile.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToLogFile) > 0);
 
             // log and append to table controls
-            cbLogToTable.Checked = (((int)m_jobStep.JobStepFlags & 8) > 0);
+            cbLogToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.LogToTableWithOverwrite) > 0);
             // Each box follows its own bit, so with bits 8 and 16 both set, both boxes are
             // checked.
-            cbAppendToTable.Checked = (((int)m_jobStep.JobStepFlags & 16) > 0);
+            cbAppendToTable.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToTableLog) > 0);
 
             // The history box is read from bit 4 and saved through AppendToJobHistory.
-            cbIncludeStepOutputnHistory.Checked = (((int)m_jobStep.JobStepFlags & 4) > 0);
+            cbIncludeStepOutputnHistory.Checked = ((m_jobStep.JobStepFlags & JobStepFlags.AppendToJobHistory) > 0);
 
             // initial grey out of items
             HandleGreyItems();
@@ -151,10 +151,10 @@ namespace SQLjm.Job_Editing_Dialogs
         /// <summary>
         /// Perform UI grey item handling down here
         /// </summary>
-        private void EditJobStepGeneralUC_Load(object sender, EventArgs e)
+        private void AnalysisQueryAdvancedUC_Load(object sender, EventArgs e)
         {
             HandleGreyItems();
-        } // EditJobStepGeneralUC_Load
+        } // AnalysisQueryAdvancedUC_Load
 
         /// <summary>
         /// Override this function so that you can grey the items appropriately.
@@ -178,7 +178,7 @@ namespace SQLjm.Job_Editing_Dialogs
             // SMO parents run JobStep, Job, JobServer, Server. The server's own connection is
             // reused.
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
 
             SQLViewFileDlg dlg = new SQLViewFileDlg(sqlConn, uteOutputFile.Text);
             dlg.ShowDialog();         
@@ -200,7 +200,7 @@ namespace SQLjm.Job_Editing_Dialogs
             string logText = "";
             string sqlText = Properties.Resources.ViewJobStepLogTSQL;
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
             // read through the output from the log
             using (SqlCommand sqlCmd = new SqlCommand(sqlText, sqlConn))
             {
@@ -266,7 +266,7 @@ namespace SQLjm.Job_Editing_Dialogs
         private void bnOutputFileBrowse_Click(object sender, EventArgs e)
         {
             Server server = m_jobStep.Parent.Parent.Parent;
-            SqlConnection sqlConn = (SqlConnection)((ConnectionManager)(server.ConnectionContext)).SqlConnectionObject;
+            SqlConnection sqlConn = server.ConnectionContext.SqlConnectionObject;
 
             SQLServerSelectFileDlg dlg = new SQLServerSelectFileDlg(sqlConn);
             if (dlg.ShowDialog() == DialogResult.OK)

@@ -24,7 +24,7 @@ namespace SQLjm.Configure_Dialogs
             ucpForeground.Color = m_context.m_settings.m_vs.m_toolTipForeground;
 
             // Fill gradient style combo box
-            for (int style = 0; style <= 34; style++)
+            for (int style = 0; style <= (int)Infragistics.Win.GradientStyle.GlassRight50Bright; style++)
             {
                 // Each item keeps the enum's integer, so the stored gradient style maps back
                 // through the same cast when OK is clicked.

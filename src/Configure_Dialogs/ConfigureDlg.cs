@@ -28,8 +28,7 @@ namespace SQLjm.Configure_Dialogs
             {
                 // Each item keeps the enum's integer, so the stored gradient style maps back
                 // through the same cast when OK is clicked.
-                Infragistics.Win.GradientStyle gradientStyle = (Infragistics.Win.GradientStyle)style;
-                comboGradient.Items.Add(new IntString(style, gradientStyle.ToString()));
+                comboGradient.Items.Add(new IntString(style, ((Infragistics.Win.GradientStyle)style).ToString()));
             }
             WinFormFunctions.SelectIntString(comboGradient, (int)m_context.m_settings.m_vs.m_toolTipGradientStyle);
 

@@ -106,20 +106,20 @@
                 DateTime end = ((DateTime)dtEndDate.Value).AddDays(1).AddSeconds(-1);
 
                 // Find all the appointments in the UCI and copy them to the cloned context
-                Appointment[] targetApps = SQLJmSupport.GetAppointmentsInRange(source, start, end);
+                Appointment[] sourceApps = SQLJmSupport.GetAppointmentsInRange(source, start, end);
                 // Every appointment's Tag must be a JobContext, or the cast below throws.
-                foreach (Appointment ta in targetApps)
+                foreach (Appointment sourceApp in sourceApps)
                 {                   
                     // Skip sub-day events and hidden appointments
-                    if (((JobContext)ta.Tag).m_contextType == JobContextTypes.SubDayEvent || !ta.Visible)
+                    if (((JobContext)sourceApp.Tag).m_contextType == JobContextTypes.SubDayEvent || !sourceApp.Visible)
                         continue;
 
                     // Retrieve the owner from the source (this) UCI for use with the target UCI;
                     // the unassigned owner is not copied above, so its appointments take the target's
-                    Owner o = target.Owners.Exists(ta.OwnerKey) ? target.Owners[ta.OwnerKey] : target.Owners.UnassignedOwner;
+                    Owner o = target.Owners.Exists(sourceApp.OwnerKey) ? target.Owners[sourceApp.OwnerKey] : target.Owners.UnassignedOwner;
 
                     // Clone the Appointment
-                    Appointment ca = SQLJmSupport.CloneAppointment(ta);
+                    Appointment ca = SQLJmSupport.CloneAppointment(sourceApp);
                     JobContext jc = (JobContext)ca.Tag;
 
                     // Generate the SO appointments
@@ -130,7 +130,7 @@
                     List<Appointment> dayAppointmentList;
                     // Extra occurrences are generated for the day of the source appointment's
                     // start, using the view settings from the context.
-                    dayAppointmentList = jc.BuildAppointmentsWithinDayForReports(15, target, ta.StartDateTime.Date, 
+                    dayAppointmentList = jc.BuildAppointmentsWithinDayForReports(15, target, sourceApp.StartDateTime.Date, 
                                                                 m_context.m_settings.m_vs);
 
                     // Add them to the cloned UCI
@@ -139,7 +139,7 @@
                         // Both owner and key are set so generated occurrences print under the same
                         // owner as the appointment they came from.
                         sa.Owner = o;
-                        sa.OwnerKey = ta.OwnerKey;
+                        sa.OwnerKey = sourceApp.OwnerKey;
                         target.Appointments.Add(sa);
                     }
                 } 

@@ -7,7 +7,7 @@ using Microsoft.SqlServer.Management.Smo;
 
 namespace Microsoft.SqlServer.Management.Common
 {
-	public class ConnectionManager
+	public class ServerConnection
 	{
 		SqlConnection m_sql;
 		ServerState m_state;
@@ -46,10 +46,7 @@ namespace Microsoft.SqlServer.Management.Common
 
 		// The name the Agent records for work done through this connection (SUSER_SNAME()).
 		internal string UserName { get { return LoginSecure ? Environment.UserDomainName + "\\" + Environment.UserName : Login; } }
-	}
 
-	public class ServerConnection : ConnectionManager
-	{
 		public ServerConnection(string serverInstance)
 		{
 			ServerInstance = serverInstance;

@@ -1719,7 +1719,9 @@ namespace SQLjm
             oneTimeSched.FrequencyType = Microsoft.SqlServer.Management.Smo.Agent.FrequencyTypes.OneTime;
             oneTimeSched.ApplyAndAlter();
 
-            return jvc.HandleJobSchedule(oneTimeSched.m_jobSchedule, m_context.m_settings);
+            Appointment appt = jvc.HandleJobSchedule(oneTimeSched.m_jobSchedule, m_context.m_settings);
+            appt.Owner = jsvc.m_jobOwner;
+            return appt;
         }
 
         //#7166 Watcher 3.04

@@ -576,6 +576,35 @@ namespace SQLjm.Tests
             }
         }
 
+        [Fact]
+        public void DragAOneTimeRunToAnotherServerAndBack()
+        {
+            string prod = Prod();
+            string dev = Dev();
+            DateTime at = DateTime.Today.AddDays(3).AddHours(19);
+            JobSchedule once = OnServer(prod).Jobs["Data migration (one-off)"].JobSchedules[0];
+            once.ActiveStartDate = at.Date;
+            once.Alter();
+            using (ConsoleHarness h = new ConsoleHarness(new SQLServerLogin(prod, "sa", "Pr0d-sa!2026"), new SQLServerLogin(dev)))
+            {
+                Owner prodOwner = h.Server(prod).m_jobOwner, devOwner = h.Server(dev).m_jobOwner;
+                ShowDay(h, at.Date);
+                Func<Owner, Appointment[]> shown = o => SQLJmSupport.GetAppointmentsInRange(h.Context.m_uci, at.Date, at.Date.AddDays(1).AddSeconds(-1))
+                    .Where(a => ((JobContext)a.Tag).m_jvc.m_Name == "Data migration (one-off)" && a.Visible && !a.AllDayEvent && a.Owner == o).ToArray();
+                Func<Owner, DateTime[]> runs = o => shown(o).Select(a => a.StartDateTime).OrderBy(t => t).ToArray();
+                // Copied to a server without the job: it gets the job and one run there.
+                Assert.True(Drag(h, Run(h, "Data migration (one-off)", at), at, true, devOwner, ConsoleHarness.Yes));
+                ConsoleHarness.WaitFor(() => runs(devOwner).SequenceEqual(new[] { at }) && runs(prodOwner).SequenceEqual(new[] { at }), "the run copied");
+                // and only one after a refresh pass
+                ConsoleHarness.Pump(4000);
+                Assert.Equal(new[] { at }, runs(devOwner));
+
+                // Moved back half an hour later to the server that has the job: it shows there.
+                Assert.True(Drag(h, shown(devOwner).Single(), at.AddMinutes(30), false, prodOwner, ConsoleHarness.Yes));
+                ConsoleHarness.WaitFor(() => runs(prodOwner).SequenceEqual(new[] { at, at.AddMinutes(30) }) && runs(devOwner).Length == 0, "the run moved back");
+            }
+        }
+
         private const string REFRESH = "Refresh SalesDev from production";
 
         /// <summary>The first day after the given one with a run of REFRESH (Mon, Wed and Fri at 07:30).</summary>
@@ -613,21 +642,23 @@ namespace SQLjm.Tests
         }
 
         /// <summary>
-        /// A drag of the run to a new start in the day view (a copy with Ctrl), as the view raises it
-        /// on the release: BeforeAppointmentMoved, and unless cancelled the run moved and AfterAppointmentMoved.
+        /// A drag of the run to a new start in the day view (a copy with Ctrl), into another server's
+        /// column if given, as the view raises it on the release: BeforeAppointmentMoved, answering its
+        /// question, and unless cancelled the run moved and AfterAppointmentMoved.
         /// </summary>
-        private static bool Drag(ConsoleHarness h, Appointment run, DateTime to, bool copy)
+        private static bool Drag(ConsoleHarness h, Appointment run, DateTime to, bool copy, Owner toOwner = null, Action<Form> answer = null)
         {
             AppointmentMoveEventArgs e = new AppointmentMoveEventArgs();
             Action<string, object> set = (name, value) => typeof(AppointmentMoveEventArgs).GetProperty(name).SetValue(e, value);
             set("Appointment", run);
             set("OldStart", run.StartDateTime);
             set("OldOwner", run.Owner);
-            set("NewOwner", run.Owner);
+            set("NewOwner", toOwner ?? run.Owner);
             set("Copy", copy);
-            Raise(h, "BeforeAppointmentMoved", e);
+            h.Answering(() => Raise(h, "BeforeAppointmentMoved", e), answer);
             if (e.Cancel) return false;
             run.StartDateTime = to;
+            run.Owner = e.NewOwner;
             Raise(h, "AfterAppointmentMoved", e);
             return true;
         }
